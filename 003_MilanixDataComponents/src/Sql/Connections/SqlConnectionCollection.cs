@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using System.Data.SqlClient;
+
+namespace Milanix.DataComponents.Sql.Connections
+{
+	/// <summary>
+	/// Kolekcja połączeń ze źródłami danych.
+	/// </summary>
+	public class SqlConnectionCollection : System.Collections.ObjectModel.Collection<SqlConnection>
+	{
+		/// <summary>
+		/// Zdarzenie pojawiające się w sytuacji kiedy jakiekolwiek połączenie ze źródłem danych zostanie otwarte, zamknięte, odłączone lub nawiązane.
+		/// </summary>
+		internal event ConnectionsListChangedEventHandler ConnectionsListChanged;
+
+
+		/// <summary>
+		/// Dodaje połączenie do kolekcji.
+		/// </summary>
+		/// <param name="pConnection">Połączenie do dodania do kolekcji.</param>
+		public new void Add(SqlConnection pConnection)
+		{
+			// Add, Insert, Remove, RemoveAt and Clear hide the base methods with new, and each
+			// also calls a base method that ends in the overridden protected hooks below.
+			base.Add(pConnection);
+			
+
+			// Because base.Add goes through InsertItem, which already raises the event, one Add
+			// through this type raises ConnectionsListChanged twice.
+			if (this.ConnectionsListChanged != null)
+				this.ConnectionsListChanged();
+		}
+		
+		/// <summary>
+		/// Usuwa wszystkie elementy z kolekcji.
+		/// </summary>
+		public new void Clear()
+		{
+			// Clear through this type raises the event twice, once from ClearItems and once here;
+			// through a Collection reference only the hook raises it.
+			base.Clear();
+
+
+			if (this.ConnectionsListChanged != null)
+				this.ConnectionsListChanged();
+		}
+		
+		/// <summary>
+		/// Usuwa wszystkie elementy z kolekcji.
+		/// </summary>
+		protected override void ClearItems()
+		{
+			base.ClearItems();
+
+
+			if (this.ConnectionsListChanged != null)
+				this.ConnectionsListChanged();
+		}
+
+		/// <summary>
+		/// Wstawia połączenie do określonego miejsca w kolekcji.
+		/// </summary>
+		/// <param name="pIndex">Index, na którym musi być umieszczone połączenie (numerując od zera).</param>
+		/// <param name="pConnection">Połączenie do wstawienia do kolekcji.</param>
+		public new void Insert(int pIndex, SqlConnection pConnection)
+		{
+			base.Insert(pIndex, pConnection);
+
+
+			if (this.ConnectionsListChanged != null)
+				this.ConnectionsListChanged();
+		}
+		
+		/// <summary>
+		/// Wstawia połączenie do określonego miejsca w kolekcji.
+		/// </summary>
+		/// <param name="index">Index, na którym musi być umieszczone połączenie (numerując od zera).</param>
+		/// <param name="item">Połączenie do wstawienia do kolekcji.</param>
+		protected override void InsertItem(int index, SqlConnection item)
+		{
+			base.InsertItem(index, item);
+
+
+			if (this.ConnectionsListChanged != null)
+				this.ConnectionsListChanged();
+		}
+		
+		/// <summary>
+		/// Usuwa połączenie z kolekcji.
+		/// </summary>
+		/// <param name="pConnection">Połączenie do usunięcia z kolekcji.</param>
+		public new void Remove(SqlConnection pConnection)
+		{
+			// Removing a connection that is not in the list leaves it unchanged but still raises
+			// the event here, while RemoveItem does not run.
+			base.Remove(pConnection);
+
+		
+			if (this.ConnectionsListChanged != null)
+				this.ConnectionsListChanged();
+		}
+
+		/// <summary>
+		/// Usuwa połączenie ze wskazanego miejsca w kolekcji.
+		/// </summary>
+		/// <param name="pIndex">Index, z którego ma zostać usunięte połączenie (numerując od zera).</param>
+		public new void RemoveAt(int pIndex)
+		{
+			base.RemoveAt(pIndex);
+
+					
+			if (this.ConnectionsListChanged != null)
+				this.ConnectionsListChanged();
+		}
+		
+		/// <summary>
+		/// Usuwa połączenie ze wskazanego miejsca w kolekcji.
+		/// </summary>
+		/// <param name="index">Index, z którego ma zostać usunięte połączenie (numerując od zera).</param>
+		protected override void RemoveItem(int index)
+		{
+			base.RemoveItem(index);
+
+					
+			if (this.ConnectionsListChanged != null)
+				this.ConnectionsListChanged();
+		}
+
+		/// <summary>
+		/// Ustawia połączenie w określonym miejscu kolekcji.
+		/// </summary>
+		/// <param name="index">Index, na którym ma zostać umieszczone połączenie (numerując od zera).</param>
+		/// <param name="item">Połączenie do umieszczenia na określonym miejscu kolekcji.</param>
+		protected override void SetItem(int index, SqlConnection item)
+		{
+			// Replacing an element raises the event once, since this hook has no public new
+			// wrapper.
+			base.SetItem(index, item);
+
+			
+			if (this.ConnectionsListChanged != null)
+				this.ConnectionsListChanged();
+		}
+	}
+}
