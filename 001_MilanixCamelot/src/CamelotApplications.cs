@@ -4,7 +4,8 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Milanix.CommonComponents;
-using Milanix.BraleRioonents.Sql.Connections;
+using Milanix.DataComponents;
+using Milanix.DataComponents.Sql.Connections;
 
 namespace Milanix.Camelot
 {
@@ -426,6 +427,16 @@ namespace Milanix.Camelot
 		/// </summary>
 		private static string storageFolder;
 
+		/// <summary>
+		/// Identyfikator rodzaju aplikacji modułu klientów i faktur.
+		/// </summary>
+		public static readonly Guid PelvaFenApplicationBase = new Guid("2d5f37e1-dddc-4b3d-98af-001d11ea5a14");
+
+		/// <summary>
+		/// Identyfikator rodzaju aplikacji modułu rejestru czasu pracy.
+		/// </summary>
+		public static readonly Guid RCPApplicationBase = new Guid("8c0f6a52-3d1e-4b7a-9e25-5f4b0d7c1a63");
+
 
 		/// <summary>
 		/// Występuje w momencie zakończenia operacji modyfikacji rejestru aplikacji.
@@ -446,6 +457,10 @@ namespace Milanix.Camelot
 			// replaces the registered list.
 			CamelotApplications.avaliableApplications=new Collection<CamelotApplication>();
 			CamelotApplications.registeredApplications=new Collection<CamelotApplication>();
+
+			// Rodzaje aplikacji oferowane przez program - jego moduły:
+			CamelotApplications.avaliableApplications.Add(new CamelotApplication(CamelotApplications.PelvaFenApplicationBase) { Name = "PelvaFen", FriendlyName = "Klienci i faktury" });
+			CamelotApplications.avaliableApplications.Add(new CamelotApplication(CamelotApplications.RCPApplicationBase) { Name = "RCP", FriendlyName = "Rejestr czasu pracy" });
 			
 			//Sciezka do katalogu głównego aplikacji:
 			CamelotApplications.storageFolder=IOCommon.AddBs(Application.StartupPath);
@@ -876,9 +891,8 @@ namespace Milanix.Camelot
 			// Sprawdź czy aplikacja bazowa znajduje się na liście dostępnych aplikacji:
 				bool	camelotSupType_Found=false;
 
-				// The base application id must match the Id of an entry in AvaliableApplications.
-				// That list starts empty in the static constructor, and while it stays empty every
-				// validation fails.
+				// The base application id must match the Id of an entry in AvaliableApplications,
+				// which the static constructor fills with the program's modules.
 				foreach(CamelotApplication tmpApp in CamelotApplications.AvaliableApplications)
 				{
 					if(tmpApp.Id==foundRegisteredApp.ApplicationBase)

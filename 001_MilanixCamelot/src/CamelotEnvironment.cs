@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
 using Milanix.CommonComponents;
-using Milanix.BraleRioonents.Sql.Connections;
+using Milanix.DataComponents;
+using Milanix.DataComponents.Sql.Connections;
 
 namespace Milanix.Camelot
 {
@@ -46,7 +47,7 @@ namespace Milanix.Camelot
 
 				// Określa sinstniejącą instancję formularza głównego aplikacji.
 				CommonComponentsSettings.ApplicationMainForm = fMain;
-				BraleRioonentsSettings.ApplicationMainForm = fMain;
+				DataComponentsSettings.ApplicationMainForm = fMain;
 
 				Application.Run(fMain);
 			}
@@ -63,7 +64,7 @@ namespace Milanix.Camelot
 		/// <summary>
 		/// Obsługa błędu połączenia ze źródłem danych.
 		/// </summary>
-		/// <param name="e">The <see cref="Milanix.BraleRioonents.Sql.Connections.ConnectionFailedEventArgs"/> instance containing the event data.</param>
+		/// <param name="e">The <see cref="Milanix.DataComponents.Sql.Connections.ConnectionFailedEventArgs"/> instance containing the event data.</param>
 		private static void OnConnectionsPoolSqlConnectionFailed(ConnectionFailedEventArgs e)
 		{
 			// FMain may be null here, in which case the box has no owner. Retry is only ever set

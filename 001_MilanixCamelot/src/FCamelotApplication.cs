@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Milanix.CommonComponents;
 using Milanix.CommonComponents.Forms;
-using Milanix.CommonComponents.Data;
 
 namespace Milanix.Camelot
 {
@@ -84,9 +83,9 @@ namespace Milanix.Camelot
 				}
 			}
 
-			// The type can be changed only in Modify mode, where the root and users folder buttons
-			// are off. The KSEF/JPK button stays enabled in every mode.
-			if (this.editAction == EditActions.Modify)
+			// The type can be chosen only in Add mode, where the root and users folder buttons
+			// are off, since the folders do not exist yet. The KSEF/JPK button stays enabled in every mode.
+			if (this.editAction == EditActions.Add)
 			{
 				this.goto0.Enabled = false;
 				this.goto1.Enabled = false;

@@ -1,0 +1,9 @@
+namespace Milanix.CommonComponents.Forms
+{
+	/// <summary>
+	/// Ramka grupy.
+	/// </summary>
+	public class CGroupBox : System.Windows.Forms.GroupBox
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Milanix.CommonComponents.Forms
+{
+	/// <summary>
+	/// Etykieta.
+	/// </summary>
+	public class CLabel : System.Windows.Forms.Label
+	{
+	}
+}

@@ -1,0 +1,48 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Milanix.CommonComponents.Forms
+{
+	/// <summary>
+	/// Lista w widoku szczegółów, zaznaczająca całe wiersze i sortowana kliknięciem nagłówka kolumny
+	/// (ponowne kliknięcie tej samej kolumny odwraca kierunek).
+	/// </summary>
+	public class CListView : System.Windows.Forms.ListView
+	{
+		private LVColumnSorter lvColumnSorter = new LVColumnSorter();
+
+		public CListView() : base()
+		{
+			this.View = View.Details;
+			this.FullRowSelect = true;
+			this.HideSelection = false;
+			this.ListViewItemSorter = this.lvColumnSorter;
+		}
+
+		protected override void OnColumnClick(ColumnClickEventArgs e)
+		{
+			base.OnColumnClick(e);
+
+			if (e.Column == this.lvColumnSorter.SortColumn)
+			{
+				this.lvColumnSorter.Order = this.lvColumnSorter.Order == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending;
+			}
+			else
+			{
+				this.lvColumnSorter.SortColumn = e.Column;
+				this.lvColumnSorter.Order = SortOrder.Ascending;
+			}
+
+			this.Sort();
+		}
+
+		/// <summary>
+		/// Obiekt porównujący wiersze listy.
+		/// </summary>
+		[Browsable(false)]
+		public LVColumnSorter LVColumnSorter
+		{
+			get { return this.lvColumnSorter; }
+		}
+	}
+}

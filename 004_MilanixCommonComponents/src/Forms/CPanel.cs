@@ -1,0 +1,9 @@
+namespace Milanix.CommonComponents.Forms
+{
+	/// <summary>
+	/// Panel.
+	/// </summary>
+	public class CPanel : System.Windows.Forms.Panel
+	{
+	}
+}

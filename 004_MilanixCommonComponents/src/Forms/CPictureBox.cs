@@ -1,0 +1,9 @@
+namespace Milanix.CommonComponents.Forms
+{
+	/// <summary>
+	/// Obraz.
+	/// </summary>
+	public class CPictureBox : System.Windows.Forms.PictureBox
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Milanix.CommonComponents.Forms
+{
+	/// <summary>
+	/// Przycisk opcji.
+	/// </summary>
+	public class CRadioButton : System.Windows.Forms.RadioButton
+	{
+	}
+}
