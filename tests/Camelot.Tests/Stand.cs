@@ -1,0 +1,32 @@
+using System;
+using Milanix.DataComponents;
+using Milanix.DataComponents.Sql;
+using Milanix.DataComponents.Sql.Connections;
+
+namespace Camelot.Tests
+{
+	/// <summary>The SQL Server stand-in that stubs/SqlServer/start.sh runs on this machine.</summary>
+	public static class Stand
+	{
+		public static ConnectionSetting Setting(string pDatabase)
+		{
+			return new ConnectionSetting { DataSource = "127.0.0.1," + (Environment.GetEnvironmentVariable("CAMELOT_SQL_PORT") ?? "1433"), InitialCatalog = pDatabase, UserID = "camelot", Password = "camelot", FriendlyName = "test" };
+		}
+
+		/// <summary>Makes the database the program's default connection, as opening an application does.</summary>
+		public static string Use(string pDatabase)
+		{
+			DataComponentsSettings.DefaultConnectionString = Setting(pDatabase).ConnectionString;
+			return DataComponentsSettings.DefaultConnectionString;
+		}
+
+		/// <summary>A table of its own for one test.</summary>
+		public static string Table(string pDefinition)
+		{
+			string name = "T" + Guid.NewGuid().ToString("N").Substring(0, 10);
+			using (DataMainpulator dm = new DataMainpulator())
+				dm.ExecuteNonQuery("CREATE TABLE " + name + " (" + pDefinition + ")");
+			return name;
+		}
+	}
+}
