@@ -1,7 +1,10 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Milanix.CommonComponents;
 using Milanix.CommonComponents.Forms;
+using Milanix.DataComponents;
+using Milanix.DataComponents.Sql.Connections;
 
 namespace Milanix.Camelot
 {
@@ -19,6 +22,7 @@ namespace Milanix.Camelot
 		private ToolStripMenuItem deleteMI;
 		private ToolStripSeparator separator0MI;
 		private ToolStripMenuItem dataSourceMI;
+		private ToolStripMenuItem openMI;
 		private ToolStripSeparator separator1MI;
 		private ToolStripMenuItem exitMI;
 		private TreeView applicationsTree;
@@ -46,14 +50,22 @@ namespace Milanix.Camelot
 			this.modifyMI.Click += (sender, e_) => { if (this.SelectedApplication != null) CamelotApplications.Modify(this.SelectedApplication.Id); };
 			this.deleteMI.Click += (sender, e_) => { if (this.SelectedApplication != null) CamelotApplications.Delete(this.SelectedApplication.Id); };
 			this.dataSourceMI.Click += (sender, e_) => { if (this.SelectedApplication != null) CamelotApplications.EditApplicationDataSource(this.SelectedApplication.Id); };
+			this.openMI.Click += (sender, e_) => { if (this.SelectedApplication != null) this.OpenApplication(this.SelectedApplication); };
+			this.applicationsTree.NodeMouseDoubleClick += (sender, e_) => { if (e_.Node.Parent == null) this.openMI.PerformClick(); };
 			this.exitMI.Click += (sender, e_) => this.Close();
 
-			// Menu podręczne drzewa to pozycje menu "Aplikacje":
+			// Menu podręczne drzewa: pozycje modułu wskazanego w drzewie albo pozycje menu "Aplikacje":
 			this.applicationsTree.NodeMouseClick += (sender, e_) => this.applicationsTree.SelectedNode = e_.Node;
 			this.applicationsMenu.Opening += (sender, e_) =>
 			{
 				this.applicationsMenu.Items.Clear();
+				if (this.applicationsTree.SelectedNode is CamelotModuleTreeNode)
+				{
+					this.applicationsMenu.Items.AddRange(((CamelotModuleTreeNode)this.applicationsTree.SelectedNode).GetManuItems());
+					return;
+				}
 				this.applicationsMenu.Items.AddRange(new ToolStripItem[] {
+					new ToolStripMenuItem(this.openMI.Text, null, (s, a) => this.openMI.PerformClick()) { Enabled = this.openMI.Enabled },
 					new ToolStripMenuItem(this.addMI.Text, null, (s, a) => this.addMI.PerformClick()),
 					new ToolStripMenuItem(this.modifyMI.Text, null, (s, a) => this.modifyMI.PerformClick()) { Enabled = this.modifyMI.Enabled },
 					new ToolStripMenuItem(this.deleteMI.Text, null, (s, a) => this.deleteMI.PerformClick()) { Enabled = this.deleteMI.Enabled },
@@ -86,6 +98,52 @@ namespace Milanix.Camelot
 		}
 
 		/// <summary>
+		/// Otwiera aplikację: jej źródło danych staje się domyślnym połączeniem programu, a pod jej
+		/// węzłem pojawiają się moduły jej rodzaju.
+		/// </summary>
+		/// <param name="pApplication">Aplikacja zarejestrowana.</param>
+		public void OpenApplication(CamelotApplication pApplication)
+		{
+			ConnectionSetting dsConnectionConfig;
+
+			if (!File.Exists(pApplication.DSConnectionConfigStorageFile) || !ConnectionSetting.FromXml(out dsConnectionConfig, pApplication.DSConnectionConfigStorageFile))
+			{
+				MessageBox.Show(this, "Aplikacja '" + pApplication.FriendlyName + "' nie ma określonego źródła danych.\r\nUstaw je poleceniem \"" + this.dataSourceMI.Text.Replace("&", "") + "\".", "Uwaga:", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return;
+			}
+
+			DataComponentsSettings.DefaultConnectionString = dsConnectionConfig.ConnectionString;
+			DataComponentsSettings.ApplicationFriendlyName = pApplication.FriendlyName;
+			CommonComponentsSettings.ApplicationFriendlyName = pApplication.FriendlyName;
+
+			foreach (TreeNode node in this.applicationsTree.Nodes)
+			{
+				node.Nodes.Clear();
+				if (((CamelotApplication)node.Tag).Id != pApplication.Id)
+					continue;
+
+				foreach (CamelotModuleTreeNode moduleNode in this.CreateModuleNodes(pApplication))
+				{
+					// Węzeł bez własnego obrazu dostaje obraz węzła nadrzędnego:
+					int imageIndex = moduleNode.AddImage(ref this.imageList0);
+					moduleNode.ImageIndex = moduleNode.SelectedImageIndex = imageIndex >= 0 ? imageIndex : node.ImageIndex;
+					node.Nodes.Add(moduleNode);
+				}
+				node.Expand();
+				this.applicationsTree.SelectedNode = node;
+			}
+			this.Text = "Camelot - " + pApplication.FriendlyName;
+		}
+
+		/// <summary>
+		/// Tworzy węzły modułów dla rodzaju aplikacji.
+		/// </summary>
+		private CamelotModuleTreeNode[] CreateModuleNodes(CamelotApplication pApplication)
+		{
+			return new CamelotModuleTreeNode[0];
+		}
+
+		/// <summary>
 		/// Odświeża drzewo zarejestrowanych aplikacji.
 		/// </summary>
 		private void RefreshApplicationsList()
@@ -110,6 +168,7 @@ namespace Milanix.Camelot
 			this.modifyMI.Enabled = selected;
 			this.deleteMI.Enabled = selected;
 			this.dataSourceMI.Enabled = selected;
+			this.openMI.Enabled = selected;
 		}
 
 		/// <summary>
@@ -147,6 +206,7 @@ namespace Milanix.Camelot
 			this.deleteMI = new ToolStripMenuItem();
 			this.separator0MI = new ToolStripSeparator();
 			this.dataSourceMI = new ToolStripMenuItem();
+			this.openMI = new ToolStripMenuItem();
 			this.separator1MI = new ToolStripSeparator();
 			this.exitMI = new ToolStripMenuItem();
 			this.applicationsTree = new TreeView();
@@ -173,6 +233,7 @@ namespace Milanix.Camelot
 			this.deleteMI,
 			this.separator0MI,
 			this.dataSourceMI,
+			this.openMI,
 			this.separator1MI,
 			this.exitMI});
 			this.applicationsMI.Name = "applicationsMI";
@@ -197,6 +258,11 @@ namespace Milanix.Camelot
 			// 
 			this.dataSourceMI.Name = "dataSourceMI";
 			this.dataSourceMI.Text = "Ź&ródło danych aplikacji...";
+			// 
+			// openMI
+			// 
+			this.openMI.Name = "openMI";
+			this.openMI.Text = "&Otwórz aplikację";
 			// 
 			// exitMI
 			// 

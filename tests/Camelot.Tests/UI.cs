@@ -13,13 +13,13 @@ namespace Camelot.Tests
 	/// </summary>
 	public static class UI
 	{
-		public static void When<TForm>(Action<TForm> pUser) where TForm : Form
+		public static void When<TForm>(Action<TForm> pUser, string pTypeName = null) where TForm : Form
 		{
 			Timer timer = new Timer { Interval = 100 };
 			int ticks = 0;
 			timer.Tick += (s, e) =>
 			{
-				TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible);
+				TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible && (pTypeName == null || f.GetType().Name == pTypeName));
 				if (form == null && ++ticks < 100)
 					return;
 				timer.Dispose();
@@ -27,6 +27,16 @@ namespace Camelot.Tests
 					pUser(form);
 			};
 			timer.Start();
+		}
+
+		/// <summary>Answers the next message box, as a user clicks one of its buttons.</summary>
+		public static void Answer(DialogResult pAnswer, Action<string> pText = null)
+		{
+			When<Form>(f =>
+			{
+				pText?.Invoke(f.Text + "|" + string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text)));
+				f.DialogResult = pAnswer;
+			}, "MessageBoxForm");
 		}
 
 		public static T Find<T>(Control pParent, string pName) where T : Control
