@@ -51,7 +51,11 @@ namespace Milanix.Camelot
 			this.deleteMI.Click += (sender, e_) => { if (this.SelectedApplication != null) CamelotApplications.Delete(this.SelectedApplication.Id); };
 			this.dataSourceMI.Click += (sender, e_) => { if (this.SelectedApplication != null) CamelotApplications.EditApplicationDataSource(this.SelectedApplication.Id); };
 			this.openMI.Click += (sender, e_) => { if (this.SelectedApplication != null) this.OpenApplication(this.SelectedApplication); };
-			this.applicationsTree.NodeMouseDoubleClick += (sender, e_) => { if (e_.Node.Parent == null) this.openMI.PerformClick(); };
+			this.applicationsTree.NodeMouseDoubleClick += (sender, e_) =>
+			{
+				if (e_.Node.Parent == null) this.openMI.PerformClick();
+				else if (e_.Node is CamelotModuleTreeNode) ((CamelotModuleTreeNode)e_.Node).ModuleNode.Run();
+			};
 			this.exitMI.Click += (sender, e_) => this.Close();
 
 			// Menu podręczne drzewa: pozycje modułu wskazanego w drzewie albo pozycje menu "Aplikacje":
@@ -140,6 +144,9 @@ namespace Milanix.Camelot
 		/// </summary>
 		private CamelotModuleTreeNode[] CreateModuleNodes(CamelotApplication pApplication)
 		{
+			if (pApplication.ApplicationBase == CamelotApplications.RCPApplicationBase)
+				return new CamelotModuleTreeNode[] { new Bralerio.RCP.Design.MonthlyRCPTreeNode() };
+
 			return new CamelotModuleTreeNode[0];
 		}
 

@@ -1,11 +1,8 @@
 using System;
 using System.ComponentModel;
 using Milanix.CommonComponents.Forms;
-using Milanix.CommonComponents.SQLServer;
 using Milanix.CommonComponents;
 using System.Data.SqlClient;
-using Milanix.CommonComponents.ADO.NET;
-using Milanix.CommonComponents.Data;
 
 namespace Bralerio.RCP
 {
@@ -157,10 +154,10 @@ namespace Bralerio.RCP
                     return;
                 }
 
-                // Times are both built on the dzienOd date, so an end time that is earlier than
-                // the start time is read as the next day. For example, 2200 to 0600 moves the end
+                // Times are both built on the dzienOd date and compared with their time of day,
+                // so an end time that is earlier than the start time is read as the next day. For example, 2200 to 0600 moves the end
                 // to the following day and gives a total of 08:00.
-                if (DateTimeManipulator.Compare(tpGodzinaOd, tpGodzinaDo) > 0)
+                if (DateTimeManipulator.Compare(tpGodzinaOd, tpGodzinaDo, DateTimeFormat.DateAndTime) > 0)
                 {
                     tpGodzinaDo = tpGodzinaDo.AddDays(1);
                 }

@@ -16,14 +16,13 @@ namespace Milanix.CommonComponents.Forms
 			this.View = View.Details;
 			this.FullRowSelect = true;
 			this.HideSelection = false;
-			this.ListViewItemSorter = this.lvColumnSorter;
 		}
 
 		protected override void OnColumnClick(ColumnClickEventArgs e)
 		{
 			base.OnColumnClick(e);
 
-			if (e.Column == this.lvColumnSorter.SortColumn)
+			if (e.Column == this.LVColumnSorter.SortColumn)
 			{
 				this.lvColumnSorter.Order = this.lvColumnSorter.Order == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending;
 			}
@@ -37,12 +36,18 @@ namespace Milanix.CommonComponents.Forms
 		}
 
 		/// <summary>
-		/// Obiekt porównujący wiersze listy.
+		/// Obiekt porównujący wiersze listy. Lista jest sortowana dopiero od pierwszego odwołania do
+		/// niego; wcześniej wiersze stoją w kolejności dodania.
 		/// </summary>
 		[Browsable(false)]
 		public LVColumnSorter LVColumnSorter
 		{
-			get { return this.lvColumnSorter; }
+			get
+			{
+				if (this.ListViewItemSorter == null)
+					this.ListViewItemSorter = this.lvColumnSorter;
+				return this.lvColumnSorter;
+			}
 		}
 	}
 }
