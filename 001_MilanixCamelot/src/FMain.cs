@@ -146,6 +146,8 @@ namespace Milanix.Camelot
 		{
 			if (pApplication.ApplicationBase == CamelotApplications.RCPApplicationBase)
 				return new CamelotModuleTreeNode[] { new Bralerio.RCP.Design.MonthlyRCPTreeNode() };
+			if (pApplication.ApplicationBase == CamelotApplications.PelvaFenApplicationBase)
+				return new CamelotModuleTreeNode[] { new Bralerio.PelvaFen.Design.ClientsTreeNode(pApplication.KsefJpkDataFolder) };
 
 			return new CamelotModuleTreeNode[0];
 		}

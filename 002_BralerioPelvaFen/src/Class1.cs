@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Milanix.CommonComponents;
-using Milanix.BraleRioonents.Sql;
+using Milanix.DataComponents.Sql;
 
 namespace Bralerio.PelvaFen
 {

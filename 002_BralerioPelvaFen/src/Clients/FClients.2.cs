@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Data;
 
-using Milanix.BraleRioonents.Sql;
+using Milanix.DataComponents.Sql;
 using Milanix.CommonComponents.Forms;
 
 

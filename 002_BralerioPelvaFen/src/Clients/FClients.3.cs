@@ -5,21 +5,14 @@ using System.Data;
 using System.Linq;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Bralerio.PelvaFen.DMDataSetTableAdapters;
-using Bralerio.PelvaFen.Library;
 using Bralerio.PelvaFen.Properties;
-using Milanix.BraleRioonents.Sql;
+using Milanix.DataComponents.Sql;
 using Milanix.CommonComponents.Forms;
-using Milanix.Math;
 
 namespace Bralerio.PelvaFen.Clients
 {
 	public partial class FClients : CForm
 	{
-		System.Data.DataTable tablica;
-		public DMDataSet.K_FAKTURYDataTable faktury = null;
-		string katalogKSEF = "";
-
 		void WygenerujZestawKSEF(DataSet zestaw)
 		{
 			int licznik = 0;

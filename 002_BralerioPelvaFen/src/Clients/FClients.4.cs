@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using Milanix.BraleRioonents.Sql;
-using Milanix.BraleRioonents;
+using Milanix.DataComponents.Sql;
+using Milanix.DataComponents;
 using System.IO;
 using Milanix.CommonComponents.Forms;
 using FastReport;

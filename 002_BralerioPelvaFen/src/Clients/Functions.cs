@@ -2,9 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Milanix.BraleRioonents.Sql;
+using Milanix.DataComponents.Sql;
 using Milanix.CommonComponents;
-using Milanix.BraleRioonents.Sql.Connections;
+using Milanix.DataComponents.Sql.Connections;
 
 namespace Bralerio.PelvaFen.Clients
 {
@@ -18,7 +18,7 @@ namespace Bralerio.PelvaFen.Clients
             // Only the id column is loaded, so each update rewrites just the identifier of every
             // client row.
             DMDataSet.clientsDataTable dt = new DMDataSet.clientsDataTable();
-            var DTA = new Milanix.BraleRioonents.Sql.DataTableAdapter(dt, "select id from clients");
+            var DTA = new Milanix.DataComponents.Sql.DataTableAdapter(dt, "select id from clients");
 
             var pr = new Milanix.CommonComponents.Forms.CProgress();
             pr.StartPosition = FormStartPosition.CenterScreen;
@@ -81,7 +81,7 @@ namespace Bralerio.PelvaFen.Clients
                 c.FriendlyName = "Źródło danych programu Prometeusz.";
             }
 
-            var fs = new Milanix.BraleRioonents.Sql.Connections.FConnectionSetting(ref c);
+            var fs = new Milanix.DataComponents.Sql.Connections.FConnectionSetting(ref c, Milanix.CommonComponents.EditActions.Modify);
             // Cancelling the dialog leaves the settings file and the clients table untouched.
             if (fs.ShowDialog() != DialogResult.OK) return;
 
@@ -99,7 +99,7 @@ namespace Bralerio.PelvaFen.Clients
             var sq = new DataMainpulator();
             var ssq = new DataMainpulator(c.ConnectionString);
             DMDataSet.clientsDataTable dt = new DMDataSet.clientsDataTable();
-            var DTA = new Milanix.BraleRioonents.Sql.DataTableAdapter(dt, "Select * from clients");
+            var DTA = new Milanix.DataComponents.Sql.DataTableAdapter(dt, "Select * from clients");
 
             try
             {

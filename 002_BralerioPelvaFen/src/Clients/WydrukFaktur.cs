@@ -1,5 +1,4 @@
 using System;
-using BraleRioonents;
 
 namespace Bralerio.PelvaFen.Clients
 {

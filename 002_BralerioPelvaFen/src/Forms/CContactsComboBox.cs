@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Milanix.CommonComponents.Forms;
-using Milanix.BraleRioonents.Sql;
+using Milanix.DataComponents.Sql;
 using System.Data.SqlClient;
 using Milanix.CommonComponents;
 using Bralerio.PelvaFen.Contacts;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Data.SqlClient;
 using System.IO;
-using Milanix.BraleRioonents.Sql;
+using Milanix.DataComponents.Sql;
 using Milanix.CommonComponents;
 using System.Windows.Forms;
 

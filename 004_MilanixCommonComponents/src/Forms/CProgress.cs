@@ -10,6 +10,7 @@ namespace Milanix.CommonComponents.Forms
 	public class CProgress : CForm
 	{
 		private bool abortRequested = false;
+		private bool end = false;
 		private CLabel label0;
 		private ProgressBar progressBar0;
 		private CButton abort;
@@ -50,6 +51,26 @@ namespace Milanix.CommonComponents.Forms
 				Application.DoEvents();
 				return this.abortRequested;
 			}
+		}
+
+		/// <summary>
+		/// Czy operacja się zakończyła; dopiero wtedy użytkownik może zamknąć okno, wcześniej
+		/// zamknięcie okna jest żądaniem przerwania.
+		/// </summary>
+		public bool End
+		{
+			get { return this.end; }
+			set { this.end = value; }
+		}
+
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			if (!this.end && e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				this.abortRequested = true;
+			}
+			base.OnFormClosing(e);
 		}
 
 		private void InitializeComponent()

@@ -1,4 +1,3 @@
-using Bralerio.PelvaFen.IntegracjaNEXO.RejestrRabatowNEXO;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

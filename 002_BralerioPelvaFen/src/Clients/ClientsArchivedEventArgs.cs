@@ -1,0 +1,23 @@
+using System;
+using System.Collections.ObjectModel;
+
+namespace Bralerio.PelvaFen.Clients
+{
+    /// <summary>
+    /// Identyfikatory klientów, których dotyczy zdarzenie.
+    /// </summary>
+    public class ClientsArchivedEventArgs : EventArgs
+    {
+        private Collection<Guid> ids;
+
+        public ClientsArchivedEventArgs(Collection<Guid> pIds)
+        {
+            this.ids = pIds;
+        }
+
+        public Collection<Guid> Ids
+        {
+            get { return this.ids; }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Bralerio.PelvaFen.Clients;
+using Bralerio.PelvaFen.Properties;
+
+namespace Bralerio.PelvaFen.Design
+{
+    /// <summary>
+    /// Węzeł modułu klientów w drzewie programu.
+    /// </summary>
+    public class ClientsTreeNode : Milanix.CommonComponents.CamelotModuleTreeNode
+    {
+        public ClientsTreeNode(string pKatalogKsef) : base(new ClientsNode(pKatalogKsef)) { }
+
+        public override int AddImage(ref ImageList pImageList)
+        {
+            string sKey = System.Guid.NewGuid().ToString();
+            pImageList.Images.Add(sKey, new Icon(Resources.IClient, 16, 16));
+            return pImageList.Images.IndexOfKey(sKey);
+        }
+    }
+}
