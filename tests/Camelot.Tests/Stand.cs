@@ -20,6 +20,18 @@ namespace Camelot.Tests
 			return DataComponentsSettings.DefaultConnectionString;
 		}
 
+		/// <summary>Runs a statement on the default connection, values as @p0, @p1...</summary>
+		public static void Exec(string pSql, params object[] pValues)
+		{
+			using (DataMainpulator dm = new DataMainpulator())
+			using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(pSql, dm.Connection))
+			{
+				for (int i = 0; i < pValues.Length; i++)
+					command.Parameters.AddWithValue("@p" + i, pValues[i]);
+				command.ExecuteNonQuery();
+			}
+		}
+
 		/// <summary>A table of its own for one test.</summary>
 		public static string Table(string pDefinition)
 		{

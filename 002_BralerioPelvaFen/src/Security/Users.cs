@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Data.SqlClient;
 using System.Security.Principal;
-using Milanix.DataComponents;
 using Milanix.DataComponents.Sql;
 
 namespace Bralerio.PelvaFen.Security
@@ -12,32 +11,24 @@ namespace Bralerio.PelvaFen.Security
     /// </summary>
     public static class Users
     {
-        private static Collection<User> pelvaFenUsers;
-        private static string readFrom;
-
         /// <summary>
-        /// Użytkownicy z tabeli users; lista jest czytana raz dla każdego źródła danych.
+        /// Użytkownicy z tabeli users bazy otwartej aplikacji, czytani przy każdym odwołaniu.
         /// </summary>
         public static Collection<User> PelvaFenUsers
         {
             get
             {
-                if (pelvaFenUsers == null || readFrom != DataComponentsSettings.DefaultConnectionString)
+                Collection<User> users = new Collection<User>();
+                using (DataMainpulator dm = new DataMainpulator())
+                using (SqlDataReader reader = dm.ExecuteReader("select id, name, fullname, grupa, windowsidentity from users"))
                 {
-                    Collection<User> users = new Collection<User>();
-                    using (DataMainpulator dm = new DataMainpulator())
-                    using (SqlDataReader reader = dm.ExecuteReader("select id, name, fullname, grupa, windowsidentity from users"))
+                    while (reader.Read())
                     {
-                        while (reader.Read())
-                        {
-                            users.Add(new User(new Guid(reader.GetString(0).Trim()), reader.GetString(1).Trim(), reader.GetString(2),
-                                new UserGroups[] { (UserGroups)Convert.ToInt32(reader.GetValue(3)) }, reader.GetString(4).Trim()));
-                        }
+                        users.Add(new User(new Guid(reader.GetString(0).Trim()), reader.GetString(1).Trim(), reader.GetString(2),
+                            new UserGroups[] { (UserGroups)Convert.ToInt32(reader.GetValue(3)) }, reader.GetString(4).Trim()));
                     }
-                    pelvaFenUsers = users;
-                    readFrom = DataComponentsSettings.DefaultConnectionString;
                 }
-                return pelvaFenUsers;
+                return users;
             }
         }
 
