@@ -52,7 +52,7 @@ namespace Camelot.Tests
 
 		private static void Menu(FClients pForm, string pItem)
 		{
-			List(pForm).ContextMenuStrip.Items.Find(pItem, true).Single().PerformClick();
+			UI.Menu(pForm, pItem);
 		}
 
 		private static void Select(FClients pForm, string pSkrot)

@@ -39,6 +39,26 @@ namespace Camelot.Tests
 			}, "MessageBoxForm");
 		}
 
+		/// <summary>Reads the next report preview (the report stand-in's window): title and rows.</summary>
+		public static void Report(Action<string, string[][]> pRead)
+		{
+			When<Form>(f =>
+			{
+				ListView rows = Find<ListView>(f, "rows");
+				pRead(f.Text, rows.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text).ToArray()).ToArray());
+				f.Close();
+			}, "Form");
+		}
+
+		/// <summary>Clicks a menu item of a window: in the context menu of its lists or in its tool strips.</summary>
+		public static void Menu(Form pForm, string pItem)
+		{
+			Func<ToolStripItemCollection, System.Collections.Generic.IEnumerable<ToolStripItem>> all = null;
+			all = items => items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem ? all(((ToolStripDropDownItem)i).DropDownItems) : new ToolStripItem[0]));
+			pForm.Controls.Find("list0", true).Select(c => c.ContextMenuStrip.Items).Concat(pForm.Controls.Find("toolStrip0", true).Select(c => ((ToolStrip)c).Items))
+				.SelectMany(all).First(i => i.Name == pItem).PerformClick();
+		}
+
 		public static T Find<T>(Control pParent, string pName) where T : Control
 		{
 			return (T)pParent.Controls.Find(pName, true).Single();
