@@ -109,8 +109,9 @@ namespace MailBee.SmtpMail
 			if (this.Message.Priority == MailBee.Mime.MailPriority.High)
 				message.Priority = MessagePriority.Urgent;
 			BodyBuilder body = new BodyBuilder { HtmlBody = this.BodyHtmlText };
+			// The attachment is named after its file; the program's paths may use '\' as separator.
 			foreach (string attachment in this.attachments)
-				body.Attachments.Add(attachment);
+				body.Attachments.Add(attachment.Substring(attachment.LastIndexOfAny(new[] { '/', '\\' }) + 1), System.IO.File.ReadAllBytes(attachment));
 			message.Body = body.ToMessageBody();
 
 			SmtpServer server = this.SmtpServers[0];

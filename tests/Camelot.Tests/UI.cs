@@ -17,11 +17,16 @@ namespace Camelot.Tests
 		{
 			Timer timer = new Timer { Interval = 100 };
 			int ticks = 0;
+			TForm seen = null;
 			timer.Tick += (s, e) =>
 			{
 				TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible && (pTypeName == null || f.GetType().Name == pTypeName));
-				if (form == null && ++ticks < 100)
+				// A form is played only on the tick after it was first seen, once its modal loop runs.
+				if ((form == null || form != seen) && ++ticks < 100)
+				{
+					seen = form;
 					return;
+				}
 				timer.Dispose();
 				if (form != null)
 					pUser(form);
@@ -35,7 +40,12 @@ namespace Camelot.Tests
 			When<Form>(f =>
 			{
 				pText?.Invoke(f.Text + "|" + string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text)));
-				f.DialogResult = pAnswer;
+				Button[] buttons = (Button[])f.GetType().GetField("buttons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
+				Button button = buttons.FirstOrDefault(b => b != null && b.DialogResult == pAnswer);
+				if (button != null)
+					button.PerformClick();
+				else
+					f.DialogResult = pAnswer;
 			}, "MessageBoxForm");
 		}
 

@@ -292,9 +292,7 @@ namespace Bralerio.PelvaFen.Clients
             DataSet zestaw = ZestawFaktur(okno, "", false, okno.termin.Text, true);
             if (zestaw == null)
                 return;
-            int ile = zestaw.Tables[0].Rows.Count;
             WygenerujZestawKSEF(zestaw);
-            MessageBox.Show("Utworzono pliki KSeF: " + ile + ".\r\nKatalog: " + katalogKSEF);
         }
 
         /// <summary>

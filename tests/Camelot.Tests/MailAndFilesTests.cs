@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Bralerio.PelvaFen.Clients;
+using Milanix.CommonComponents.Forms;
+using MimeKit;
+using Xunit;
+
+namespace Camelot.Tests
+{
+	/// <summary>One unpaid invoice of ALFA in Bralerio, two months old; messages go to the SMTP sink.</summary>
+	public class MailAndFilesTests : IDisposable
+	{
+		private readonly string folder = Path.Combine(Path.GetTempPath(), "ksef-" + Guid.NewGuid().ToString("N"));
+		private readonly string mail = Environment.GetEnvironmentVariable("CAMELOT_MAIL_DIR") ?? "/tmp/camelot-mail";
+		private readonly DateTime issued = DateTime.Today.AddMonths(-2);
+		private readonly FClients form;
+
+		public MailAndFilesTests()
+		{
+			Directory.CreateDirectory(this.folder);
+			foreach (string db in new[] { "zaklad2007", "Bralerio" })
+			{
+				Stand.Use(db);
+				Stand.Exec("delete from K_FAKTURY");
+				Stand.Exec("delete from K_KONTR");
+			}
+			Stand.Exec("insert into K_KONTR (ID, KOD, NAZWA, ADRES, NIP, EMAIL) values (1, 'ALFA', 'Alfa Sp. z o.o.', 'ul. Długa 1', '1112223344', 'alfa@example.test')");
+			Stand.Exec("insert into K_FAKTURY (ID, NUM_FAKT, OZNACZENIE, KONTRAHENT, DATA_WYST, DATA_WYDR, NAZWA, NETTO, BRUTTO, KWOTA, ANAZWA, ANETTO, ABRUTTO) values (1, 5, 'B', 'ALFA', @p0, @p0, 'Usługa', 100, 123, 123, 'Dopłata', 10, 12.3)", this.issued.ToString("yyyyMMdd"));
+			Stand.Use("camelot");
+			Stand.Exec("delete from clients");
+			Stand.Exec("delete from users");
+			Stand.Exec("insert into clients (id, skrot, symbol, regon) values (@p0, 'BELIN', 'BELIN', '2020-01-01')", Guid.NewGuid().ToString());
+			Stand.Exec("insert into users (id, name, fullname, grupa, windowsidentity) values (@p0, 'pnowak', 'Piotr', 0, @p1)", Guid.NewGuid().ToString(), System.Security.Principal.WindowsIdentity.GetCurrent().Name);
+			new Bralerio.PelvaFen.Design.ClientsTreeNode(this.folder).ModuleNode.Run();
+			this.form = Application.OpenForms.OfType<FClients>().Single();
+		}
+
+		public void Dispose()
+		{
+			this.form.Dispose();
+			Directory.Delete(this.folder, true);
+		}
+
+		/// <summary>Answers the period dialog with the year of the invoice (or leaves the dates).</summary>
+		private void Period(bool pKeepDates, Action pThen)
+		{
+			UI.When<WydrukFaktur>(d =>
+			{
+				if (!pKeepDates)
+				{
+					d.dataOd.Value = this.issued.AddDays(-1);
+					d.dataDo.Value = this.issued.AddDays(1);
+				}
+				UI.Find<Button>(d, "drukujPrzycisk").PerformClick();
+				pThen();
+			});
+		}
+
+		private MimeMessage[] Sent(Action pRun)
+		{
+			Directory.CreateDirectory(this.mail);
+			string[] before = Directory.GetFiles(this.mail);
+			pRun();
+			return Directory.GetFiles(this.mail).Except(before).Select(f => MimeMessage.Load(f)).ToArray();
+		}
+
+		[Fact]
+		public void InvoicesSentByMailWithPdf()
+		{
+			MimeMessage[] sent = Sent(() =>
+			{
+				Period(false, () => UI.Answer(DialogResult.Yes, _ => UI.Answer(DialogResult.OK)));
+				UI.Menu(this.form, "wysljFakturyCMS");
+			});
+
+			MimeMessage message = sent.Single();
+			Assert.Equal("alfa@example.test", message.To.Mailboxes.Single().Address);
+			Assert.StartsWith("Faktura od BRALERIO 5_B", message.Subject);
+			MimePart pdf = message.Attachments.OfType<MimePart>().Single();
+			Assert.Equal("FakturaBralerio_5_B.pdf", pdf.FileName);
+			Assert.Contains("w załączeniu", message.HtmlBody);
+		}
+
+		[Fact]
+		public void RemindersSentAndDateWrittenBack()
+		{
+			string[][] listed = null;
+			MimeMessage[] sent = Sent(() =>
+			{
+				Period(true, () => UI.Report((title, rows) => { listed = rows; UI.Answer(DialogResult.Yes, _ => UI.Answer(DialogResult.OK)); }));
+				UI.Menu(this.form, "wyslijMonitEMK");
+			});
+
+			Assert.Equal("5/B", listed[0][0]);
+			MimeMessage message = sent.Single();
+			Assert.StartsWith("Nieopłacona faktura  5_B", message.Subject);
+			Assert.Equal(MessagePriority.Urgent, message.Priority);
+			using (var dm = new Milanix.DataComponents.Sql.DataMainpulator())
+				Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), dm.ExecuteScalar("select regon from clients where symbol = 'BELIN'"));
+		}
+
+		[Fact]
+		public void KsefFilePerInvoiceAndJpkFile()
+		{
+			Period(false, () => UI.Answer(DialogResult.OK));
+			UI.Menu(this.form, "wygenerujKSEF");
+			string ksef = File.ReadAllText(Path.Combine(this.folder, "FV_5_B.xml"));
+			Assert.Contains("1112223344", ksef);
+
+			Period(false, () => UI.Answer(DialogResult.OK));
+			UI.Menu(this.form, "stworzJPK");
+			string jpk = File.ReadAllText(Directory.GetFiles(this.folder, "JPK_FA_*.xml").Single());
+			Assert.Contains("<P_2A>5/B</P_2A>", jpk);
+			Assert.Contains("<P_15>135.30</P_15>", jpk);
+			Assert.Contains("<LiczbaFaktur>1</LiczbaFaktur>", jpk);
+		}
+	}
+}
