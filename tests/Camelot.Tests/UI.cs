@@ -69,6 +69,16 @@ namespace Camelot.Tests
 				.SelectMany(all).First(i => i.Name == pItem).PerformClick();
 		}
 
+		/// <summary>Picks a file in the next open-file dialog, as a user types its path and clicks Open.</summary>
+		public static void OpenFile(string pPath)
+		{
+			When<Form>(f =>
+			{
+				f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = pPath;
+				f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+			}, "DialogForm");
+		}
+
 		public static T Find<T>(Control pParent, string pName) where T : Control
 		{
 			return (T)pParent.Controls.Find(pName, true).Single();

@@ -390,7 +390,7 @@ namespace Bralerio.PelvaFen.Clients
                     wynik.Rows.Add(numer, row.KONTRAHENT.Trim(), saldo.ToString("N2", sv), wplaty[numer].ToString("N2", sv), wplaty[numer] >= saldo ? "zapłacona" : "zapłacona częściowo");
                 }
             }
-            FBrowse.Browse(wynik);
+            FBrowse.Browse(wynik.DefaultView);
         }
 
         /// <summary>

@@ -1,0 +1,162 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Bralerio.PelvaFen.Clients;
+using Milanix.CommonComponents.Forms;
+using Milanix.DataComponents;
+using Milanix.DataComponents.Sql;
+using Xunit;
+
+namespace Camelot.Tests
+{
+	/// <summary>Unpaid invoices 10/A (zaklad2007) and 5/B (Bralerio) of this year, and one of last year.</summary>
+	public class PaymentsTests : IDisposable
+	{
+		private readonly FClients form;
+		private readonly string year = DateTime.Today.Year.ToString();
+
+		public PaymentsTests()
+		{
+			foreach (string db in new[] { "zaklad2007", "Bralerio" })
+			{
+				Stand.Use(db);
+				Stand.Exec("delete from K_FAKTURY");
+				Stand.Exec("delete from K_KONTR");
+				Stand.Exec("insert into K_KONTR (ID, KOD, NAZWA, EMAIL) values (1, 'ALFA', 'Alfa', 'alfa@example.test')");
+			}
+			Stand.Use("zaklad2007");
+			Stand.Exec("insert into K_FAKTURY (ID, NUM_FAKT, OZNACZENIE, KONTRAHENT, DATA_WYST, DATA_WYDR, NETTO, BRUTTO, KWOTA) values (1, 10, 'A', 'ALFA', @p0, @p0, 100, 123, 123)", this.year + "0105");
+			Stand.Use("Bralerio");
+			Stand.Exec("insert into K_FAKTURY (ID, NUM_FAKT, OZNACZENIE, KONTRAHENT, DATA_WYST, DATA_WYDR, NETTO, BRUTTO, KWOTA) values (1, 5, 'B', 'ALFA', @p0, @p0, 200, 246, 246), (2, 4, 'B', 'ALFA', '20000101', '20000101', 1, 1, 1)", this.year + "0210");
+			Stand.Use("camelot");
+			Stand.Exec("delete from clients");
+			Stand.Exec("delete from users");
+			Stand.Exec("insert into users (id, name, fullname, grupa, windowsidentity) values (@p0, 'pnowak', 'Piotr', 0, @p1)", Guid.NewGuid().ToString(), System.Security.Principal.WindowsIdentity.GetCurrent().Name);
+			new Bralerio.PelvaFen.Design.ClientsTreeNode("").ModuleNode.Run();
+			this.form = Application.OpenForms.OfType<FClients>().Single();
+		}
+
+		public void Dispose()
+		{
+			this.form.Dispose();
+		}
+
+		private static object Scalar(string pDatabase, string pSql)
+		{
+			using (DataMainpulator dm = new DataMainpulator(Stand.Setting(pDatabase).ConnectionString))
+				return dm.ExecuteScalar(pSql);
+		}
+
+		private void ThisYear(Action pThen)
+		{
+			UI.When<WydrukFaktur>(d =>
+			{
+				d.dataOd.Value = new DateTime(DateTime.Today.Year, 1, 1);
+				d.dataDo.Value = new DateTime(DateTime.Today.Year, 12, 31);
+				UI.Find<Button>(d, "drukujPrzycisk").PerformClick();
+				pThen();
+			});
+		}
+
+		[Fact]
+		public void PaymentsMarkedInTheDatabaseEachRowCameFrom()
+		{
+			string[] listed = null;
+			ThisYear(() => UI.When<FZaplaty>(f =>
+			{
+				listed = f.lista.Items.Cast<object>().Select(i => i.ToString().Split(' ')[0]).ToArray();
+				for (int i = 0; i < f.lista.Items.Count; i++)
+					f.lista.SetItemChecked(i, true);
+				UI.Answer(DialogResult.Yes);
+				UI.Find<CButton>(f, "save").PerformClick();
+			}));
+			UI.Menu(this.form, "rejestracjaZaplatCMS");
+
+			Assert.Equal(new[] { "10/A", "---", "5/B" }, listed);
+			Assert.Equal(123m, Scalar("zaklad2007", "select ZKWOTA1 from K_FAKTURY where NUM_FAKT = 10"));
+			Assert.Equal(246m, Scalar("Bralerio", "select ZKWOTA1 from K_FAKTURY where NUM_FAKT = 5"));
+			Assert.Equal(DateTime.Today.ToString("yyyyMMdd"), Scalar("Bralerio", "select DATA_REAL from K_FAKTURY where NUM_FAKT = 5"));
+		}
+
+		[Fact]
+		public void InvoiceRegisterOfTheYearAddsAndChanges()
+		{
+			UI.When<FFaktury>(f =>
+			{
+				DataGridView grid = UI.Find<DataGridView>(f, "siatka");
+				System.Data.DataView invoices = (System.Data.DataView)grid.DataSource;
+				Assert.Equal(1, invoices.Count);
+				invoices[0]["NETTO"] = 210m;
+				invoices[0].EndEdit();
+				System.Data.DataRowView added = invoices.AddNew();
+				added["NUM_FAKT"] = 6m;
+				added["OZNACZENIE"] = "B";
+				added["KONTRAHENT"] = "ALFA";
+				added.EndEdit();
+				UI.Find<CButton>(f, "save").PerformClick();
+				f.Close();
+			});
+			UI.Menu(this.form, "rejestracjaFakturCMS");
+
+			Assert.Equal(210m, Scalar("Bralerio", "select NETTO from K_FAKTURY where NUM_FAKT = 5"));
+			Assert.Equal(DateTime.Today.ToString("yyyyMMdd"), Scalar("Bralerio", "select DATA_WYST from K_FAKTURY where NUM_FAKT = 6"));
+			Assert.Equal(3m, Scalar("Bralerio", "select ID from K_FAKTURY where NUM_FAKT = 6"));
+		}
+
+		[Fact]
+		public void BankStatementPaysWholeAndOneInvoice()
+		{
+			string statement = Path.GetTempFileName();
+			File.WriteAllText(statement, "data;kwota;kontrahent;tytul\n" + this.year + "-03-01;246,00;Alfa;Zaplata za 5/B\n" + this.year + "-03-02;50.00;Alfa;FV 10/A czesc\nzla linia\n");
+
+			string[][] shown = null;
+			UI.OpenFile(statement);
+			UI.When<Milanix.DataComponents.FBrowse>(f =>
+			{
+				shown = f.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray()).ToArray();
+				f.Close();
+			});
+			UI.Menu(this.form, "_weryfikujWyciagEMK");
+			Assert.Equal(new[] { "10/A|zapłacona częściowo", "5/B|zapłacona" }, shown.Select(r => r[0] + "|" + r[4]).OrderBy(s => s).ToArray());
+
+			string said = null;
+			UI.When<WydrukFaktur>(d =>
+			{
+				d.faktury.Text = "5/B";
+				UI.Find<Button>(d, "drukujPrzycisk").PerformClick();
+				UI.OpenFile(statement);
+				UI.Answer(DialogResult.OK, text => said = text);
+			});
+			UI.Menu(this.form, "_weryfikujZaplateZWyciaguEMK");
+			Assert.StartsWith("Weryfikacja zapłaty faktury", said);
+			File.Delete(statement);
+		}
+
+		[Fact]
+		public void NexoInvoicesOfPeriodAndNip()
+		{
+			Stand.Use("nexo");
+			Stand.Exec("delete from ModelDanychContainer.BazoweZapisyWEwidencjiVAT");
+			Stand.Exec("insert into ModelDanychContainer.BazoweZapisyWEwidencjiVAT (TypEwidencji, DataWystawienia, NumerDokumentu, PreviewNip, PreviewPodmiotNazwa, PreviewNetto) values (1, @p0, 'FS 1', 'PL 123-456-78-90', 'Alfa', 100), (1, @p0, 'FS 2', '999-888-77-66', 'Beta', 50), (2, @p0, 'FZ 1', '1234567890', 'Alfa', 7), (1, '2001-01-01', 'FS 0', '1234567890', 'Alfa', 1)", DateTime.Today);
+			Stand.Use("camelot");
+
+			string[] numbers = null;
+			UI.When<WydrukFaktur>(d =>
+			{
+				d.dataOd.Value = DateTime.Today.AddDays(-1);
+				d.faktury.Text = "123-456";
+				UI.Find<Button>(d, "drukujPrzycisk").PerformClick();
+				UI.When<Milanix.DataComponents.FBrowse>(f =>
+				{
+					DataGridView grid = f.Controls.OfType<DataGridView>().Single();
+					numbers = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells["NumerDokumentu"].Value) + "|" + r.Cells["Nip"].Value).ToArray();
+					f.Close();
+				});
+			});
+			UI.Menu(this.form, "_wyswietlFakturyNEXOEMK");
+
+			Assert.Equal(new[] { "FS 1|1234567890" }, numbers);
+		}
+	}
+}
