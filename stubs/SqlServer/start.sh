@@ -28,6 +28,7 @@ load camelot "$top"/003_MilanixDataComponents/sql/*.sql "$top"/005_BralerioRCP/s
 load zaklad2007 "$top"/003_MilanixDataComponents/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
 load Bralerio "$top"/003_MilanixDataComponents/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
 load nexo "$top"/002_BralerioPelvaFen/sql/NEXO.sql
+load prometeus "$top"/002_BralerioPelvaFen/sql/Prometeus.sql
 
 if ! (echo >"/dev/tcp/127.0.0.1/$port") 2>/dev/null; then
 	dotnet build "$here/SqlServer.csproj" -c Release -o "$dir/bin" >"$dir/build.log" 2>&1 || { cat "$dir/build.log"; exit 1; }

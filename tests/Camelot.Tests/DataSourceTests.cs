@@ -33,24 +33,27 @@ namespace Camelot.Tests
 		{
 			if (pApplication.ApplicationBase == CamelotApplications.PelvaFenApplicationBase)
 				UI.Answer(DialogResult.No);
-			UI.When<FConnectionSetting>(f =>
-			{
-				UI.Type(f, "friendlyName", "Stand-in");
-				UI.Type(f, "dataSource", Stand.Setting(pDatabase).DataSource);
-				UI.Type(f, "userID", "camelot");
-				UI.Type(f, "password", "tajne");
-				UI.Type(f, "confirm", "tajne");
-				CComboBox databases = UI.Find<CComboBox>(f, "initialCatalog");
-				databases.DroppedDown = true;
-				databases.DroppedDown = false;
-				Assert.Contains(pDatabase, databases.Items.Cast<string>());
-				UI.Type(f, "initialCatalog", pDatabase);
-				Assert.DoesNotContain("tajne", UI.Find<CTextBox>(f, "connectionString").Text);
-				UI.Find<CButton>(f, "test").PerformClick();
-				Assert.True(UI.Find<CButton>(f, "save").Enabled);
-				UI.Find<CButton>(f, "save").PerformClick();
-			});
+			UI.When<FConnectionSetting>(f => Fill(f, pDatabase));
 			Assert.True(CamelotApplications.EditApplicationDataSource(pApplication.Id));
+		}
+
+		/// <summary>Fills the connection dialog for a stand-in database, tests it and saves it.</summary>
+		public static void Fill(FConnectionSetting f, string pDatabase)
+		{
+			UI.Type(f, "friendlyName", "Stand-in");
+			UI.Type(f, "dataSource", Stand.Setting(pDatabase).DataSource);
+			UI.Type(f, "userID", "camelot");
+			UI.Type(f, "password", "tajne");
+			UI.Type(f, "confirm", "tajne");
+			CComboBox databases = UI.Find<CComboBox>(f, "initialCatalog");
+			databases.DroppedDown = true;
+			databases.DroppedDown = false;
+			Assert.Contains(pDatabase, databases.Items.Cast<string>());
+			UI.Type(f, "initialCatalog", pDatabase);
+			Assert.DoesNotContain("tajne", UI.Find<CTextBox>(f, "connectionString").Text);
+			UI.Find<CButton>(f, "test").PerformClick();
+			Assert.True(UI.Find<CButton>(f, "save").Enabled);
+			UI.Find<CButton>(f, "save").PerformClick();
 		}
 
 		[Fact]

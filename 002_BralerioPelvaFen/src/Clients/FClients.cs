@@ -549,6 +549,8 @@ namespace Bralerio.PelvaFen.Clients {
         Bralerio.PelvaFen.Clients.Functions.PrometeusImport();
         RefreshList();
       };
+      toolsTS0I.DropDownItems.Add("Przepisanie numerów ID klientów", null, (@do, ex) => { Bralerio.PelvaFen.Clients.Functions.RecreateClientIDs(); RefreshList(); }).Name = "recreateIdsTS0I";
+      toolsTS0I.DropDownItems.Add("Import RCP z czytnika kart", null, (@do, ex) => Bralerio.PelvaFen.Functions.RCPImport.PerformImport()).Name = "rcpImportTS0I";
 
       przywrocEMK.Click += (@do, ex) => {
         UnArchive();

@@ -1,0 +1,20 @@
+-- Tabela klientów programu Prometeusz, z której Functions.PrometeusImport przenosi klientów.
+CREATE TABLE IF NOT EXISTS klienci (
+  nazwa VARCHAR(254) NOT NULL DEFAULT '',
+  skrot VARCHAR(50) NOT NULL DEFAULT '',
+  oplata VARCHAR(50) NOT NULL DEFAULT '',
+  kwota VARCHAR(20) NOT NULL DEFAULT '0',
+  miasto VARCHAR(100) NOT NULL DEFAULT '',
+  wojew VARCHAR(100) NOT NULL DEFAULT '',
+  tel0 VARCHAR(50) NOT NULL DEFAULT '',
+  tel1 VARCHAR(50) NOT NULL DEFAULT '',
+  tel2 VARCHAR(50) NOT NULL DEFAULT '',
+  tel3 VARCHAR(50) NOT NULL DEFAULT '',
+  email0 VARCHAR(100) NOT NULL DEFAULT '',
+  email1 VARCHAR(100) NOT NULL DEFAULT '',
+  email2 VARCHAR(100) NOT NULL DEFAULT '',
+  email3 VARCHAR(100) NOT NULL DEFAULT '',
+  nip VARCHAR(20) NOT NULL DEFAULT '',
+  opis TEXT NULL,
+  vat VARCHAR(5) NOT NULL DEFAULT '0'
+);
