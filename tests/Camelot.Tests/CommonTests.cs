@@ -3,6 +3,10 @@ using System.IO;
 using System.Linq;
 using Milanix.CommonComponents;
 using Milanix.CommonComponents.Collections;
+using Milanix.CommonComponents.Forms;
+using System.Collections.ObjectModel;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Camelot.Tests
@@ -48,6 +52,59 @@ namespace Camelot.Tests
 			Assert.Equal("20240305", DateTimeManipulator.GetDateString(d, DateTimeFormat.yyyyMMdd, DateTimeInterpretation.WithoutQuotes));
 			Assert.Equal("20240305", DateTimeManipulator.ToJanusDateString(d));
 			Assert.Equal(string.Empty, DateTimeManipulator.ToJanusDateString(DateTimeManipulator.Empty));
+		}
+	
+		[Fact]
+		public void ControlsShowErrorsAndTipsThroughTheirCForm()
+		{
+			using (CForm form = new CForm())
+			{
+				CTextBox box = new CTextBox();
+				CTextBox other = new CTextBox();
+				form.Controls.Add(box);
+				form.Controls.Add(other);
+				form.Show();
+
+				box.SetError("<< Pole musi być określone.");
+				box.SetTip("Informacja:", "Podpowiedź");
+				form.ActiveControl = other;
+				form.ActiveControl = box;
+
+				Assert.Equal("<< Pole musi być określone.", form.ErrorProvider.GetError(box));
+				Assert.Equal("Informacja:", form.ToolTip.ToolTipTitle);
+				box.SetError(null);
+				Assert.Equal("", form.ErrorProvider.GetError(box));
+				Assert.Throws<ArgumentNullException>(() => other.SetTip("", "x"));
+			}
+		}
+
+		[Fact]
+		public void DocumentsBrowserAddsAndRemovesDocuments()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "umowa-" + Guid.NewGuid().ToString("N") + ".txt");
+			File.WriteAllText(file, "treść");
+			using (Form form = new Form())
+			{
+				CDocumentsBrowser browser = new CDocumentsBrowser { Dock = DockStyle.Fill };
+				form.Controls.Add(browser);
+				Document added = null;
+				browser.AddDocument += (sender, e) => added = e.Document;
+				browser.RemoveDocuments += (object sender, Collection<Guid> ids, out Collection<Guid> removed) => removed = ids;
+				form.Show();
+				Func<string, ToolStripItem> item = name => (ToolStripItem)typeof(CDocumentsBrowser).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(browser);
+
+				UI.OpenFile(file);
+				item("fromVolumeTSMI").PerformClick();
+
+				Assert.Equal("treść", System.Text.Encoding.UTF8.GetString(added.Body));
+				Assert.Equal(Path.GetFileName(file), browser.documentsList.Items.Cast<ListViewItem>().Single().Text);
+
+				browser.documentsList.Items[0].Selected = true;
+				UI.Answer(DialogResult.Yes);
+				item("deleteTSI").PerformClick();
+				Assert.Empty(browser.documentsList.Items);
+			}
+			File.Delete(file);
 		}
 	}
 }
