@@ -32,12 +32,9 @@ namespace Camelot.Tests
 			Stand.Exec("insert into clients (id, skrot, firma, adres, miejscow, symbol) values (@p0, @p1, @p2, @p3, @p4, @p1)", Guid.NewGuid().ToString(), pSkrot, pFirma, pAdres, pMiasto);
 		}
 
-		/// <summary>Opens the clients window from its module node, as the signed-in user pName.</summary>
 		private static FClients Open(string pName, int pGroup)
 		{
-			Stand.Exec("insert into users (id, name, fullname, grupa, windowsidentity) values (@p0, @p1, @p1, @p2, @p3)", Guid.NewGuid().ToString(), pName, pGroup, WindowsIdentity.GetCurrent().Name);
-			new ClientsTreeNode("").ModuleNode.Run();
-			return Application.OpenForms.OfType<FClients>().Single();
+			return Stand.OpenClients(pName, pGroup);
 		}
 
 		private static CListView List(FClients pForm)

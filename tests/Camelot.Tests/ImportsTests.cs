@@ -19,10 +19,7 @@ namespace Camelot.Tests
 		{
 			Stand.Use("camelot");
 			Stand.Exec("delete from clients");
-			Stand.Exec("delete from users");
-			Stand.Exec("insert into users (id, name, fullname, grupa, windowsidentity) values (@p0, 'pnowak', 'Piotr', 0, @p1)", Guid.NewGuid().ToString(), System.Security.Principal.WindowsIdentity.GetCurrent().Name);
-			new Bralerio.PelvaFen.Design.ClientsTreeNode("").ModuleNode.Run();
-			this.form = Application.OpenForms.OfType<FClients>().Single();
+			this.form = Stand.OpenClients();
 		}
 
 		public void Dispose()

@@ -30,11 +30,8 @@ namespace Camelot.Tests
 			Stand.Exec("insert into K_FAKTURY (ID, NUM_FAKT, OZNACZENIE, KONTRAHENT, DATA_WYST, DATA_WYDR, NAZWA, NETTO, BRUTTO, KWOTA, ANAZWA, ANETTO, ABRUTTO) values (1, 5, 'B', 'ALFA', @p0, @p0, 'Usługa', 100, 123, 123, 'Dopłata', 10, 12.3)", this.issued.ToString("yyyyMMdd"));
 			Stand.Use("camelot");
 			Stand.Exec("delete from clients");
-			Stand.Exec("delete from users");
 			Stand.Exec("insert into clients (id, skrot, symbol, regon) values (@p0, 'BELIN', 'BELIN', '2020-01-01')", Guid.NewGuid().ToString());
-			Stand.Exec("insert into users (id, name, fullname, grupa, windowsidentity) values (@p0, 'pnowak', 'Piotr', 0, @p1)", Guid.NewGuid().ToString(), System.Security.Principal.WindowsIdentity.GetCurrent().Name);
-			new Bralerio.PelvaFen.Design.ClientsTreeNode(this.folder).ModuleNode.Run();
-			this.form = Application.OpenForms.OfType<FClients>().Single();
+			this.form = Stand.OpenClients(pKsefFolder: this.folder);
 		}
 
 		public void Dispose()

@@ -31,10 +31,7 @@ namespace Camelot.Tests
 			Stand.Exec("insert into K_FAKTURY (ID, NUM_FAKT, OZNACZENIE, KONTRAHENT, DATA_WYST, DATA_WYDR, NETTO, BRUTTO, KWOTA) values (1, 5, 'B', 'ALFA', @p0, @p0, 200, 246, 246), (2, 4, 'B', 'ALFA', '20000101', '20000101', 1, 1, 1)", this.year + "0210");
 			Stand.Use("camelot");
 			Stand.Exec("delete from clients");
-			Stand.Exec("delete from users");
-			Stand.Exec("insert into users (id, name, fullname, grupa, windowsidentity) values (@p0, 'pnowak', 'Piotr', 0, @p1)", Guid.NewGuid().ToString(), System.Security.Principal.WindowsIdentity.GetCurrent().Name);
-			new Bralerio.PelvaFen.Design.ClientsTreeNode("").ModuleNode.Run();
-			this.form = Application.OpenForms.OfType<FClients>().Single();
+			this.form = Stand.OpenClients();
 		}
 
 		public void Dispose()

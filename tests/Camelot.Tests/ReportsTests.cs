@@ -32,11 +32,8 @@ namespace Camelot.Tests
 
 			Stand.Use("camelot");
 			Stand.Exec("delete from clients");
-			Stand.Exec("delete from users");
 			Stand.Exec("insert into clients (id, skrot, firma, symbol, kwota, typ_oplaty, sealsman, privinfo) values (@p0, 'ALFA', 'Alfa Sp. z o.o.', 'ALFA', 900, 'roczny', 'Bralerio', 'Indeksacja: GUS')", Guid.NewGuid().ToString());
-			Stand.Exec("insert into users (id, name, fullname, grupa, windowsidentity) values (@p0, 'pnowak', 'Piotr', 0, @p1)", Guid.NewGuid().ToString(), System.Security.Principal.WindowsIdentity.GetCurrent().Name);
-			new Bralerio.PelvaFen.Design.ClientsTreeNode("").ModuleNode.Run();
-			this.form = Application.OpenForms.OfType<FClients>().Single();
+			this.form = Stand.OpenClients();
 		}
 
 		public void Dispose()

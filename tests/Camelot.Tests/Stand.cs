@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Milanix.DataComponents;
 using Milanix.DataComponents.Sql;
 using Milanix.DataComponents.Sql.Connections;
@@ -30,6 +31,19 @@ namespace Camelot.Tests
 					command.Parameters.AddWithValue("@p" + i, pValues[i]);
 				command.ExecuteNonQuery();
 			}
+		}
+
+		/// <summary>
+		/// Opens the clients window from its module node, as the program does, for the account
+		/// running the tests made the program user pName (group 0: administrator) of "camelot".
+		/// </summary>
+		public static Bralerio.PelvaFen.Clients.FClients OpenClients(string pName = "pnowak", int pGroup = 0, string pKsefFolder = "")
+		{
+			Use("camelot");
+			Exec("delete from users");
+			Exec("insert into users (id, name, fullname, grupa, windowsidentity) values (@p0, @p1, @p1, @p2, @p3)", Guid.NewGuid().ToString(), pName, pGroup, System.Security.Principal.WindowsIdentity.GetCurrent().Name);
+			new Bralerio.PelvaFen.Design.ClientsTreeNode(pKsefFolder).ModuleNode.Run();
+			return System.Windows.Forms.Application.OpenForms.OfType<Bralerio.PelvaFen.Clients.FClients>().Single();
 		}
 
 		/// <summary>A table of its own for one test.</summary>
