@@ -26,7 +26,10 @@ namespace Camelot.Tests
 				Stand.Exec("delete from K_FAKTURY");
 				Stand.Exec("delete from K_KONTR");
 			}
-			Stand.Exec("insert into K_KONTR (ID, KOD, NAZWA, ADRES, NIP, EMAIL) values (1, 'ALFA', 'Alfa Sp. z o.o.', 'ul. Długa 1', '1112223344', 'alfa@example.test')");
+			Stand.Exec("insert into K_KONTR (ID, KOD, NAZWA, ADRES, NIP, EMAIL) values (1, 'ALFA', 'Alfa Sp. z o.o.', 'ul. Długa 1', '1112223344', 'alfa@example.test'), (2, 'DOBRA1', 'Dobra', 'ul. Dobra 1', '', 'dobra@example.test'), (3, 'HS', 'Hs', '', '', 'hs@example.test')");
+			// Paid, issued 20 days earlier: only in the KSeF and JPK period. HS: within the reminders' period, but not yet 45 days old.
+			Stand.Exec("insert into K_FAKTURY (ID, NUM_FAKT, OZNACZENIE, KONTRAHENT, DATA_WYST, DATA_WYDR, NAZWA, NETTO, BRUTTO, KWOTA, ZKWOTA1) values (2, 7, 'C', 'DOBRA1', @p0, @p0, 'Opieka', 10, 12.3, 12.3, 12.3), (3, 8, 'H', 'HS', @p1, @p1, 'Usługa', 10, 12.3, 12.3, 0)",
+				this.issued.AddDays(-20).ToString("yyyyMMdd"), DateTime.Today.AddDays(-40).ToString("yyyyMMdd"));
 			Stand.Exec("insert into K_FAKTURY (ID, NUM_FAKT, OZNACZENIE, KONTRAHENT, DATA_WYST, DATA_WYDR, NAZWA, NETTO, BRUTTO, KWOTA, ANAZWA, ANETTO, ABRUTTO) values (1, 5, 'B', 'ALFA', @p0, @p0, 'Usługa', 100, 123, 123, 'Dopłata', 10, 12.3)", this.issued.ToString("yyyyMMdd"));
 			Stand.Use("camelot");
 			Stand.Exec("delete from clients");
@@ -41,13 +44,13 @@ namespace Camelot.Tests
 		}
 
 		/// <summary>Answers the period dialog with the year of the invoice (or leaves the dates).</summary>
-		private void Period(bool pKeepDates, Action pThen)
+		private void Period(bool pKeepDates, Action pThen, int pDaysBefore = 1)
 		{
 			UI.When<WydrukFaktur>(d =>
 			{
 				if (!pKeepDates)
 				{
-					d.dataOd.Value = this.issued.AddDays(-1);
+					d.dataOd.Value = this.issued.AddDays(-pDaysBefore);
 					d.dataDo.Value = this.issued.AddDays(1);
 				}
 				UI.Find<Button>(d, "drukujPrzycisk").PerformClick();
@@ -90,7 +93,7 @@ namespace Camelot.Tests
 				UI.Menu(this.form, "wyslijMonitEMK");
 			});
 
-			Assert.Equal("5/B", listed[0][0]);
+			Assert.Equal(new[] { "5/B", "" }, listed.Select(r => r[0]).ToArray());
 			MimeMessage message = sent.Single();
 			Assert.StartsWith("Nieopłacona faktura  5_B", message.Subject);
 			Assert.Equal(MessagePriority.Urgent, message.Priority);
@@ -101,10 +104,15 @@ namespace Camelot.Tests
 		[Fact]
 		public void KsefFilePerInvoiceAndJpkFile()
 		{
-			Period(false, () => UI.Answer(DialogResult.OK));
+			Period(false, () => UI.Answer(DialogResult.OK), 30);
 			UI.Menu(this.form, "wygenerujKSEF");
 			string ksef = File.ReadAllText(Path.Combine(this.folder, "FV_5_B.xml"));
 			Assert.Contains("1112223344", ksef);
+			Assert.Contains("<NrWierszaFa>2</NrWierszaFa>", ksef);
+			Assert.DoesNotContain("<Podmiot3>", ksef);
+			string payer = File.ReadAllText(Path.Combine(this.folder, "FV_7_C.xml"));
+			Assert.Contains("<Podmiot3>", payer);
+			Assert.DoesNotContain("<NrWierszaFa>2</NrWierszaFa>", payer);
 
 			Period(false, () => UI.Answer(DialogResult.OK));
 			UI.Menu(this.form, "stworzJPK");

@@ -88,6 +88,9 @@ namespace Camelot.Tests
 			Assert.Equal("2026.02.10", bioton[2]);
 			Assert.StartsWith("Płatnik: Podmiot Przykładowy 1", invoices.Single(r => r[0] == "12/A")[6]);
 
+			string[][] filtered = Run("wyrukujFakturyCMS", d => { ((TextBox)d.Controls.Find("faktury", true)[0]).Text = "10/A,12/A"; Year2026(d); });
+			Assert.Equal(new[] { "10/A", "12/A" }, filtered.Select(r => r[0]).OrderBy(n => n).ToArray());
+
 			string[][] duplicates = Run("wyrukujDuplikatFakturyCMS", Year2026);
 			Assert.Equal(DateTime.Now.ToString("yyyy.MM.dd"), duplicates.Single(r => r[0] == "11/A")[2]);
 		}
