@@ -25,8 +25,7 @@ sealed class Column
 sealed class TdsSession
 {
 	const byte SqlBatch = 0x01, Rpc = 0x03, Attention = 0x06, Login7 = 0x10, PreLogin = 0x12;
-	const byte IntN = 0x26, BitN = 0x68, FltN = 0x6D, DecimalN = 0x6A, NumericN = 0x6C, DateTimeN = 0x6F, GuidN = 0x24, MoneyN = 0x6E,
-		NVarChar = 0xE7, NChar = 0xEF, BigVarChar = 0xA7, BigChar = 0xAF, BigVarBinary = 0xA5, BigBinary = 0xAD, DateTime2N = 0x2A, DateN = 0x28;
+	const byte IntN = 0x26, BitN = 0x68, FltN = 0x6D, DecimalN = 0x6A, NumericN = 0x6C, DateTimeN = 0x6F, GuidN = 0x24, NVarChar = 0xE7, BigVarBinary = 0xA5;
 	const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttention = 0x20;
 	const byte Done = 0xFD, DoneProc = 0xFE, DoneInProc = 0xFF;
 	// Latin1_General_CI_AS; strings travel as UTF-16, so it only has to be a valid one.
@@ -476,6 +475,7 @@ sealed class TdsSession
 		return column;
 	}
 
+	/// <summary>An RPC parameter's value after its TYPE_INFO, in the types SqlClient sends for the program's values.</summary>
 	static object ReadValue(byte[] pMessage, ref int pPos)
 	{
 		byte type = pMessage[pPos++];
@@ -486,7 +486,6 @@ sealed class TdsSession
 			case FltN:
 			case DateTimeN:
 			case GuidN:
-			case MoneyN:
 			{
 				pPos++;
 				int length = pMessage[pPos++];
@@ -500,11 +499,7 @@ sealed class TdsSession
 					case BitN: return pMessage[at] != 0;
 					case FltN: return length == 4 ? BitConverter.ToSingle(pMessage, at) : (object)BitConverter.ToDouble(pMessage, at);
 					case GuidN: return new Guid(new ReadOnlySpan<byte>(pMessage, at, 16));
-					case MoneyN: return (length == 4 ? BitConverter.ToInt32(pMessage, at) : ((long)BitConverter.ToInt32(pMessage, at) << 32) | BitConverter.ToUInt32(pMessage, at + 4)) / 10000m;
-					default:
-						return length == 4
-							? SqlEpoch.AddDays(BitConverter.ToUInt16(pMessage, at)).AddMinutes(BitConverter.ToUInt16(pMessage, at + 2))
-							: SqlEpoch.AddDays(BitConverter.ToInt32(pMessage, at)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(pMessage, at + 4) / 0.3));
+					default: return SqlEpoch.AddDays(BitConverter.ToInt32(pMessage, at)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(pMessage, at + 4) / 0.3));
 				}
 			}
 			case DecimalN:
@@ -523,36 +518,12 @@ sealed class TdsSession
 				return new SqlDecimal(precision, scale, positive, data).Value;
 			}
 			case NVarChar:
-			case NChar:
-			case BigVarChar:
-			case BigChar:
 			case BigVarBinary:
-			case BigBinary:
 			{
 				int max = BitConverter.ToUInt16(pMessage, pPos);
-				pPos += 2;
-				bool text = type != BigVarBinary && type != BigBinary;
-				if (text)
-					pPos += 5;
+				pPos += type == NVarChar ? 7 : 2;
 				byte[] bytes = ReadBytes(pMessage, ref pPos, max == 0xFFFF);
-				if (bytes == null || !text)
-					return bytes;
-				return type == NVarChar || type == NChar ? Encoding.Unicode.GetString(bytes) : Encoding.Latin1.GetString(bytes);
-			}
-			case DateTime2N:
-			case DateN:
-			{
-				int scale = type == DateTime2N ? pMessage[pPos++] : 0;
-				int length = pMessage[pPos++];
-				if (length == 0)
-					return null;
-				long time = 0;
-				for (int i = length - 4; i >= 0 && type == DateTime2N; i--)
-					time = (time << 8) | pMessage[pPos + i];
-				int d = pPos + length - 3;
-				int days = pMessage[d] | (pMessage[d + 1] << 8) | (pMessage[d + 2] << 16);
-				pPos += length;
-				return new DateTime(1, 1, 1).AddDays(days).AddTicks(time * (long)Math.Pow(10, 7 - scale));
+				return bytes == null || type == BigVarBinary ? bytes : Encoding.Unicode.GetString(bytes);
 			}
 			default:
 				throw new NotSupportedException("Parameter type 0x" + type.ToString("X2") + " is not supported.");
