@@ -22,6 +22,8 @@ namespace Bralerio.PelvaFen.Clients
     public partial class FClients : CForm
     {
         private static readonly CultureInfo sv = CultureInfo.CreateSpecificCulture("sv-SE");
+        /// <summary>Klienci wczytani ostatnio przez RefreshList; z nich panel informacji bierze wskazanego.</summary>
+        private DMDataSet.clientsDataTable klienci;
 
         private void toolStrip0_ItemClicked(object sender, ToolStripItemClickedEventArgs e) { }
         private void splitter0_SplitterMoved(object sender, SplitterEventArgs e) { }
@@ -55,6 +57,7 @@ namespace Bralerio.PelvaFen.Clients
             DMDataSet.clientsDataTable clients = new DMDataSet.clientsDataTable();
             using (DataTableAdapter adapter = new DataTableAdapter(clients, archivedTS0I.Checked ? "select * from clients" : "select * from clients where archiw = 0"))
                 adapter.Fill();
+            klienci = clients;
             Dictionary<string, decimal[]> invoices = SumyFaktur();
             bool admin = Users.AuthenticatedUser.IsAdmin;
 
@@ -124,7 +127,7 @@ namespace Bralerio.PelvaFen.Clients
             {
                 foreach (DMDataSet.K_FAKTURYRow row in table)
                 {
-                    decimal amount = table == faktury ? row.BRUTTO + row.ABRUTTO : row.KWOTA;
+                    decimal amount = Brutto(row, table == faktury ? 0 : 1);
                     string key = row.KONTRAHENT.Trim().ToUpper();
                     if (!sums.ContainsKey(key))
                         sums[key] = new decimal[2];
@@ -142,13 +145,8 @@ namespace Bralerio.PelvaFen.Clients
         public void UpdateInfo(bool pAll)
         {
             DMDataSet.clientsRow client = null;
-            if (!pAll && list0.SelectedItems.Count == 1)
-            {
-                DMDataSet.clientsDataTable clients = new DMDataSet.clientsDataTable();
-                using (DataTableAdapter adapter = new DataTableAdapter(clients, "select * from clients"))
-                    adapter.Fill();
-                client = (DMDataSet.clientsRow)clients.Rows.Find(list0.SelectedItems[0].Tag.ToString());
-            }
+            if (!pAll && list0.SelectedItems.Count == 1 && klienci != null)
+                client = (DMDataSet.clientsRow)klienci.Rows.Find(list0.SelectedItems[0].Tag.ToString());
 
             if (client == null)
                 infoTextBox0.Text = "Klientów na liście: " + list0.Items.Count;
@@ -170,7 +168,7 @@ namespace Bralerio.PelvaFen.Clients
                 {
                     if (client != null && row.KONTRAHENT.Trim().ToUpper() != client.symbol.Trim().ToUpper())
                         continue;
-                    decimal amount = table == faktury ? row.BRUTTO + row.ABRUTTO : row.KWOTA;
+                    decimal amount = Brutto(row, table == faktury ? 0 : 1);
                     decimal saldo = Math.Max(0, amount - row.ZKWOTA1 - row.ZKWOTA2);
                     count++;
                     gross += amount;

@@ -28,7 +28,7 @@ namespace Bralerio.PelvaFen.Clients
         private DataRow Pozycja1(DMDataSet.K_FAKTURYRow pFaktura, int pBaza, string pKontrahent, string pEmail)
         {
             decimal netto = pFaktura.NETTO + pFaktura.ANETTO;
-            decimal brutto = pBaza == 1 ? pFaktura.KWOTA : pFaktura.BRUTTO + pFaktura.ABRUTTO;
+            decimal brutto = Brutto(pFaktura, pBaza);
             decimal saldo = brutto - pFaktura.ZKWOTA1 - pFaktura.ZKWOTA2;
             sumaNetto += netto;
             sumaBrutto += brutto;
@@ -48,6 +48,14 @@ namespace Bralerio.PelvaFen.Clients
             row["OZNACZENIE"] = pFaktura.OZNACZENIE.Trim();
             row["OO"] = pBaza.ToString();
             return row;
+        }
+
+        /// <summary>
+        /// Kwota faktury: w bazie Bralerio (pBaza 1) kolumna KWOTA, w zaklad2007 BRUTTO obu pozycji.
+        /// </summary>
+        private static decimal Brutto(DMDataSet.K_FAKTURYRow pFaktura, int pBaza)
+        {
+            return pBaza == 1 ? pFaktura.KWOTA : pFaktura.BRUTTO + pFaktura.ABRUTTO;
         }
 
         /// <summary>
@@ -203,7 +211,7 @@ namespace Bralerio.PelvaFen.Clients
                         continue;
                     if (pNumery != null && !pNumery.Contains(row.NUM_FAKT.ToString() + "/" + row.OZNACZENIE.Trim()))
                         continue;
-                    decimal brutto = baza == 1 ? row.KWOTA : row.BRUTTO + row.ABRUTTO;
+                    decimal brutto = Brutto(row, baza);
                     if (pZaleglosci && brutto - row.ZKWOTA1 - row.ZKWOTA2 <= 0)
                         continue;
                     DMDataSet.K_KONTRRow kontrahent = kontrahenci[baza].FirstOrDefault(k => k.KOD == row.KONTRAHENT);
@@ -384,7 +392,7 @@ namespace Bralerio.PelvaFen.Clients
                 foreach (DMDataSet.K_FAKTURYRow row in faktury[baza])
                 {
                     string numer = (((int)row.NUM_FAKT) + "/" + row.OZNACZENIE.Trim()).ToUpper();
-                    decimal saldo = (baza == 1 ? row.KWOTA : row.BRUTTO + row.ABRUTTO) - row.ZKWOTA1 - row.ZKWOTA2;
+                    decimal saldo = Brutto(row, baza) - row.ZKWOTA1 - row.ZKWOTA2;
                     if (saldo <= 0 || !wplaty.ContainsKey(numer))
                         continue;
                     wynik.Rows.Add(numer, row.KONTRAHENT.Trim(), saldo.ToString("N2", sv), wplaty[numer].ToString("N2", sv), wplaty[numer] >= saldo ? "zapłacona" : "zapłacona częściowo");
