@@ -46,7 +46,6 @@ namespace Milanix.CommonComponents.Forms
 		}
 
 		/// <summary>
-		/// 2012.01.30<br/>
 		/// Metoda pozwala na ustawienie podpowiedzi wyświetlanej po najechaniu myszką na kontrolkę.
 		/// </summary>
 		/// <param name="pTitle">Tytuł podpowiedzi.</param>
@@ -57,7 +56,6 @@ namespace Milanix.CommonComponents.Forms
 		}
 
 		/// <summary>
-		/// 2012.01.30<br/>
 		/// Metoda pozwala na ustawienie podpowiedzi wyświetlanej po najechaniu myszką na kontrolkę.
 		/// </summary>
 		/// <param name="pTitle">Tytuł podpowiedzi.</param>
@@ -88,9 +86,7 @@ namespace Milanix.CommonComponents.Forms
 					// The Width, Height offset puts the tip at the control's lower-right corner.
 					frm.ToolTip.Show(this.toolTipText, this, this.Width, this.Height);
 
-					// 2013.01.16 Zdublowana instrukcja, bez tego w przypadku uzywania dwoch podpowiedzi
-					// jedna nie zapali sie za pierwszym razem (musze najechac, ktoras nei wyswietli, dopiero
-					// potem 2 i potem normalnie).
+					// Pokazanie drugi raz, tak jak w CComboBox.
 					frm.ToolTip.Show(this.toolTipText, this, this.Width, this.Height);
 				};
 
