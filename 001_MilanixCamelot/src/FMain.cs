@@ -29,6 +29,8 @@ namespace Milanix.Camelot
 		private ImageList imageList0;
 		private CContextMenuStrip applicationsMenu;
 		private CSplitter splitter0;
+		// Zasady rozliczania delegacji: KONIEC tylko ukrywa okno, więc jest jedno na cały program.
+		private Bralerio.PelvaFen.zasady rules;
 
 		public FMain() : base()
 		{
@@ -57,7 +59,7 @@ namespace Milanix.Camelot
 				else if (e_.Node is CamelotModuleTreeNode) ((CamelotModuleTreeNode)e_.Node).ModuleNode.Run();
 			};
 			this.exitMI.Click += (sender, e_) => this.Close();
-			this.applicationsMI.DropDownItems.Insert(this.applicationsMI.DropDownItems.IndexOf(this.separator1MI), new ToolStripMenuItem("Zasady rozliczania &delegacji", null, (sender, e_) => { using (Bralerio.PelvaFen.zasady rules = new Bralerio.PelvaFen.zasady()) rules.ShowDialog(this); }) { Name = "rulesMI" });
+			this.applicationsMI.DropDownItems.Insert(this.applicationsMI.DropDownItems.IndexOf(this.separator1MI), new ToolStripMenuItem("Zasady rozliczania &delegacji", null, (sender, e_) => { if (this.rules == null) this.rules = new Bralerio.PelvaFen.zasady(); if (!this.rules.Visible) this.rules.Show(this); }) { Name = "rulesMI" });
 
 			// Menu podręczne drzewa: pozycje modułu wskazanego w drzewie albo pozycje menu "Aplikacje":
 			this.applicationsTree.NodeMouseClick += (sender, e_) => this.applicationsTree.SelectedNode = e_.Node;

@@ -98,15 +98,23 @@ namespace Camelot.Tests
 		[Fact]
 		public void DelegationRulesFromTheMainMenu()
 		{
-			string rules = null;
-			UI.When<Bralerio.PelvaFen.zasady>(f => { rules = f.Controls.OfType<TextBox>().Single().Text; f.Close(); });
 			using (FMain main = new FMain())
 			{
 				main.Show();
-				main.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.Cast<ToolStripItem>()).Single(i => i.Name == "rulesMI").PerformClick();
+				ToolStripItem rulesMI = main.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.Cast<ToolStripItem>()).Single(i => i.Name == "rulesMI");
+				rulesMI.PerformClick();
+				Bralerio.PelvaFen.zasady rules = Application.OpenForms.OfType<Bralerio.PelvaFen.zasady>().Single();
+				Assert.True(rules.Visible);
+				Assert.StartsWith("ZASADY ROZLICZANIA DELEGACJI", rules.Controls.OfType<TextBox>().Single().Text);
+				Assert.Contains("ekwiwalent za delegację", rules.Controls.OfType<TextBox>().Single().Text);
+
+				UI.Find<Button>(rules, "button1").PerformClick();
+				Assert.False(rules.Visible);
+				Assert.True(main.Enabled && rulesMI.Enabled);
+				rulesMI.PerformClick();
+				Assert.True(rules.Visible);
+				Assert.Same(rules, Application.OpenForms.OfType<Bralerio.PelvaFen.zasady>().Single());
 			}
-			Assert.StartsWith("ZASADY ROZLICZANIA DELEGACJI", rules);
-			Assert.Contains("ekwiwalent za delegację", rules);
 		}
 	}
 }

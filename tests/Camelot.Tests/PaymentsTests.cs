@@ -82,15 +82,17 @@ namespace Camelot.Tests
 			UI.When<FFaktury>(f =>
 			{
 				DataGridView grid = UI.Find<DataGridView>(f, "siatka");
-				System.Data.DataView invoices = (System.Data.DataView)grid.DataSource;
-				Assert.Equal(1, invoices.Count);
-				invoices[0]["NETTO"] = 210m;
-				invoices[0].EndEdit();
-				System.Data.DataRowView added = invoices.AddNew();
-				added["NUM_FAKT"] = 6m;
-				added["OZNACZENIE"] = "B";
-				added["KONTRAHENT"] = "ALFA";
-				added.EndEdit();
+				Assert.Equal(1, grid.RowCount);
+				// The user types into the grid: a change of the year's invoice, then two new invoices, each after "Dodaj".
+				foreach (string[] typed in new[] { new[] { "0", "NETTO", "210" }, new[] { "+", "NUM_FAKT", "6" }, new[] { "", "OZNACZENIE", "B" }, new[] { "+", "NUM_FAKT", "7" }, new[] { "", "OZNACZENIE", "B" } })
+				{
+					if (typed[0] == "+")
+						UI.Find<CButton>(f, "dodaj").PerformClick();
+					grid.CurrentCell = grid.Rows[typed[0] == "0" ? 0 : grid.RowCount - 1].Cells[typed[1]];
+					grid.BeginEdit(true);
+					grid.EditingControl.Text = typed[2];
+				}
+				grid.CurrentCell = grid.Rows[0].Cells["NUM_FAKT"];
 				UI.Find<CButton>(f, "save").PerformClick();
 				f.Close();
 			});
@@ -98,7 +100,7 @@ namespace Camelot.Tests
 
 			Assert.Equal(210m, Scalar("Bralerio", "select NETTO from K_FAKTURY where NUM_FAKT = 5"));
 			Assert.Equal(DateTime.Today.ToString("yyyyMMdd"), Scalar("Bralerio", "select DATA_WYST from K_FAKTURY where NUM_FAKT = 6"));
-			Assert.Equal(3m, Scalar("Bralerio", "select ID from K_FAKTURY where NUM_FAKT = 6"));
+			Assert.Equal("3|B|4|B", Scalar("Bralerio", "select group_concat(ID, '|', OZNACZENIE order by NUM_FAKT separator '|') from K_FAKTURY where NUM_FAKT in (6, 7)"));
 		}
 
 		[Fact]

@@ -8,8 +8,8 @@ using Milanix.DataComponents.Sql;
 namespace Bralerio.PelvaFen.Clients
 {
     /// <summary>
-    /// Rejestr faktur roku (K_FAKTURY bazy Bralerio): dopisywanie i zmiana faktur w siatce, zapis
-    /// przez DataTableAdapter. Nowa faktura dostaje ID z numeracji K_IDENT.
+    /// Rejestr faktur roku (K_FAKTURY bazy Bralerio): dopisywanie ("Dodaj") i zmiana faktur w siatce,
+    /// zapis przez DataTableAdapter. Nowa faktura dostaje ID z numeracji K_IDENT.
     /// </summary>
     public class FFaktury : CForm
     {
@@ -18,6 +18,7 @@ namespace Bralerio.PelvaFen.Clients
         private DataTableAdapter adapter;
         private DataGridView siatka;
         private CButton save;
+        private CButton dodaj;
 
         public FFaktury(string pRok) : base()
         {
@@ -37,11 +38,16 @@ namespace Bralerio.PelvaFen.Clients
             this.faktury.TableNewRow += (sender, e_) =>
             {
                 DMDataSet.K_FAKTURYRow row = (DMDataSet.K_FAKTURYRow)e_.Row;
-                row.ID = (decimal)NewID.NewId("FAKTURY", Properties.Settings.Default.BralerioConnectionString);
+                // Wiersze wpisane w siatce, a jeszcze nie zapisane, nie są widoczne dla NewId:
+                object maxId = this.faktury.Compute("MAX(ID)", null);
+                row.ID = Math.Max((decimal)NewID.NewId("FAKTURY", Properties.Settings.Default.BralerioConnectionString), maxId is decimal ? (decimal)maxId + 1 : 0);
                 row.DATA_WYST = row.DATA_WYDR = DateTime.Today.ToString("yyyyMMdd");
             };
-            this.siatka.DataSource = new DataView(this.faktury, "DATA_WYST LIKE '" + this.rok + "%'", "NUM_FAKT", DataViewRowState.CurrentRows);
+            // Nowa faktura przyciskiem "Dodaj", widok bez sortowania (kolejność daje zapytanie): pod Mono
+            // wiersz nowej faktury siatki i przesunięcie wiersza w posortowanym widoku zapętlają siatkę.
+            this.siatka.DataSource = new DataView(this.faktury, "DATA_WYST LIKE '" + this.rok + "%'", "", DataViewRowState.CurrentRows);
             this.save.Click += (sender, e_) => this.Save();
+            this.dodaj.Click += (sender, e_) => this.faktury.Rows.Add(this.faktury.NewRow());
         }
 
         private void Save()
@@ -70,11 +76,13 @@ namespace Bralerio.PelvaFen.Clients
         {
             this.siatka = new DataGridView();
             this.save = new CButton();
+            this.dodaj = new CButton();
             ((System.ComponentModel.ISupportInitialize)(this.siatka)).BeginInit();
             this.SuspendLayout();
             // 
             // siatka
             // 
+            this.siatka.AllowUserToAddRows = false;
             this.siatka.Dock = DockStyle.Fill;
             this.siatka.Name = "siatka";
             this.siatka.TabIndex = 0;
@@ -87,11 +95,20 @@ namespace Bralerio.PelvaFen.Clients
             this.save.Text = "Zapisz";
             this.save.UseVisualStyleBackColor = true;
             // 
+            // dodaj
+            // 
+            this.dodaj.Dock = DockStyle.Bottom;
+            this.dodaj.Name = "dodaj";
+            this.dodaj.TabIndex = 2;
+            this.dodaj.Text = "Dodaj";
+            this.dodaj.UseVisualStyleBackColor = true;
+            // 
             // FFaktury
             // 
             this.ClientSize = new System.Drawing.Size(1000, 600);
             this.Controls.Add(this.siatka);
             this.Controls.Add(this.save);
+            this.Controls.Add(this.dodaj);
             this.FormBorderStyle = FormBorderStyle.Sizable;
             this.MaximizeBox = true;
             this.Name = "FFaktury";
