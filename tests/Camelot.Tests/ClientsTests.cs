@@ -100,9 +100,22 @@ namespace Camelot.Tests
 			Assert.Contains("DELTA", Names(form));
 
 			Select(form, "DELTA");
-			UI.When<FClient>(f => { UI.Type(f, "firma", "Delta Nowa"); UI.Find<CButton>(f, "save").PerformClick(); });
+			string[] labels = null;
+			UI.When<FClient>(f =>
+			{
+				TableLayoutPanel fields = UI.Find<TableLayoutPanel>(f, "fields");
+				labels = new[] { "typ_oplaty", "sealsman" }.Select(n => fields.GetControlFromPosition(0, fields.GetRow(UI.Find<Control>(f, n))).Text).ToArray();
+				UI.Type(f, "firma", "Delta Nowa");
+				UI.Type(f, "typ_oplaty", "roczny");
+				UI.Type(f, "sealsman", "Bralerio");
+				UI.Find<CButton>(f, "save").PerformClick();
+			});
 			Menu(form, "modifyCMS0I");
-			Assert.Equal("Delta Nowa", List(form).Items.Cast<ListViewItem>().Single(i => i.Text == "DELTA").SubItems[1].Text);
+			ListViewItem delta = List(form).Items.Cast<ListViewItem>().Single(i => i.Text == "DELTA");
+			Assert.Equal("Delta Nowa", delta.SubItems[1].Text);
+			// The dialog names each field as the list's column that shows it.
+			Assert.Equal(new[] { "Opłata:", "Fakturowanie:" }, labels);
+			Assert.Equal(new[] { "roczny", "Bralerio" }, new[] { "Opłata", "Fakturowanie" }.Select(c => delta.SubItems[List(form).Columns.Cast<ColumnHeader>().Single(h => h.Text == c).Index].Text).ToArray());
 
 			Select(form, "DELTA");
 			UI.Answer(DialogResult.Yes);

@@ -86,6 +86,12 @@ namespace Camelot.Tests
 		[Fact]
 		public void RemindersSentAndDateWrittenBack()
 		{
+			// The same number in zaklad2007 and in Bralerio two years earlier: not in the reminders.
+			Stand.Use("zaklad2007");
+			Stand.Exec("insert into K_FAKTURY (ID, NUM_FAKT, OZNACZENIE, KONTRAHENT, DATA_WYST, DATA_WYDR, NETTO, BRUTTO, KWOTA) values (1, 5, 'B', 'ALFA', @p0, @p0, 100, 123, 123)", this.issued.ToString("yyyyMMdd"));
+			Stand.Use("Bralerio");
+			Stand.Exec("insert into K_FAKTURY (ID, NUM_FAKT, OZNACZENIE, KONTRAHENT, DATA_WYST, DATA_WYDR, NETTO, BRUTTO, KWOTA) values (9, 5, 'B', 'ALFA', @p0, @p0, 100, 123, 123)", this.issued.AddYears(-2).ToString("yyyyMMdd"));
+			Stand.Use("camelot");
 			string[][] listed = null;
 			MimeMessage[] sent = Sent(() =>
 			{
@@ -93,7 +99,7 @@ namespace Camelot.Tests
 				UI.Menu(this.form, "wyslijMonitEMK");
 			});
 
-			Assert.Equal(new[] { "5/B", "" }, listed.Select(r => r[0]).ToArray());
+			Assert.Equal(new[] { "5/B|" + this.issued.ToString("yyyy-MM-dd"), "|" }, listed.Select(r => r[0] + "|" + r[1]).ToArray());
 			MimeMessage message = sent.Single();
 			Assert.StartsWith("Nieopłacona faktura  5_B", message.Subject);
 			Assert.Equal(MessagePriority.Urgent, message.Priority);
@@ -118,7 +124,8 @@ namespace Camelot.Tests
 			UI.Menu(this.form, "stworzJPK");
 			string jpk = File.ReadAllText(Directory.GetFiles(this.folder, "JPK_FA_*.xml").Single());
 			Assert.Contains("<P_2A>5/B</P_2A>", jpk);
-			Assert.Contains("<P_15>135.30</P_15>", jpk);
+			// Bralerio's amount is KWOTA, as in the invoice list.
+			Assert.Contains("<P_15>123.00</P_15>", jpk);
 			Assert.Contains("<LiczbaFaktur>1</LiczbaFaktur>", jpk);
 		}
 	}

@@ -119,16 +119,21 @@ namespace Camelot.Tests
 			UI.Menu(this.form, "_weryfikujWyciagEMK");
 			Assert.Equal(new[] { "10/A|zapłacona częściowo", "5/B|zapłacona" }, shown.Select(r => r[0] + "|" + r[4]).OrderBy(s => s).ToArray());
 
-			string said = null;
-			UI.When<WydrukFaktur>(d =>
+			// One invoice: paid, partly paid, not in the statement, and no such invoice.
+			foreach (string[] check in new[] { new[] { "5/B", "Faktura 5/B jest zapłacona (wpłata 246,00)." }, new[] { "10/A", "Faktura 10/A jest zapłacona częściowo: wpłata 50,00, do zapłaty 123,00." },
+				new[] { "4/B", "W wyciągu nie ma zapłaty faktury 4/B." }, new[] { "99/Z", "Nie ma faktury 99/Z." } })
 			{
-				d.faktury.Text = "5/B";
-				UI.Find<Button>(d, "drukujPrzycisk").PerformClick();
-				UI.OpenFile(statement);
-				UI.Answer(DialogResult.OK, text => said = text);
-			});
-			UI.Menu(this.form, "_weryfikujZaplateZWyciaguEMK");
-			Assert.StartsWith("Weryfikacja zapłaty faktury", said);
+				string said = null;
+				UI.When<WydrukFaktur>(d =>
+				{
+					d.faktury.Text = check[0];
+					UI.Find<Button>(d, "drukujPrzycisk").PerformClick();
+					UI.OpenFile(statement);
+					UI.Answer(DialogResult.OK, text => said = text);
+				});
+				UI.Menu(this.form, "_weryfikujZaplateZWyciaguEMK");
+				Assert.Equal("Weryfikacja zapłaty faktury|" + check[1], said);
+			}
 			File.Delete(statement);
 		}
 

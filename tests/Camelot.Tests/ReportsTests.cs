@@ -88,8 +88,9 @@ namespace Camelot.Tests
 			Assert.Equal("2026.02.10", bioton[2]);
 			Assert.StartsWith("Płatnik: Podmiot Przykładowy 1", invoices.Single(r => r[0] == "12/A")[6]);
 
-			string[][] filtered = Run("wyrukujFakturyCMS", d => { ((TextBox)d.Controls.Find("faktury", true)[0]).Text = "10/A,12/A"; Year2026(d); });
-			Assert.Equal(new[] { "10/A", "12/A" }, filtered.Select(r => r[0]).OrderBy(n => n).ToArray());
+			// The term typed in the dialog is printed for every invoice.
+			string[][] filtered = Run("wyrukujFakturyCMS", d => { ((TextBox)d.Controls.Find("faktury", true)[0]).Text = "10/A,12/A"; ((TextBox)d.Controls.Find("termin", true)[0]).Text = "21"; Year2026(d); });
+			Assert.Equal(new[] { "10/A|21 dni", "12/A|21 dni" }, filtered.Select(r => r[0] + "|" + r[17]).OrderBy(n => n).ToArray());
 
 			string[][] duplicates = Run("wyrukujDuplikatFakturyCMS", Year2026);
 			Assert.Equal(DateTime.Now.ToString("yyyy.MM.dd"), duplicates.Single(r => r[0] == "11/A")[2]);
@@ -98,7 +99,18 @@ namespace Camelot.Tests
 		[Fact]
 		public void ContractorsExpensesBillingAndRaises()
 		{
-			Assert.Contains(Run("listaKontrahentówToolStripMenuItem"), r => r[0].Contains("ALFA"));
+			string[] contractor = null;
+			UI.When<Form>(f =>
+			{
+				ListView list = UI.Find<ListView>(f, "rows");
+				contractor = list.Columns.Cast<ColumnHeader>().Select(h => h.Text + "=" + list.Items[0].SubItems[h.Index].Text).ToArray();
+				f.Close();
+			}, "Form");
+			UI.Menu(this.form, "listaKontrahentówToolStripMenuItem");
+			Assert.Contains("Kontrahent=ALFA", contractor);
+			Assert.Contains("Opłata=roczny", contractor);
+			Assert.Contains("Nazwa kontrahenta=Alfa Sp. z o.o.", contractor);
+			Assert.Contains("Indeksacja=Indeksacja: GUS", contractor);
 
 			string[][] months = Run("wyrukujListeWydatkowMiesiacamiCMS", d =>
 			{

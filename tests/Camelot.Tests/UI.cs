@@ -34,12 +34,12 @@ namespace Camelot.Tests
 			timer.Start();
 		}
 
-		/// <summary>Answers the next message box, as a user clicks one of its buttons.</summary>
+		/// <summary>Answers the next message box, as a user clicks one of its buttons; pText reads "title|message".</summary>
 		public static void Answer(DialogResult pAnswer, Action<string> pText = null)
 		{
 			When<Form>(f =>
 			{
-				pText?.Invoke(f.Text + "|" + string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text)));
+				pText?.Invoke(f.Text + "|" + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f));
 				Button[] buttons = (Button[])f.GetType().GetField("buttons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
 				Button button = buttons.FirstOrDefault(b => b != null && b.DialogResult == pAnswer);
 				if (button != null)

@@ -397,7 +397,7 @@ namespace Bralerio.PelvaFen.Clients
 
 				}
 
-				ListaFaktur(false, Guid.Empty, lista);
+				ListaFaktur(false, Guid.Empty, lista, fakturyPrime);
 
 				if (MessageBox.Show("Ilość znalezionych pozycji: " + tablica.Rows.Count.ToString() + ". \nOstatnie monity wysyłano w dniu: " + dataOstatnia + "\nWysłać monit?", "Uwaga!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
 

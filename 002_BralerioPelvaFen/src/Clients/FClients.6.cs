@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -162,9 +163,10 @@ namespace Bralerio.PelvaFen.Clients
         }
 
         /// <summary>
-        /// Faktury i kontrahenci obu baz: [0] zaklad2007, [1] Bralerio.
+        /// Faktury i kontrahenci obu baz: [0] zaklad2007, [1] Bralerio; pWartosci - wartości
+        /// parametrów @p0, @p1... zapytania pSql.
         /// </summary>
-        private static void WczytajFaktury(string pSql, out DMDataSet.K_FAKTURYDataTable[] pFaktury, out DMDataSet.K_KONTRDataTable[] pKontrahenci)
+        private static void WczytajFaktury(string pSql, out DMDataSet.K_FAKTURYDataTable[] pFaktury, out DMDataSet.K_KONTRDataTable[] pKontrahenci, params string[] pWartosci)
         {
             string[] bazy = { Properties.Settings.Default.zaklad2007ConnectionString, Properties.Settings.Default.BralerioConnectionString };
             pFaktury = new DMDataSet.K_FAKTURYDataTable[2];
@@ -173,8 +175,12 @@ namespace Bralerio.PelvaFen.Clients
             {
                 pFaktury[i] = new DMDataSet.K_FAKTURYDataTable();
                 pKontrahenci[i] = new DMDataSet.K_KONTRDataTable();
-                using (DataTableAdapter adapter = new DataTableAdapter(pFaktury[i], pSql, bazy[i]))
-                    adapter.Fill();
+                using (SqlDataAdapter adapter = new SqlDataAdapter(pSql, bazy[i]))
+                {
+                    for (int p = 0; p < pWartosci.Length; p++)
+                        adapter.SelectCommand.Parameters.AddWithValue("@p" + p, pWartosci[p]);
+                    adapter.Fill(pFaktury[i]);
+                }
                 using (DataTableAdapter adapter = new DataTableAdapter(pKontrahenci[i], "select * from K_KONTR", bazy[i]))
                     adapter.Fill();
             }
@@ -182,9 +188,10 @@ namespace Bralerio.PelvaFen.Clients
 
         /// <summary>
         /// Lista faktur obu baz (szablon listaFaktur): pZaleglosci - tylko niezapłacone; pKlient -
-        /// tylko faktury tego klienta (jego symbol); pNumery - tylko te numery ("numer/oznaczenie").
+        /// tylko faktury tego klienta (jego symbol); pNumery - tylko te numery ("numer/oznaczenie");
+        /// pBralerio - tylko te faktury bazy Bralerio (np. wczytane do monitów).
         /// </summary>
-        public void ListaFaktur(bool pZaleglosci, Guid pKlient, List<string> pNumery)
+        public void ListaFaktur(bool pZaleglosci, Guid pKlient, List<string> pNumery, DMDataSet.K_FAKTURYDataTable pBralerio = null)
         {
             string symbol = null;
             if (pKlient != Guid.Empty)
@@ -201,6 +208,8 @@ namespace Bralerio.PelvaFen.Clients
             DMDataSet.K_FAKTURYDataTable[] faktury;
             DMDataSet.K_KONTRDataTable[] kontrahenci;
             WczytajFaktury("select * from K_FAKTURY order by data_wyst", out faktury, out kontrahenci);
+            if (pBralerio != null)
+                faktury = new[] { new DMDataSet.K_FAKTURYDataTable(), pBralerio };
             DataSet zestaw = ZestawListy();
             sumaNetto = sumaBrutto = sumaSaldo = 0;
             for (int baza = 0; baza < 2; baza++)
@@ -229,7 +238,8 @@ namespace Bralerio.PelvaFen.Clients
 
         /// <summary>
         /// Faktury okresu i filtra z okna WydrukFaktur, w wierszach Pozycja jak przy wysyłce
-        /// (pTylkoZEmail - tylko kontrahenci z adresem e-mail); null, gdy okno anulowano.
+        /// (pTylkoZEmail - tylko kontrahenci z adresem e-mail, pTermin null - termin wpisany w oknie);
+        /// null, gdy okno anulowano.
         /// </summary>
         private DataSet ZestawFaktur(WydrukFaktur pOkno, string pFiltr, bool pDuplikat, string pTermin, bool pTylkoZEmail)
         {
@@ -242,7 +252,7 @@ namespace Bralerio.PelvaFen.Clients
 
             DMDataSet.K_FAKTURYDataTable[] faktury;
             DMDataSet.K_KONTRDataTable[] kontrahenci;
-            WczytajFaktury("select * from K_FAKTURY  where data_wyst>='" + od + "'  and  data_wyst<='" + @do + "' order by num_fakt", out faktury, out kontrahenci);
+            WczytajFaktury("select * from K_FAKTURY where data_wyst>=@p0 and data_wyst<=@p1 order by num_fakt", out faktury, out kontrahenci, od, @do);
 
             DataSet zestaw = new DataSet("zestaw");
             tablica = new DataTable("tablica");
@@ -265,7 +275,7 @@ namespace Bralerio.PelvaFen.Clients
                     foreach (DMDataSet.K_KONTRRow row_k in kontrahenci[baza])
                     {
                         if (row.KONTRAHENT == row_k.KOD && (!pTylkoZEmail || row_k.EMAIL.Trim().Length > 0))
-                            tablica.Rows.Add(Pozycja(row, row_k, baza == 1, pDuplikat, pTermin, false));
+                            tablica.Rows.Add(Pozycja(row, row_k, baza == 1, pDuplikat, pTermin ?? pOkno.termin.Text, false));
                     }
                 }
             }
@@ -280,7 +290,7 @@ namespace Bralerio.PelvaFen.Clients
         {
             WydrukFaktur okno = new WydrukFaktur();
             okno.pomijacEmail.Visible = false;
-            DataSet zestaw = ZestawFaktur(okno, pFiltr, pDuplikat, pTermin > 0 ? pTermin + " dni" : okno.termin.Text, false);
+            DataSet zestaw = ZestawFaktur(okno, pFiltr, pDuplikat, pTermin > 0 ? pTermin + " dni" : null, false);
             if (zestaw == null)
                 return;
             if (pDuplikat)
@@ -297,7 +307,7 @@ namespace Bralerio.PelvaFen.Clients
         {
             WydrukFaktur okno = new WydrukFaktur();
             okno.pomijacEmail.Visible = false;
-            DataSet zestaw = ZestawFaktur(okno, "", false, okno.termin.Text, true);
+            DataSet zestaw = ZestawFaktur(okno, "", false, null, true);
             if (zestaw == null)
                 return;
             WygenerujZestawKSEF(zestaw);
@@ -315,7 +325,7 @@ namespace Bralerio.PelvaFen.Clients
             string od = okno.dataOd.Value.ToString("yyyyMMdd"), @do = okno.dataDo.Value.ToString("yyyyMMdd");
             DMDataSet.K_FAKTURYDataTable[] faktury;
             DMDataSet.K_KONTRDataTable[] kontrahenci;
-            WczytajFaktury("select * from K_FAKTURY  where data_wyst>='" + od + "'  and  data_wyst<='" + @do + "' order by num_fakt", out faktury, out kontrahenci);
+            WczytajFaktury("select * from K_FAKTURY where data_wyst>=@p0 and data_wyst<=@p1 order by num_fakt", out faktury, out kontrahenci, od, @do);
 
             Func<string, string> data = d => d.Length >= 8 ? d.Substring(0, 4) + "-" + d.Substring(4, 2) + "-" + d.Substring(6, 2) : d;
             Func<decimal, string> kwota = k => k.ToString("0.00", CultureInfo.InvariantCulture);
@@ -332,7 +342,7 @@ namespace Bralerio.PelvaFen.Clients
                 foreach (DMDataSet.K_FAKTURYRow row in faktury[baza])
                 {
                     DMDataSet.K_KONTRRow k = kontrahenci[baza].FirstOrDefault(r => r.KOD == row.KONTRAHENT);
-                    decimal netto = row.NETTO + row.ANETTO, brutto = row.BRUTTO + row.ABRUTTO;
+                    decimal netto = row.NETTO + row.ANETTO, brutto = Brutto(row, baza);
                     ile++;
                     razem += brutto;
                     xml.AppendLine("  <Faktura><KodWaluty>PLN</KodWaluty><P_1>" + data(row.DATA_WYST) + "</P_1><P_2A>" + SecurityElement.Escape(((int)row.NUM_FAKT) + "/" + row.OZNACZENIE.Trim()) + "</P_2A>"
@@ -402,7 +412,8 @@ namespace Bralerio.PelvaFen.Clients
         }
 
         /// <summary>
-        /// Czy wyciąg opłaca fakturę o numerze wpisanym w polu faktur okna WydrukFaktur.
+        /// Czy wyciąg opłaca fakturę obu baz o numerze wpisanym w polu faktur okna WydrukFaktur,
+        /// według reguły WeryfikujWyciag.
         /// </summary>
         public void WeryfikujWyciag1()
         {
@@ -414,9 +425,21 @@ namespace Bralerio.PelvaFen.Clients
             if (wplaty == null)
                 return;
             string numer = okno.faktury.Text.Trim().ToUpper();
-            MessageBox.Show(wplaty.ContainsKey(numer)
-                ? "Faktura " + numer + " jest opłacona w wyciągu kwotą " + wplaty[numer].ToString("N2", sv) + "."
-                : "W wyciągu nie ma zapłaty faktury " + numer + ".", "Weryfikacja zapłaty faktury");
+            DMDataSet.K_FAKTURYDataTable[] faktury;
+            DMDataSet.K_KONTRDataTable[] kontrahenci;
+            WczytajFaktury("select * from K_FAKTURY order by num_fakt", out faktury, out kontrahenci);
+            string wynik = "Nie ma faktury " + numer + ".";
+            for (int baza = 0; baza < 2; baza++)
+            {
+                foreach (DMDataSet.K_FAKTURYRow row in faktury[baza].Where(r => (((int)r.NUM_FAKT) + "/" + r.OZNACZENIE.Trim()).ToUpper() == numer))
+                {
+                    decimal saldo = Brutto(row, baza) - row.ZKWOTA1 - row.ZKWOTA2;
+                    wynik = !wplaty.ContainsKey(numer) ? "W wyciągu nie ma zapłaty faktury " + numer + "."
+                        : wplaty[numer] >= saldo ? "Faktura " + numer + " jest zapłacona (wpłata " + wplaty[numer].ToString("N2", sv) + ")."
+                        : "Faktura " + numer + " jest zapłacona częściowo: wpłata " + wplaty[numer].ToString("N2", sv) + ", do zapłaty " + saldo.ToString("N2", sv) + ".";
+                }
+            }
+            MessageBox.Show(wynik, "Weryfikacja zapłaty faktury");
         }
 
         /// <summary>
