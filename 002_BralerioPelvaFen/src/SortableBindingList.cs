@@ -28,6 +28,7 @@ namespace Bralerio.PelvaFen
         public SortableBindingList()
             : base()
         {
+            this.ListChanged += GdyThisListChanged;
         }
 
         /// <summary>
@@ -60,7 +61,8 @@ namespace Bralerio.PelvaFen
         /// <summary>
         /// Matches with Equals on the boxed property value, so the key must have the property's
         /// exact type. For example, an int value 5 does not equal a decimal key 5m. A null key
-        /// returns -1 without scanning. Returns the first hit at or after startIndex.
+        /// returns -1 without scanning, and an item whose value is null does not match. Returns
+        /// the first hit at or after startIndex.
         /// </summary>
         protected int FindCore(int startIndex, PropertyDescriptor prop, object key)
         {
@@ -71,7 +73,7 @@ namespace Bralerio.PelvaFen
                 for (int i = startIndex; i < Count; i++)
                 {
                     item = Items[i];
-                    if (propertyInfo.GetValue(item, null).Equals(key)) return i;
+                    if (key.Equals(propertyInfo.GetValue(item, null))) return i;
                 }
             }
 
@@ -185,6 +187,7 @@ namespace Bralerio.PelvaFen
 
         protected override void RemoveSortCore()
         {
+            _isSorted = false;
             _sortDirection = ListSortDirection.Ascending;
             _sortProperty = null;
         }
@@ -422,13 +425,26 @@ namespace Bralerio.PelvaFen
             }
         }
 
+        /// <summary>
+        /// While a filter is active, an item added to the list is added to the saved full contents
+        /// too, so changing or removing the filter keeps it. Removals are taken in RemoveItem.
+        /// </summary>
         private void GdyThisListChanged(object sender, ListChangedEventArgs e)
         {
-            if (_filtr != null)
+            if (!string.IsNullOrEmpty(_filtr))
                 if (e.ListChangedType == ListChangedType.ItemAdded)
                     _zawartoscNieFiltrowana.Add(this[e.NewIndex]);
-                else if (e.ListChangedType == ListChangedType.ItemDeleted)
-                    _zawartoscNieFiltrowana.RemoveAt(e.NewIndex);
+        }
+
+        /// <summary>
+        /// While a filter is active, a removed item leaves the saved full contents as well. The
+        /// index in this filtered list is not its index there, so the item itself is removed.
+        /// </summary>
+        protected override void RemoveItem(int index)
+        {
+            if (!string.IsNullOrEmpty(_filtr))
+                _zawartoscNieFiltrowana.Remove(this[index]);
+            base.RemoveItem(index);
         }
 
         /// <summary>

@@ -30,13 +30,14 @@ namespace Milanix.DataComponents
 			if (pDataSource != null)
 			{				
 				// Any ICollection goes to the grid; every other object is shown in a property
-				// sheet.
+				// sheet. The grid takes only lists, so a collection that is not one (a hashtable,
+				// a queue) is copied into a list first.
 				if (pDataSource is ICollection)
 				{
 					System.Windows.Forms.DataGridView lTable = new System.Windows.Forms.DataGridView();
 					this.Controls.Add(lTable);
 					lTable.Dock = DockStyle.Fill;
-					lTable.DataSource = pDataSource;
+					lTable.DataSource = pDataSource is IList ? pDataSource : new ArrayList((ICollection)pDataSource);
 				}
 				else
 				{

@@ -33,18 +33,19 @@ namespace Milanix.CommonComponents {
             //Zapisanie w dzienniku zdarzeń.
             //============================================================
             try {
-                EventLog el = new EventLog();
-                // The entry is written under the application's internal name as its source; an
-                // unregistered or empty source throws, and that lands in the catch below.
-                el.Source = CommonComponentsSettings.ApplicationInternalName;
-                el.WriteEntry(pMessage, pEventLogEntryType);
+                using (EventLog el = new EventLog()) {
+                    // The entry is written under the application's internal name as its source; an
+                    // unregistered or empty source throws, and that lands in the catch below.
+                    el.Source = CommonComponentsSettings.ApplicationInternalName;
+                    el.WriteEntry(pMessage, pEventLogEntryType);
+                }
             }
             catch (Exception ex) {
                 // Writing to the event log never throws to the caller; the failure is only shown,
                 // and in service mode the box uses ServiceNotification so it can appear outside
-                // the user's desktop.
+                // the user's desktop. Such a box takes no owner window.
                 if (!pUnattend && CommonComponentsSettings.CurrentSettings.ServiceMode) {
-                    MessageBox.Show(CommonComponentsSettings.ApplicationMainForm, ExceptionHandler.GetExceptionString(ex), "Błąd pisarza dzienników zdarzeń:", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+                    MessageBox.Show(ExceptionHandler.GetExceptionString(ex), "Błąd pisarza dzienników zdarzeń:", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                 }
                 else if (!pUnattend && !CommonComponentsSettings.CurrentSettings.ServiceMode) {
                     MessageBox.Show(CommonComponentsSettings.ApplicationMainForm, ExceptionHandler.GetExceptionString(ex), "Błąd pisarza dzienników zdarzeń:", MessageBoxButtons.OK, MessageBoxIcon.Error);

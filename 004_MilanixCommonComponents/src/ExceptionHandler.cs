@@ -64,9 +64,9 @@ namespace Milanix.CommonComponents {
                 if (pWithStackTrace) {
                     sb.AppendLine(null);
                     sb.AppendLine("Stos wywołań: ");
-                    // StackTrace is null for an exception that was never thrown; Split then
-                    // throws, and the catch returns the fallback text.
-                    string[] stackTraceString = pException.StackTrace.Split('\n');
+                    // StackTrace is null for an exception that was never thrown; such an
+                    // exception gets an empty stack section.
+                    string[] stackTraceString = (pException.StackTrace ?? string.Empty).Split('\n');
                     foreach (string s in stackTraceString) {
                         sb.AppendLine("   " + s.Trim()); 
                     }

@@ -15,9 +15,8 @@ namespace Milanix.CommonComponents {
         /// <param name="pValue">Wartość.</param>
         /// <returns>Informacja czy konwersja się powiodła, czy nie.</returns>
         public static bool TryParse(out Guid pGuid, string pValue) {
-            // Unlike Guid.TryParse, null throws here; the message and parameter name are passed in
-            // the order the ArgumentNullException constructor expects.
-            if (pValue == null) throw new ArgumentNullException("Błędny argument metody.", "pValue");
+            // Unlike Guid.TryParse, null throws here.
+            if (pValue == null) throw new ArgumentNullException("pValue", "Błędny argument metody.");
             try {
                 // Any format the Guid constructor accepts is allowed, after trimming; a failure
                 // gives Guid.Empty and false.
@@ -37,7 +36,7 @@ namespace Milanix.CommonComponents {
         public static Guid TryParse(string pValue) {
             //Kontrola warunków wstępnych.
             //============================================================
-            if (pValue == null) throw new ArgumentNullException("Błędny argument metody.", "pValue");    
+            if (pValue == null) throw new ArgumentNullException("pValue", "Błędny argument metody.");    
             // Empty text gives Guid.Empty, so a result of Guid.Empty cannot tell empty, invalid
             // and a real all-zero GUID apart.
             if (string.IsNullOrEmpty(pValue)) return Guid.Empty;

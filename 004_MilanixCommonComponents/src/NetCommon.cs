@@ -25,7 +25,7 @@ namespace Milanix.CommonComponents {
         /// <returns>True gdy email jest poprawny (lub pusty, jeśli pAllowEmpty).</returns>
         public static bool ValidateEmailAddress(string pAddress, bool pAllowEmpty) {
             //Kontrola warunków wstępnych.
-            if (pAddress == null) throw new ArgumentNullException(pAddress);
+            if (pAddress == null) throw new ArgumentNullException("pAddress");
             // A null address has already thrown above, so only the empty string reaches this
             // branch.
             if (String.IsNullOrEmpty(pAddress)) { 

@@ -66,11 +66,12 @@ namespace Milanix.CommonComponents
 
 			try
 			{
+				// Built before the reader, so a type that cannot be serialized leaves no file open.
+				XmlSerializer vSerializer = new XmlSerializer(typeof(T));
 				XmlTextReader vReader = new XmlTextReader(pFileName);
 				// With no resolver, the reader does not fetch external DTDs or entities that the
 				// file refers to.
 				vReader.XmlResolver = null;
-				XmlSerializer vSerializer = new XmlSerializer(typeof(T));
 				try
 				{
 					// If the root element does not match T, nothing is thrown. The method returns
@@ -150,12 +151,14 @@ namespace Milanix.CommonComponents
 
 			try
 			{
+				// The runtime type of pObject is used, not the declared type. Reading the file
+				// back with DeserializeObject<T> needs a T whose root element matches that type.
+				// The serializer is built first, so a type that cannot be serialized leaves the
+				// file untouched and no writer open.
+				XmlSerializer vSerializer = new XmlSerializer(pObject.GetType());
 				// The file is created or overwritten as soon as the writer opens, before anything
 				// is serialized. The text is written in the system's ANSI code page.
 				XmlTextWriter vWriter = new XmlTextWriter(pFileName, System.Text.Encoding.Default);
-				// The runtime type of pObject is used, not the declared type. Reading the file
-				// back with DeserializeObject<T> needs a T whose root element matches that type.
-				XmlSerializer vSerializer = new XmlSerializer(pObject.GetType());
 				try
 				{
 					vSerializer.Serialize(vWriter, pObject);

@@ -55,6 +55,8 @@ namespace Bralerio.RCP
             // trimmed directly.
             if (pRow == null) throw new ArgumentException("Błędny argument konstruktora.", "pRow");
 
+            displayLeadingZeros = pDisplayLeadingZeros;
+
             // Flag columns are decimals. Any positive value counts as set, while zero or a
             // negative value counts as clear.
             if (pRow.ARCH > 0m)

@@ -75,6 +75,13 @@ namespace Camelot.Tests
 				box.SetError(null);
 				Assert.Equal("", form.ErrorProvider.GetError(box));
 				Assert.Throws<ArgumentNullException>(() => other.SetTip("", "x"));
+
+				// A day set from code survives the validation that re-reads the text.
+				CDateTextBox date = new CDateTextBox();
+				form.Controls.Add(date);
+				date.Day = new DateTime(2024, 3, 5);
+				form.ValidateChildren();
+				Assert.Equal(new DateTime(2024, 3, 5), date.Day);
 			}
 		}
 
@@ -93,16 +100,35 @@ namespace Camelot.Tests
 				form.Show();
 				Func<string, ToolStripItem> item = name => (ToolStripItem)typeof(CDocumentsBrowser).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(browser);
 
-				UI.OpenFile(file);
-				item("fromVolumeTSMI").PerformClick();
+				// The file is held open for writing by another program. The one question the user
+				// answers is the delete's below: none comes from adding.
+				string asked = null;
+				using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+				{
+					UI.OpenFile(file);
+					UI.Answer(DialogResult.Yes, text => asked = text);
+					item("fromVolumeTSMI").PerformClick();
+				}
 
 				Assert.Equal("treść", System.Text.Encoding.UTF8.GetString(added.Body));
 				Assert.Equal(Path.GetFileName(file), browser.documentsList.Items.Cast<ListViewItem>().Single().Text);
 
+				// Read-only: activating the document only shows it, with no edit begun.
+				int edits = 0;
+				BeforeDocumentEditEventHandler counted = (sender, e) => edits++;
+				browser.EditDocument += (sender, e) => e.Cancel = true;
+				CDocumentsBrowser.BeforeDocumentEdit += counted;
+				browser.ReadOnly = true;
 				browser.documentsList.Items[0].Selected = true;
-				UI.Answer(DialogResult.Yes);
+				typeof(ListView).GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser.documentsList, new object[] { EventArgs.Empty });
+				CDocumentsBrowser.BeforeDocumentEdit -= counted;
+				Assert.Equal(0, edits);
+				browser.ReadOnly = false;
+
+				browser.documentsList.Items[0].Selected = true;
 				item("deleteTSI").PerformClick();
 				Assert.Empty(browser.documentsList.Items);
+				Assert.DoesNotContain("dodanie", asked);
 			}
 			File.Delete(file);
 		}

@@ -66,6 +66,8 @@ namespace Camelot.Tests
 			Assert.True(ConnectionSetting.FromXml(out ConnectionSetting saved, app.DSConnectionConfigStorageFile));
 			Assert.Equal("camelot", saved.InitialCatalog);
 			Assert.Equal("tajne", saved.Password);
+			saved.Encrypt = true;
+			Assert.Contains("Encrypt=True", saved.ConnectionString);
 		}
 
 		[Fact]
@@ -129,6 +131,15 @@ namespace Camelot.Tests
 			});
 			FBrowse.Browse(table.DefaultView);
 			Assert.Equal(3, shownRows);
+
+			// A collection that is not a list, such as a hashtable, is shown row by row as well.
+			UI.When<FBrowse>(f =>
+			{
+				shownRows = f.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
+				f.Close();
+			});
+			FBrowse.Browse(new System.Collections.Hashtable { { "a", 1 }, { "b", 2 } });
+			Assert.Equal(2, shownRows);
 		}
 	}
 }

@@ -28,6 +28,10 @@ namespace Camelot.Tests
 				rows.Rows[0]["kwota"] = 99.99m;
 				rows.Rows[1].Delete();
 				Assert.Equal(2, adapter.Update());
+
+				// A failed save of a given table reaches the caller when no retry is chosen.
+				rows.Rows.Add("a", "powtórzony klucz", null, DBNull.Value, false);
+				Assert.Throws<SqlException>(() => adapter.Update(rows));
 			}
 
 			DataTable read = new DataTable();

@@ -44,7 +44,7 @@ namespace Camelot.Tests
 		{
 			Stand.Use("prometeus");
 			Stand.Exec("delete from klienci");
-			Stand.Exec("insert into klienci (nazwa, skrot, oplata, kwota, nip, vat) values ('ex - Alfa', 'ALF', 'roczny', '120', '123-456-78-90', '1'), ('tp - Beta', 'BET', 'do załatwienia', '50', '', '0'), ('Gamma', 'GAM', 'Niekatywny', '7', '', '0'), ('Delta', 'DEL', 'inna', 'sto', '', '0'), ('Epsilon', 'EPS', 'roczny', '5', '', '0')");
+			Stand.Exec("insert into klienci (nazwa, skrot, oplata, kwota, nip, vat) values ('ex - Alfa', 'ALF', 'roczny', '120', '123-456-78-90', '1'), ('Exon', 'EXO', 'roczny', '3', '', '0'), ('tp - Beta', 'BET', 'do załatwienia', '50', '', '0'), ('Gamma', 'GAM', 'Niekatywny', '7', '', '0'), ('Delta', 'DEL', 'inna', 'sto', '', '0'), ('Epsilon', 'EPS', 'roczny', '5', '', '0')");
 			Stand.Use("camelot");
 			Stand.Exec("insert into clients (id, skrot) values (@p0, 'STARY')", Guid.NewGuid().ToString());
 			File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PrometeusDS.xml"));
@@ -52,9 +52,9 @@ namespace Camelot.Tests
 			UI.When<FConnectionSetting>(f => { DataSourceTests.Fill(f, "prometeus"); UI.Answer(DialogResult.OK); });
 			UI.Menu(this.form, "importTS0I");
 
-			Assert.Equal(new[] { "alf|alfa|Exact|roczny|1234567890|True", "bet|beta|Technoprogress|do_załatwienia||False", "gam|gamma|Bralerio|brak||False" },
+			Assert.Equal(new[] { "alf|alfa|Exact|roczny|1234567890|True", "bet|beta|Technoprogress|do_załatwienia||False", "exo|exon|Bralerio|roczny||False", "gam|gamma|Bralerio|brak||False" },
 				Column<string>("select concat(skrot, '|', firma, '|', sealsman, '|', typ_oplaty, '|', nipfirmy, '|', if(vat, 'True', 'False')) from clients order by skrot"));
-			Assert.Equal(new[] { "alf", "bet", "gam" }, UI.Find<Milanix.CommonComponents.Forms.CListView>(this.form, "list0").Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(s => s).ToArray());
+			Assert.Equal(new[] { "alf", "bet", "exo", "gam" }, UI.Find<Milanix.CommonComponents.Forms.CListView>(this.form, "list0").Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(s => s).ToArray());
 		}
 
 		[Fact]
@@ -78,7 +78,8 @@ namespace Camelot.Tests
 			{
 				"nr;x;karta;osoba;a;b;c;czas;d;e;kierunek\n"
 				+ "1;x;111;JAN KOWAL;a;b;c;2026-03-05 08:00:00;d;e;Wejście\n2;x;111;JAN KOWAL;a;b;c;2026-03-05 12:00:00;d;e;Wyjście\n"
-				+ "3;x;111;JAN KOWAL;a;b;c;2026-03-05 16:30:00;d;e;Wyjście\n4;x;111;JAN KOWAL;a;b;c;2026-03-06 07:50:00;d;e;Wejście\n5;x;111;JAN KOWAL;a;b;c;2026-03-06 16:05:00;d;e;Wyjście\n",
+				+ "3;x;111;JAN KOWAL;a;b;c;2026-03-05 16:30:00;d;e;Wyjście\n4;x;111;JAN KOWAL;a;b;c;2026-03-06 07:50:00;d;e;Wejście\n5;x;111;JAN KOWAL;a;b;c;2026-03-06 16:05:00;d;e;Wyjście\n"
+				+ "6;x;999;GOŚĆ_FANTOM;a;b;c;2026-03-06 17:00:00;d;e;Wyjście\n",
 				"naglowek\nLegalCard;x0;x1;8101801;2026-04-01 09:10:00;x4;x5;Enter\nLegalCard;x0;x1;8101801;2026-04-01 17:00:00;x4;x5;Exit\n",
 				"naglowek\nDostęp dozwolony - ważna karta;x0;x1;9220037;x3;2026-05-04 06:40:00;x5;x6;Enter\nDostęp dozwolony - ważna karta;x0;x1;9220037;x3;2026-05-04 14:45:00;x5;x6;Exit\n"
 			};

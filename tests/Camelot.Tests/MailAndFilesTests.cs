@@ -110,6 +110,12 @@ namespace Camelot.Tests
 		[Fact]
 		public void KsefFilePerInvoiceAndJpkFile()
 		{
+			// Text with XML's own characters; the payer of CPS names its own NIP.
+			Stand.Use("Bralerio");
+			Stand.Exec("insert into K_KONTR (ID, KOD, NAZWA, ADRES, NIP, EMAIL) values (4, 'CPS', 'Kowalski & Syn', 'ul. Krótka <1>', '5556667788', 'cps@example.test')");
+			Stand.Exec("insert into K_FAKTURY (ID, NUM_FAKT, OZNACZENIE, KONTRAHENT, DATA_WYST, DATA_WYDR, NAZWA, NETTO, BRUTTO, KWOTA) values (4, 6, 'D', 'CPS', @p0, @p0, 'Usługa R&D', 100, 123, 123)", this.issued.AddDays(-10).ToString("yyyyMMdd"));
+			Stand.Use("camelot");
+
 			Period(false, () => UI.Answer(DialogResult.OK), 30);
 			UI.Menu(this.form, "wygenerujKSEF");
 			string ksef = File.ReadAllText(Path.Combine(this.folder, "FV_5_B.xml"));
@@ -119,6 +125,9 @@ namespace Camelot.Tests
 			string payer = File.ReadAllText(Path.Combine(this.folder, "FV_7_C.xml"));
 			Assert.Contains("<Podmiot3>", payer);
 			Assert.DoesNotContain("<NrWierszaFa>2</NrWierszaFa>", payer);
+			System.Xml.XmlDocument cps = new System.Xml.XmlDocument();
+			cps.Load(Path.Combine(this.folder, "FV_6_D.xml"));
+			Assert.Equal(new[] { "0000000000", "5556667788", "0000000016" }, cps.GetElementsByTagName("NIP").Cast<System.Xml.XmlNode>().Select(n => n.InnerText).ToArray());
 
 			Period(false, () => UI.Answer(DialogResult.OK));
 			UI.Menu(this.form, "stworzJPK");

@@ -1,4 +1,5 @@
 using System;
+using Bralerio.PelvaFen.IntegracjaNEXO.RejestrFakturNEXO;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -146,6 +147,7 @@ namespace Camelot.Tests
 			Stand.Use("camelot");
 
 			string[] numbers = null;
+			FakturyNEXO faktury = null;
 			UI.When<WydrukFaktur>(d =>
 			{
 				d.dataOd.Value = DateTime.Today.AddDays(-1);
@@ -155,12 +157,30 @@ namespace Camelot.Tests
 				{
 					DataGridView grid = f.Controls.OfType<DataGridView>().Single();
 					numbers = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells["NumerDokumentu"].Value) + "|" + r.Cells["Nip"].Value).ToArray();
+					faktury = (FakturyNEXO)grid.DataSource;
 					f.Close();
 				});
 			});
 			UI.Menu(this.form, "_wyswietlFakturyNEXOEMK");
 
 			Assert.Equal(new[] { "FS 1|1234567890" }, numbers);
+
+			// The list behind the grid: a copy of its own, a sort that can be removed, a filter that
+			// keeps what was added under it, and a search past items with no value.
+			faktury.Klonuj().Clear();
+			Assert.Single(faktury);
+			System.ComponentModel.IBindingList lista = faktury;
+			lista.ApplySort(System.ComponentModel.TypeDescriptor.GetProperties(typeof(FakturaNEXO))["Nr"], System.ComponentModel.ListSortDirection.Ascending);
+			lista.RemoveSort();
+			Assert.False(lista.IsSorted);
+			faktury.Filter = "[Nip = 999]";
+			faktury.Add(new FakturaNEXO { Nip = "999" });
+			faktury.RemoveFilter();
+			Assert.Equal(2, faktury.Count);
+			WydatkiNEXO wydatki = new WydatkiNEXO { new WydatekNEXO() };
+			wydatki.Klonuj().Clear();
+			Assert.Single(wydatki);
+			Assert.Equal(-1, new Bralerio.PelvaFen.ListaWiazan<Exception> { new Exception() }.Find(0, "HelpLink", "x"));
 		}
 	}
 }

@@ -132,6 +132,9 @@ namespace Camelot.Tests
 			Activity zeros = new Activity(true);
 			Assert.Equal("0000", zeros.God);
 			Assert.Equal("00:00", zeros._God);
+			RCPDataSet.K_ERCPRow row = new RCPDataSet.K_ERCPDataTable().NewK_ERCPRow();
+			row.ID = row.IDKAR = Guid.NewGuid().ToString();
+			Assert.Equal("00:00", new Activity(row, true)._God);
 		}
 	}
 }

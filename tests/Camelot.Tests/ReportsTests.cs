@@ -112,12 +112,24 @@ namespace Camelot.Tests
 			Assert.Contains("Nazwa kontrahenta=Alfa Sp. z o.o.", contractor);
 			Assert.Contains("Indeksacja=Indeksacja: GUS", contractor);
 
-			string[][] months = Run("wyrukujListeWydatkowMiesiacamiCMS", d =>
+			// On a machine whose culture has a decimal comma, January's two expenses still add up.
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pl-PL");
+			string[][] months;
+			try
 			{
-				((CComboBox)d.Controls.Find("kod1", true)[0]).Text = "BIURO";
-				Year2026(d);
-			});
+				months = Run("wyrukujListeWydatkowMiesiacamiCMS", d =>
+				{
+					((CComboBox)d.Controls.Find("kod1", true)[0]).Text = "BIURO";
+					Year2026(d);
+				});
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
 			Assert.Equal("2026-01", months[0][0]);
+			Assert.Contains("15,50", months[0]);
 			Assert.Equal("2026-02", months[1][0]);
 
 			Assert.NotNull(Run("wyrukujListeWydatkowCMS", Year2026));

@@ -185,14 +185,14 @@ namespace Bralerio.PelvaFen.Clients
             string sqlZapytanie2 = "select * from K_KONTR ";
             DMDataSet.clientsDataTable tabela = new DMDataSet.clientsDataTable();
             DataTableAdapter dta1 = new DataTableAdapter(tabela, "select * from clients  order by typ_oplaty,firma");
-            // Any load error is ignored, and the list is then built from whatever client rows were
-            // loaded, possibly none.
+            // A load error is passed on, so no list is printed from missing client rows.
             try
             {
                 dta1.Fill();
             }
             catch (Exception)
             {
+                throw;
             }
              DMDataSet.K_FAKTURYDataTable tabela1b = new DMDataSet.K_FAKTURYDataTable();
             DataTableAdapter dta1b = new DataTableAdapter(tabela1b,sqlZapytanie1 ,Properties.Settings.Default.BralerioConnectionString);
@@ -387,10 +387,11 @@ namespace Bralerio.PelvaFen.Clients
                         char zl = (char)0xA0;
                         decimal l1 = 0;
                         decimal l2 = 0;
-                        decimal.TryParse(tablica1.Rows[la]["BRUTTO"].ToString().Replace(zl.ToString(), "").Replace(" ", ""), out l1);
-                        decimal.TryParse(dr[a]["BRUTTO"].ToString().Replace(zl.ToString(), "").Replace(" ", ""), out l2);
-                        // Dividing by 100 gives back the two decimals only when the parse reads
-                        // the comma as a group separator: "1234,50" -> 123450 -> 1234.50.
+                        decimal.TryParse(tablica1.Rows[la]["BRUTTO"].ToString().Replace(zl.ToString(), "").Replace(" ", ""), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out l1);
+                        decimal.TryParse(dr[a]["BRUTTO"].ToString().Replace(zl.ToString(), "").Replace(" ", ""), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out l2);
+                        // The invariant parse reads the comma as a group separator, whatever the
+                        // machine's culture, and dividing by 100 gives back the two decimals:
+                        // "1234,50" -> 123450 -> 1234.50.
                         l1 /= 100;
                         l2 /= 100;
                         tablica1.Rows[la]["BRUTTO"] = (l1 +l2).ToString(wzor, System.Globalization.CultureInfo.CreateSpecificCulture("sv-SE"));

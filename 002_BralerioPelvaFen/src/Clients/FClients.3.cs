@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Security;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using Bralerio.PelvaFen.Properties;
@@ -70,11 +71,13 @@ namespace Bralerio.PelvaFen.Clients
 					// five characters are dropped, so "ABCDE1234567890" gives "1234567890", and
 					// any value of five characters or fewer gives an empty NIP.
 					outputFile.WriteLine(@"			<NIP>" + tmp.Rows[i]["NABYWCA3"].ToString().PadRight(10).Substring(5).Trim() + @"</NIP>");
-					outputFile.WriteLine(@"			<Nazwa>" + tmp.Rows[i]["NABYWCA1"].ToString() + @"</Nazwa>");
+					// Text values are escaped, so an ampersand or a less-than sign in them keeps the
+					// file well-formed XML.
+					outputFile.WriteLine(@"			<Nazwa>" + SecurityElement.Escape(tmp.Rows[i]["NABYWCA1"].ToString()) + @"</Nazwa>");
 					outputFile.WriteLine(@"		</DaneIdentyfikacyjne>");
 					outputFile.WriteLine(@"		<Adres>");
 					outputFile.WriteLine(@"			<KodKraju>PL</KodKraju>");
-					outputFile.WriteLine(@"			<AdresL1>" + tmp.Rows[i]["NABYWCA2"].ToString() + @"</AdresL1>");
+					outputFile.WriteLine(@"			<AdresL1>" + SecurityElement.Escape(tmp.Rows[i]["NABYWCA2"].ToString()) + @"</AdresL1>");
 					outputFile.WriteLine(@"			<AdresL2></AdresL2>");
 					outputFile.WriteLine(@"		</Adres>");
 					outputFile.WriteLine(@"		<DaneKontaktowe>");
@@ -109,13 +112,18 @@ namespace Bralerio.PelvaFen.Clients
 							adres = nazwa.Substring(poz + 1).Trim();
 							nazwa = nazwa.Substring(0, poz).Trim();
 						}
+						// The payer's NIP is the first ten digits after "NIP" in its text, e.g.
+						// "..., NIP: 000-000-00-45" gives "0000000045"; a text without "NIP" gives
+						// an empty NIP.
+						string nip = tmp.Rows[i]["PLATNIK"].ToString();
+						nip = nip.IndexOf("NIP") < 0 ? "" : new string(nip.Substring(nip.IndexOf("NIP")).Where(Char.IsDigit).Take(10).ToArray());
 						outputFile.WriteLine(@"		<DaneIdentyfikacyjne>");
-						outputFile.WriteLine(@"			<NIP>" + tmp.Rows[i]["NABYWCA3"].ToString().PadRight(10).Substring(5).Trim() + @"</NIP>");
-						outputFile.WriteLine(@"			<Nazwa>" + nazwa + @"</Nazwa>");
+						outputFile.WriteLine(@"			<NIP>" + nip + @"</NIP>");
+						outputFile.WriteLine(@"			<Nazwa>" + SecurityElement.Escape(nazwa) + @"</Nazwa>");
 						outputFile.WriteLine(@"		</DaneIdentyfikacyjne>");
 						outputFile.WriteLine(@"		<Adres>");
 						outputFile.WriteLine(@"			<KodKraju>PL</KodKraju>");
-						outputFile.WriteLine(@"			<AdresL1>" + adres + @"</AdresL1>");
+						outputFile.WriteLine(@"			<AdresL1>" + SecurityElement.Escape(adres) + @"</AdresL1>");
 						outputFile.WriteLine(@"			<AdresL2></AdresL2>");
 						outputFile.WriteLine(@"		</Adres>");
 						outputFile.WriteLine(@"		<DaneKontaktowe>");
@@ -164,7 +172,7 @@ namespace Bralerio.PelvaFen.Clients
 					outputFile.WriteLine(@"		<FaWiersz>");
 					outputFile.WriteLine(@"			<NrWierszaFa>1</NrWierszaFa>");
 					outputFile.WriteLine(@"			<UU_ID>" + tmp.Rows[i]["NUMERFAKTURY"]?.ToString() + @"_1</UU_ID>");
-					outputFile.WriteLine(@"			<P_7>" + tmp.Rows[i]["TRESC1"]?.ToString() + @"</P_7>");
+					outputFile.WriteLine(@"			<P_7>" + SecurityElement.Escape(tmp.Rows[i]["TRESC1"]?.ToString()) + @"</P_7>");
 					outputFile.WriteLine(@"			<P_8A>szt.</P_8A>");
 					outputFile.WriteLine(@"			<P_8B>1</P_8B>");
 					outputFile.WriteLine(@"			<P_9A>" + tmp.Rows[i]["NETTO1"].ToString().Replace(" ", "").Replace(",", ".") + @"</P_9A>");
@@ -178,7 +186,7 @@ namespace Bralerio.PelvaFen.Clients
 						outputFile.WriteLine(@"		<FaWiersz>");
 						outputFile.WriteLine(@"			<NrWierszaFa>2</NrWierszaFa>");
 						outputFile.WriteLine(@"			<UU_ID>" + tmp.Rows[i]["NUMERFAKTURY"]?.ToString() + @"_2</UU_ID>");
-						outputFile.WriteLine(@"			<P_7>" + tmp.Rows[i]["TRESC2"]?.ToString() + @"</P_7>");
+						outputFile.WriteLine(@"			<P_7>" + SecurityElement.Escape(tmp.Rows[i]["TRESC2"]?.ToString()) + @"</P_7>");
 						outputFile.WriteLine(@"			<P_8A>szt.</P_8A>");
 						outputFile.WriteLine(@"			<P_8B>1</P_8B>");
 						outputFile.WriteLine(@"			<P_9A>" + tmp.Rows[i]["NETTO2"].ToString().Replace(" ", "").Replace(",", ".") + @"</P_9A>");
@@ -194,7 +202,7 @@ namespace Bralerio.PelvaFen.Clients
 					outputFile.WriteLine(@"		<WarunkiTransakcji>");
 					outputFile.WriteLine(@"			<Zamowienia>");
 					outputFile.WriteLine(@"				<DataZamowienia></DataZamowienia>");
-					outputFile.WriteLine(@"				<NrZamowienia>" + tmp.Rows[i]["UMOWA"].ToString() + @"</NrZamowienia>");
+					outputFile.WriteLine(@"				<NrZamowienia>" + SecurityElement.Escape(tmp.Rows[i]["UMOWA"].ToString()) + @"</NrZamowienia>");
 					outputFile.WriteLine(@"			</Zamowienia>");
 					outputFile.WriteLine(@"		</WarunkiTransakcji>");
 					outputFile.WriteLine(@"	</Fa>");
@@ -309,8 +317,8 @@ namespace Bralerio.PelvaFen.Clients
 				{
 					// The filter is wrapped in commas and slashes become underscores, so
 					// "12/AB,13/CD" becomes ",12_AB,13_CD," and each invoice is looked up as
-					// ",12_AB". Entries must follow a comma directly; a space after a comma stops
-					// a match.
+					// ",12_AB,", so 12/A does not match 12/AB. Entries must sit between commas; a
+					// space beside a comma stops a match.
 					filtr = ("," + filtr + ",").Replace("/", "_").Replace("\\", "_");
 				}
 				foreach (DMDataSet.K_FAKTURYRow row in fakturyPrime.Rows)
@@ -318,7 +326,7 @@ namespace Bralerio.PelvaFen.Clients
 
 					if (filtr.Length > 0)
 					{
-						if (filtr.IndexOf("," + ((int)row.NUM_FAKT).ToString().Trim() + "_" + row.OZNACZENIE.Trim()) < 0) continue;
+						if (filtr.IndexOf("," + ((int)row.NUM_FAKT).ToString().Trim() + "_" + row.OZNACZENIE.Trim() + ",") < 0) continue;
 					}
 
 					if (wyslij.pomijacOpieki.Checked)
@@ -520,7 +528,7 @@ namespace Bralerio.PelvaFen.Clients
 
 					if (filtr.Length > 0)
 					{
-						if (filtr.IndexOf("," + ((int)row.NUM_FAKT).ToString().Trim() + "_" + row.OZNACZENIE.Trim()) < 0) continue;
+						if (filtr.IndexOf("," + ((int)row.NUM_FAKT).ToString().Trim() + "_" + row.OZNACZENIE.Trim() + ",") < 0) continue;
 					}
 
 					if (wyslij.pomijacOpieki.Checked)
@@ -548,7 +556,7 @@ namespace Bralerio.PelvaFen.Clients
 				{
 					if (filtr.Length > 0)
 					{
-						if (filtr.IndexOf("," + ((int)row.NUM_FAKT).ToString().Trim() + "_" + row.OZNACZENIE.Trim()) < 0) continue;
+						if (filtr.IndexOf("," + ((int)row.NUM_FAKT).ToString().Trim() + "_" + row.OZNACZENIE.Trim() + ",") < 0) continue;
 					}
 
 					if (wyslij.pomijacOpieki.Checked)

@@ -59,13 +59,14 @@ namespace Bralerio.PelvaFen.Clients {
                 clientsAdapter.Fill();
                 foreach (DMDataSet.clientsRow client in tablicaClients.Rows) {
                     // The query compares upper-cased symbols, but this check compares against KOD
-                    // as stored, so a match needs KOD in upper case. Any lookup error is swallowed
-                    // and leaves platnik empty.
+                    // as stored, so a match needs KOD in upper case. A lookup error is passed on,
+                    // so no invoice is built without its payer.
                     if (client.symbol.ToUpper().Trim() == KontrRow.KOD.Trim()) {
                         if (client.email2.Length > 0) platnik = client.email2;
                     }
                 }
             } catch (Exception) {
+                throw;
             }
             tablicaClients.Dispose();
             clientsAdapter.Dispose();
@@ -402,7 +403,7 @@ namespace Bralerio.PelvaFen.Clients {
                             modyfikator.ExecuteNonQuery(sql1);
                             modyfikator.ExecuteNonQuery(sql2);
                         } catch { throw; }
-                        modyfikator.Dispose();
+                        finally { modyfikator.Dispose(); }
                     }
                 }
             }

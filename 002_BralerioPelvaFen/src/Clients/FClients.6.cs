@@ -266,7 +266,7 @@ namespace Bralerio.PelvaFen.Clients
             {
                 foreach (DMDataSet.K_FAKTURYRow row in faktury[baza])
                 {
-                    if (filtr.Length > 0 && filtr.IndexOf("," + ((int)row.NUM_FAKT).ToString().Trim() + "_" + row.OZNACZENIE.Trim()) < 0)
+                    if (filtr.Length > 0 && filtr.IndexOf("," + ((int)row.NUM_FAKT).ToString().Trim() + "_" + row.OZNACZENIE.Trim() + ",") < 0)
                         continue;
                     if (pOkno.pomijacOpieki.Checked && row.OZNACZENIE.Trim().Length == 2)
                         continue;

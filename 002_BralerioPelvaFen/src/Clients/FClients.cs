@@ -594,6 +594,7 @@ namespace Bralerio.PelvaFen.Clients {
       FFaktury f = new FFaktury(DateTime.Now.Year.ToString());
 
       f.ShowDialog();
+      f.Dispose();
 
     }
   }

@@ -123,7 +123,9 @@ namespace Bralerio.PelvaFen.Clients
 
                         var row = dt.NewclientsRow();
                         //Rozpoznanie SM na podstawie skrutu.
-                        if (s.Length > 2)
+                        // The recognised prefixes are five characters long ("ex - Alfa"), so a
+                        // shorter name is kept whole.
+                        if (s.Length > 4)
                         {
                             switch (s.Substring(0, 2))
                             {

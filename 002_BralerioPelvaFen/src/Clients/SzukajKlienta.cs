@@ -73,7 +73,7 @@ namespace Bralerio.PelvaFen.Clients
 
     private void Steruj()
     {
-      if (String.IsNullOrEmpty(fraza.Text)) { szukajPrzycisk.Enabled = false; }
+      if (String.IsNullOrWhiteSpace(fraza.Text)) { szukajPrzycisk.Enabled = false; }
       else { szukajPrzycisk.Enabled = true; }
     }
 

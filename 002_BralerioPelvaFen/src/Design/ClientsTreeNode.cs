@@ -15,7 +15,9 @@ namespace Bralerio.PelvaFen.Design
         public override int AddImage(ref ImageList pImageList)
         {
             string sKey = System.Guid.NewGuid().ToString();
-            pImageList.Images.Add(sKey, new Icon(Resources.IClient, 16, 16));
+            // The image list keeps its own copy, so the icon read here is released at once.
+            using (Icon icon = new Icon(Resources.IClient, 16, 16))
+                pImageList.Images.Add(sKey, icon);
             return pImageList.Images.IndexOfKey(sKey);
         }
     }

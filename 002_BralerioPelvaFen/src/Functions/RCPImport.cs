@@ -87,6 +87,7 @@ namespace Bralerio.PelvaFen.Functions
             {
                 lAdapter.Fill();
                 Milanix.CommonComponents.Forms.CProgress lProgress = new Milanix.CommonComponents.Forms.CProgress();
+                StreamReader ql = null;
                 try
                 {
                     lProgress.StartPosition = FormStartPosition.CenterScreen;
@@ -96,7 +97,7 @@ namespace Bralerio.PelvaFen.Functions
                     Int32 Count = 0;
                     // The file is read twice, first only to count lines so the progress bar gets
                     // its maximum.
-                    StreamReader ql = new StreamReader(pFileName, Encoding.Unicode);
+                    ql = new StreamReader(pFileName, Encoding.Unicode);
                     while (!ql.EndOfStream)
                     {
                         ql.ReadLine();
@@ -118,9 +119,13 @@ namespace Bralerio.PelvaFen.Functions
                     kk = ql.ReadLine().ToUpper();
                     Collection<RCP> t1 = new Collection<RCP>();
                     string dd = "";
-                    while (!ql.EndOfStream)
+                    // After the last line one more pass, with an empty line, writes the group still
+                    // being collected, also when the last line was skipped or began a new date.
+                    bool koniec = false;
+                    while (!koniec)
                     {
-                        kk = ql.ReadLine().ToUpper();
+                        koniec = ql.EndOfStream;
+                        kk = koniec ? String.Empty : ql.ReadLine().ToUpper();
                         ii = ii + 1;
                         lProgress.Label0.Text = "Trwa import RCPu: " + pFileName + " (linia " + ii.ToString() + ").";
 
@@ -137,7 +142,7 @@ namespace Bralerio.PelvaFen.Functions
                         // From here kk has no spaces, so the markers below are matched without
                         // spaces and the fields read after it are shifted.
                         kk = kk.Replace(" ", "").ToUpper();
-                        if (kk.Length < 10) continue;
+                        if (kk.Length < 10 && !koniec) continue;
                         // This layout wraps fields in quotes; quotes become separators and marker
                         // columns are removed so the card number, timestamp and direction land at
                         // fixed positions.
@@ -190,7 +195,7 @@ namespace Bralerio.PelvaFen.Functions
                         if (index.IndexOf(    "9682980")>=0)  osoba="EWA LIS";
                         if (index.IndexOf(    "8101793")>=0)  osoba="SPRZATACZKA";
 
-                        if (osoba.ToUpper().IndexOf("FANTOM")>=0 || osoba.Trim().Length==0)   continue;
+                        if ((osoba.ToUpper().IndexOf("FANTOM")>=0 || osoba.Trim().Length==0) && !koniec)   continue;
                         if (osoba.IndexOf("1") >= 0) osoba = osoba.Replace("1", "").Trim();
                         // dd holds the date of the group being collected; the first accepted line
                         // starts it.
@@ -207,9 +212,9 @@ namespace Bralerio.PelvaFen.Functions
                           t1.Add(r);
                         }
 
-                        // A group is flushed when the date changes or the reader is at end of
-                        // file, so the last group is also written.
-                        if (dataWejscia != dd || ql.Peek() < 0)
+                        // A group is flushed when the date changes or on the pass after the last
+                        // line, so the last group is also written.
+                        if (dataWejscia != dd || koniec)
                         {
                             dd = dataWejscia;
                             Collection<RCP> m1 = new Collection<RCP>();
@@ -327,9 +332,8 @@ namespace Bralerio.PelvaFen.Functions
                                  // or a cancel stay in the database.
                                  lAdapter.Update();
                              }
-                             // The line that caused the flush opens the new group; at end of file
-                             // with an unchanged date it was already added, so it is added again
-                             // here.
+                             // The line that caused the flush opens the new group; after the last
+                             // line nothing more is read, so this group is never written.
                              t1 = new Collection<RCP>();
                              {
                                  RCP r = new RCP();
@@ -356,6 +360,8 @@ namespace Bralerio.PelvaFen.Functions
                 }
                 finally
                 {
+                    // The file is released also when reading or saving fails.
+                    if (ql != null) ql.Close();
                     lProgress.End = true;
                     lProgress.Close();
                 }

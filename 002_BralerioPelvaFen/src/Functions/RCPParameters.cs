@@ -19,7 +19,7 @@ namespace Bralerio.PelvaFen.Functions
 
         public RCPParameters(bool pAgregated, Guid pClientId, DateTime pMonth, string pPhoneNo)
         {
-            if (pPhoneNo == null) throw new ArgumentNullException(pPhoneNo);
+            if (pPhoneNo == null) throw new ArgumentNullException("pPhoneNo");
 
             this.Agregated = pAgregated;
             this.ClientId = pClientId;
@@ -29,8 +29,8 @@ namespace Bralerio.PelvaFen.Functions
 
         public RCPParameters(bool pAgregated, string pClientId, DateTime pMonth, string pPhoneNo)
         {
-            if (pPhoneNo == null) throw new ArgumentNullException(pClientId);
-            if (pPhoneNo == null) throw new ArgumentNullException(pPhoneNo);
+            if (pClientId == null) throw new ArgumentNullException("pClientId");
+            if (pPhoneNo == null) throw new ArgumentNullException("pPhoneNo");
 
             this.Agregated = pAgregated;
             this._ClientId = pClientId;

@@ -19,7 +19,7 @@ namespace Milanix.DataComponents.Sql
         {
             // Null and empty are rejected alike before any connection is attempted.
             if (String.IsNullOrEmpty(pConnectionString))
-                throw new ArgumentNullException("Błędny string połączenia ze źródłem danych.", "pConnectionString");
+                throw new ArgumentNullException("pConnectionString", "Błędny string połączenia ze źródłem danych.");
 
             Collection<string> result;
 

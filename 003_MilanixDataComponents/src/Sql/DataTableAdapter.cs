@@ -258,9 +258,11 @@ namespace Milanix.DataComponents.Sql
             }
             catch (SqlException ex)
             {
-                // When Handle returns false the exception is swallowed and the method returns -1.
+                // As in Update(): a declined retry passes the error on to the caller.
                 if (ExceptionHandler.Handle(ex, true))
                     return this.Update(pTable);
+                else
+                    throw;
             }
 
             return result;
@@ -274,12 +276,11 @@ namespace Milanix.DataComponents.Sql
         {
             if (disposing)
             {
-                // Reading Connection opens a connection when none exists, so disposing an unused
-                // adapter still opens and then closes one.
-                if (Connection != null)
+                // The field is read, not Connection, which would open a connection only to close it.
+                if (connection != null)
                 {
-                    Connection.Close();
-                    Connection.Dispose();
+                    connection.Close();
+                    connection.Dispose();
                 }
             }
 

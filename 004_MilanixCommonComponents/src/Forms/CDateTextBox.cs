@@ -35,8 +35,8 @@ namespace Milanix.CommonComponents.Forms
 		public DateTime Day
 		{
 			get { return day; }
-			// Setting Day stores the value only. Text changes only during validation.
-			set { day = value; }
+			// The text shows the new day, so validation parses it back to the same day.
+			set { day = value; this.Text = _Day; }
 		}
 
 		#region private

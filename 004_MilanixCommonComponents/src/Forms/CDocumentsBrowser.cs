@@ -123,9 +123,10 @@ namespace Milanix.CommonComponents.Forms
 				ValidateButtons();
 			};
 
+			// In read-only mode activating an item only shows the document, as browse does.
 			documentsList.ItemActivate += delegate(object z, EventArgs o)
 			{
-				OnEditClick(true);
+				OnEditClick(!readOnly);
 			};
 
 			// Item states are recomputed just before the menu shows, so they match the current
@@ -165,6 +166,7 @@ namespace Milanix.CommonComponents.Forms
 			if (dialog.ShowDialog(FindForm()) != DialogResult.OK)
 			{
 				this.ActiveControl = documentsList;
+				dialog.Dispose();
 			}
 			else
 			{
@@ -173,8 +175,10 @@ namespace Milanix.CommonComponents.Forms
 					try
 					{
 						FileInfo fileInfo = new FileInfo(fileName);
+						// Read access only, shared with any program that holds the file open,
+						// so a read-only file or one open elsewhere can still be added.
 						FileStream inputFileStream = new FileStream(fileName,
-							FileMode.Open);
+							FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 						Document document = new Document(fileInfo.Name);
 
 						try
@@ -344,10 +348,12 @@ namespace Milanix.CommonComponents.Forms
 						
 						// The shell opens the temp file with the program registered for its
 						// extension. Messages are pumped until that program exits, so the form
-						// keeps repainting while the user works in the other program.
+						// keeps repainting while the user works in the other program. When the
+						// shell hands the file to a program already running, no process is
+						// returned and there is nothing to wait for.
 						using (Process process = Process.Start(tempFileName))
 						{
-							while(!process.HasExited)
+							while(process != null && !process.HasExited)
 							{
 								Application.DoEvents();
 							}

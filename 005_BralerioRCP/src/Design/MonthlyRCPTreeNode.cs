@@ -16,8 +16,10 @@ namespace Bralerio.RCP.Design
 			// A fresh GUID key never matches an existing entry, so IndexOfKey below returns this
 			// icon's index.
 			string sKey = System.Guid.NewGuid().ToString();
-			// Requests the 16x16 size from the icon resource.
-			pImageList.Images.Add(sKey, new Icon(Resources.Folder, 16, 16));
+			// Requests the 16x16 size from the icon resource. The image list keeps its own copy,
+			// so the icon read here is released at once.
+			using (Icon icon = new Icon(Resources.Folder, 16, 16))
+				pImageList.Images.Add(sKey, icon);
 			return pImageList.Images.IndexOfKey(sKey);
 		}
 

@@ -22,9 +22,9 @@ namespace Bralerio.PelvaFen.IntegracjaNEXO.RejestrFakturNEXO
 
         public FakturyNEXO Klonuj()
         {
-            // MemberwiseClone copies only this object's fields. It creates no new items and does
-            // not run the per-item copy that Clone performs.
-            return (FakturyNEXO)MemberwiseClone();
+            // A new list of the same items: adding to or removing from it leaves this list as it
+            // is. Unlike Clone, the items themselves are not copied.
+            return new FakturyNEXO().Zastap(this, true);
         }
 
         #endregion

@@ -20,9 +20,8 @@ public sealed class WydatekNEXO : IKlonowalny<WydatekNEXO>, ICloneable
         int proba = 0;
         try
         {
-            // Columns are read in this order; if one read or cast throws, the fields read before
-            // it keep their values and the rest keep their initial defaults, so a partly filled
-            // record can result.
+            // Columns are read in this order; if one read or cast throws (a NULL amount), the
+            // error is passed on, so no partly filled record is returned.
             _dataUtworzenia = (DateTime)pCzytelnik["DataWystawienia"];
             proba = 1;
             // DBNull becomes an empty string, so text fields never hold null.
@@ -32,8 +31,7 @@ public sealed class WydatekNEXO : IKlonowalny<WydatekNEXO>, ICloneable
             proba = 3;
             _numerDokumentu = (pCzytelnik["NumerDokumentu"] == System.DBNull.Value) ? string.Empty : (string)pCzytelnik["NumerDokumentu"] ?? string.Empty;
             proba = 4;
-            // Amounts are cast directly, so a DBNull here throws and leaves this and later fields
-            // at zero.
+            // Amounts are cast directly, so a DBNull here throws.
             _wartosc = (decimal)pCzytelnik["PreviewNetto"];
             proba = 5;
             _vat = (decimal)pCzytelnik["PreviewVat"];
@@ -41,6 +39,7 @@ public sealed class WydatekNEXO : IKlonowalny<WydatekNEXO>, ICloneable
         catch (Exception wyjatek)
         {
             proba = proba;
+            throw;
         } 
     }
 

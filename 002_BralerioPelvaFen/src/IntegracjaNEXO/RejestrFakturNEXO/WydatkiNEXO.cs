@@ -22,11 +22,12 @@ public sealed class WydatkiNEXO : ListaWiazan<WydatekNEXO>, IKlonowalny<WydatkiN
         return klon;
     }
     /// <summary>
-    /// Unlike Clone, this is a shallow copy of the list object only; its items are not cloned.
+    /// A new list of the same items: adding to or removing from it leaves this list as it is.
+    /// Unlike Clone, its items are not cloned.
     /// </summary>
     public WydatkiNEXO Klonuj()
     {
-        return ((WydatkiNEXO)MemberwiseClone());
+        return new WydatkiNEXO().Zastap(this, true);
     }
     public WydatkiNEXO Zastap(IEnumerable<WydatekNEXO>? pFakturyNEXO, bool pNieKlonuj = false)
     {

@@ -100,8 +100,7 @@ namespace Milanix.DataComponents.Sql.Connections
             result.IntegratedSecurity = this.integratedSecurity;
             result.Password = this.password;
             result.UserID = this.userID;
-            // The Encrypt property is ignored here; the built string always has encryption off.
-            result.Encrypt = false;
+            result.Encrypt = this.encrypt;
 
             if (pHideSecuritySensitiveInfo)
             {

@@ -127,8 +127,8 @@ namespace Milanix.DataComponents.Sql.Connections
 
 			try
 			{
-				// Only SqlException is caught below; any other exception from Open propagates
-				// without raising ConnectionFailed and without disposing the connection.
+				// Only a SqlException raises ConnectionFailed below; any other exception from Open
+				// disposes the connection and propagates.
 				connection.Open();
 
 
@@ -178,6 +178,12 @@ namespace Milanix.DataComponents.Sql.Connections
 
 					throw;
 				}
+			}
+			catch
+			{
+				connection.Dispose();
+
+				throw;
 			}
 
 

@@ -71,7 +71,7 @@ namespace Milanix.DataComponents.Sql.Connections
 		/// </summary>
 		public FConnectionSetting(ref ConnectionSetting pConnectionSetting, EditActions pEditAction)
 		{
-			if (pConnectionSetting == null) throw new ArgumentNullException("Błędny parametr konstruktora.", "pConnectionSetting");
+			if (pConnectionSetting == null) throw new ArgumentNullException("pConnectionSetting", "Błędny parametr konstruktora.");
 			this.connectionSetting = pConnectionSetting;
 			this.editAction = pEditAction;
 			this.InitializeComponent();

@@ -21,14 +21,9 @@ namespace Milanix.DataComponents.Sql.Connections
 		public new void Add(SqlConnection pConnection)
 		{
 			// Add, Insert, Remove, RemoveAt and Clear hide the base methods with new, and each
-			// also calls a base method that ends in the overridden protected hooks below.
+			// calls a base method that ends in the overridden protected hooks below, which raise
+			// ConnectionsListChanged once for each change.
 			base.Add(pConnection);
-			
-
-			// Because base.Add goes through InsertItem, which already raises the event, one Add
-			// through this type raises ConnectionsListChanged twice.
-			if (this.ConnectionsListChanged != null)
-				this.ConnectionsListChanged();
 		}
 		
 		/// <summary>
@@ -36,13 +31,7 @@ namespace Milanix.DataComponents.Sql.Connections
 		/// </summary>
 		public new void Clear()
 		{
-			// Clear through this type raises the event twice, once from ClearItems and once here;
-			// through a Collection reference only the hook raises it.
 			base.Clear();
-
-
-			if (this.ConnectionsListChanged != null)
-				this.ConnectionsListChanged();
 		}
 		
 		/// <summary>
@@ -65,10 +54,6 @@ namespace Milanix.DataComponents.Sql.Connections
 		public new void Insert(int pIndex, SqlConnection pConnection)
 		{
 			base.Insert(pIndex, pConnection);
-
-
-			if (this.ConnectionsListChanged != null)
-				this.ConnectionsListChanged();
 		}
 		
 		/// <summary>
@@ -91,13 +76,9 @@ namespace Milanix.DataComponents.Sql.Connections
 		/// <param name="pConnection">Połączenie do usunięcia z kolekcji.</param>
 		public new void Remove(SqlConnection pConnection)
 		{
-			// Removing a connection that is not in the list leaves it unchanged but still raises
-			// the event here, while RemoveItem does not run.
+			// Removing a connection that is not in the list leaves it unchanged; RemoveItem does
+			// not run, so no event is raised.
 			base.Remove(pConnection);
-
-		
-			if (this.ConnectionsListChanged != null)
-				this.ConnectionsListChanged();
 		}
 
 		/// <summary>
@@ -107,10 +88,6 @@ namespace Milanix.DataComponents.Sql.Connections
 		public new void RemoveAt(int pIndex)
 		{
 			base.RemoveAt(pIndex);
-
-					
-			if (this.ConnectionsListChanged != null)
-				this.ConnectionsListChanged();
 		}
 		
 		/// <summary>
@@ -133,8 +110,7 @@ namespace Milanix.DataComponents.Sql.Connections
 		/// <param name="item">Połączenie do umieszczenia na określonym miejscu kolekcji.</param>
 		protected override void SetItem(int index, SqlConnection item)
 		{
-			// Replacing an element raises the event once, since this hook has no public new
-			// wrapper.
+			// Replacing an element raises the event once, as every other change does.
 			base.SetItem(index, item);
 
 			
