@@ -332,8 +332,8 @@ namespace Bralerio.PelvaFen.Functions
                                  // or a cancel stay in the database.
                                  lAdapter.Update();
                              }
-                             // The line that caused the flush opens the new group; after the last
-                             // line nothing more is read, so this group is never written.
+                             // The line that caused the flush opens the new group; on the pass after
+                             // the last line that is the empty line, and the loop ends.
                              t1 = new Collection<RCP>();
                              {
                                  RCP r = new RCP();
