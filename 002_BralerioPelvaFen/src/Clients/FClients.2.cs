@@ -186,14 +186,7 @@ namespace Bralerio.PelvaFen.Clients
             DMDataSet.clientsDataTable tabela = new DMDataSet.clientsDataTable();
             DataTableAdapter dta1 = new DataTableAdapter(tabela, "select * from clients  order by typ_oplaty,firma");
             // A load error is passed on, so no list is printed from missing client rows.
-            try
-            {
-                dta1.Fill();
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            dta1.Fill();
              DMDataSet.K_FAKTURYDataTable tabela1b = new DMDataSet.K_FAKTURYDataTable();
             DataTableAdapter dta1b = new DataTableAdapter(tabela1b,sqlZapytanie1 ,Properties.Settings.Default.BralerioConnectionString);
 

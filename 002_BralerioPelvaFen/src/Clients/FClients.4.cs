@@ -55,18 +55,14 @@ namespace Bralerio.PelvaFen.Clients {
             string platnik = "";
             DMDataSet.clientsDataTable tablicaClients = new DMDataSet.clientsDataTable();
             DataTableAdapter clientsAdapter = new DataTableAdapter(tablicaClients, "select * from clients  where UPPER(Trim(symbol))='" + KontrRow.KOD.Trim().Replace("'", "''") + "'");
-            try {
-                clientsAdapter.Fill();
-                foreach (DMDataSet.clientsRow client in tablicaClients.Rows) {
-                    // The query compares upper-cased symbols, but this check compares against KOD
-                    // as stored, so a match needs KOD in upper case. A lookup error is passed on,
-                    // so no invoice is built without its payer.
-                    if (client.symbol.ToUpper().Trim() == KontrRow.KOD.Trim()) {
-                        if (client.email2.Length > 0) platnik = client.email2;
-                    }
+            // A lookup error is passed on, so no invoice is built without its payer.
+            clientsAdapter.Fill();
+            foreach (DMDataSet.clientsRow client in tablicaClients.Rows) {
+                // The query compares upper-cased symbols, but this check compares against KOD
+                // as stored, so a match needs KOD in upper case.
+                if (client.symbol.ToUpper().Trim() == KontrRow.KOD.Trim()) {
+                    if (client.email2.Length > 0) platnik = client.email2;
                 }
-            } catch (Exception) {
-                throw;
             }
             tablicaClients.Dispose();
             clientsAdapter.Dispose();

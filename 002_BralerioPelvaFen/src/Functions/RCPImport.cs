@@ -352,7 +352,6 @@ namespace Bralerio.PelvaFen.Functions
                             break;
                         }
                     }
-                    ql.Close();
                 }
                 catch
                 {
@@ -360,7 +359,7 @@ namespace Bralerio.PelvaFen.Functions
                 }
                 finally
                 {
-                    // The file is released also when reading or saving fails.
+                    // The file is released here, also when reading or saving fails.
                     if (ql != null) ql.Close();
                     lProgress.End = true;
                     lProgress.Close();

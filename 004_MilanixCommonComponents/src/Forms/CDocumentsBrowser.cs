@@ -166,7 +166,6 @@ namespace Milanix.CommonComponents.Forms
 			if (dialog.ShowDialog(FindForm()) != DialogResult.OK)
 			{
 				this.ActiveControl = documentsList;
-				dialog.Dispose();
 			}
 			else
 			{
@@ -248,8 +247,9 @@ namespace Milanix.CommonComponents.Forms
 				}
 
 				this.ActiveControl = this.documentsList;
-				dialog.Dispose();
 			}
+
+			dialog.Dispose();
 		}
 
 		private void OnEditClick()

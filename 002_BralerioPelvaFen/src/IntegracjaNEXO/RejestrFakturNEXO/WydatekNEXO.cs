@@ -17,30 +17,16 @@ public sealed class WydatekNEXO : IKlonowalny<WydatekNEXO>, ICloneable
 
     public WydatekNEXO(SqlDataReader pCzytelnik)
     {
-        int proba = 0;
-        try
-        {
-            // Columns are read in this order; if one read or cast throws (a NULL amount), the
-            // error is passed on, so no partly filled record is returned.
-            _dataUtworzenia = (DateTime)pCzytelnik["DataWystawienia"];
-            proba = 1;
-            // DBNull becomes an empty string, so text fields never hold null.
-            _nip = (pCzytelnik["PreviewNip"] == System.DBNull.Value) ? string.Empty : (string)pCzytelnik["PreviewNip"] ?? string.Empty;
-            proba = 2;
-            _nazwaSkroconaPodmiotu = (pCzytelnik["PreviewPodmiotNazwa"] == System.DBNull.Value) ? string.Empty : (string)pCzytelnik["PreviewPodmiotNazwa"] ?? string.Empty;
-            proba = 3;
-            _numerDokumentu = (pCzytelnik["NumerDokumentu"] == System.DBNull.Value) ? string.Empty : (string)pCzytelnik["NumerDokumentu"] ?? string.Empty;
-            proba = 4;
-            // Amounts are cast directly, so a DBNull here throws.
-            _wartosc = (decimal)pCzytelnik["PreviewNetto"];
-            proba = 5;
-            _vat = (decimal)pCzytelnik["PreviewVat"];
-        }
-        catch (Exception wyjatek)
-        {
-            proba = proba;
-            throw;
-        } 
+        // Columns are read in this order; if one read or cast throws (a NULL amount), the error
+        // is passed on, so no partly filled record is returned.
+        _dataUtworzenia = (DateTime)pCzytelnik["DataWystawienia"];
+        // DBNull becomes an empty string, so text fields never hold null.
+        _nip = (pCzytelnik["PreviewNip"] == System.DBNull.Value) ? string.Empty : (string)pCzytelnik["PreviewNip"] ?? string.Empty;
+        _nazwaSkroconaPodmiotu = (pCzytelnik["PreviewPodmiotNazwa"] == System.DBNull.Value) ? string.Empty : (string)pCzytelnik["PreviewPodmiotNazwa"] ?? string.Empty;
+        _numerDokumentu = (pCzytelnik["NumerDokumentu"] == System.DBNull.Value) ? string.Empty : (string)pCzytelnik["NumerDokumentu"] ?? string.Empty;
+        // Amounts are cast directly, so a DBNull here throws.
+        _wartosc = (decimal)pCzytelnik["PreviewNetto"];
+        _vat = (decimal)pCzytelnik["PreviewVat"];
     }
 
     public WydatekNEXO()

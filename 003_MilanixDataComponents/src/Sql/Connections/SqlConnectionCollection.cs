@@ -13,27 +13,10 @@ namespace Milanix.DataComponents.Sql.Connections
 		/// </summary>
 		internal event ConnectionsListChangedEventHandler ConnectionsListChanged;
 
+		// Add, Insert, Remove, RemoveAt and Clear of the base class all end in the hooks below,
+		// which raise ConnectionsListChanged once for each change; removing a connection that is
+		// not in the list changes nothing and raises nothing.
 
-		/// <summary>
-		/// Dodaje połączenie do kolekcji.
-		/// </summary>
-		/// <param name="pConnection">Połączenie do dodania do kolekcji.</param>
-		public new void Add(SqlConnection pConnection)
-		{
-			// Add, Insert, Remove, RemoveAt and Clear hide the base methods with new, and each
-			// calls a base method that ends in the overridden protected hooks below, which raise
-			// ConnectionsListChanged once for each change.
-			base.Add(pConnection);
-		}
-		
-		/// <summary>
-		/// Usuwa wszystkie elementy z kolekcji.
-		/// </summary>
-		public new void Clear()
-		{
-			base.Clear();
-		}
-		
 		/// <summary>
 		/// Usuwa wszystkie elementy z kolekcji.
 		/// </summary>
@@ -49,16 +32,6 @@ namespace Milanix.DataComponents.Sql.Connections
 		/// <summary>
 		/// Wstawia połączenie do określonego miejsca w kolekcji.
 		/// </summary>
-		/// <param name="pIndex">Index, na którym musi być umieszczone połączenie (numerując od zera).</param>
-		/// <param name="pConnection">Połączenie do wstawienia do kolekcji.</param>
-		public new void Insert(int pIndex, SqlConnection pConnection)
-		{
-			base.Insert(pIndex, pConnection);
-		}
-		
-		/// <summary>
-		/// Wstawia połączenie do określonego miejsca w kolekcji.
-		/// </summary>
 		/// <param name="index">Index, na którym musi być umieszczone połączenie (numerując od zera).</param>
 		/// <param name="item">Połączenie do wstawienia do kolekcji.</param>
 		protected override void InsertItem(int index, SqlConnection item)
@@ -68,26 +41,6 @@ namespace Milanix.DataComponents.Sql.Connections
 
 			if (this.ConnectionsListChanged != null)
 				this.ConnectionsListChanged();
-		}
-		
-		/// <summary>
-		/// Usuwa połączenie z kolekcji.
-		/// </summary>
-		/// <param name="pConnection">Połączenie do usunięcia z kolekcji.</param>
-		public new void Remove(SqlConnection pConnection)
-		{
-			// Removing a connection that is not in the list leaves it unchanged; RemoveItem does
-			// not run, so no event is raised.
-			base.Remove(pConnection);
-		}
-
-		/// <summary>
-		/// Usuwa połączenie ze wskazanego miejsca w kolekcji.
-		/// </summary>
-		/// <param name="pIndex">Index, z którego ma zostać usunięte połączenie (numerując od zera).</param>
-		public new void RemoveAt(int pIndex)
-		{
-			base.RemoveAt(pIndex);
 		}
 		
 		/// <summary>
