@@ -12,7 +12,7 @@ namespace Milanix.CommonComponents.Forms
 		System.Windows.Forms.UserControl
 	{
 		private bool readOnly = false;
-		private ContextMenuStrip contextMenu0;
+		private ContextMenuStrip contextMenu;
 		private ToolStripMenuItem addCMSI;
 		private ToolStripMenuItem editCMSI;
 		private ToolStripSeparator separator0CMSI;
@@ -21,7 +21,7 @@ namespace Milanix.CommonComponents.Forms
 		private ToolStripMenuItem fromScannerCMSI;
 		private ToolStripMenuItem fromEmailClientCMSI;
 		private DocumentsCollection documents = new DocumentsCollection();
-		private CToolStrip toolStrip0;
+		private CToolStrip toolStrip;
 		private ToolStripSplitButton addTSI;
 		private ToolStripButton editTSI;
 		private ToolStripButton deleteTSI;
@@ -63,85 +63,85 @@ namespace Milanix.CommonComponents.Forms
 			documentsList.Columns.Add("Dokument");
 			documentsList.Columns.Add("Dodano");
 
-			fromVolumeTSMI.Click += delegate(object x, EventArgs o)
+			fromVolumeTSMI.Click += delegate(object sender, EventArgs args)
 			{
 				OnAddClick();
 			};
 
-			fromVolumeCMSI.Click += delegate(object y, EventArgs o)
+			fromVolumeCMSI.Click += delegate(object sender, EventArgs args)
 			{
 				OnAddClick();
 			};
 
-			editTSI.Click += delegate(object z, EventArgs o)
+			editTSI.Click += delegate(object sender, EventArgs args)
 			{
 				OnEditClick(true);
 			};
 
-			editCMSI.Click += delegate(object z, EventArgs o)
+			editCMSI.Click += delegate(object sender, EventArgs args)
 			{
 				OnEditClick(true);
 			};
 
-			browseTSI.Click += delegate(object z, EventArgs o)
+			browseTSI.Click += delegate(object sender, EventArgs args)
 			{
 				OnEditClick(false);
 			};
 
-			browseCMSI.Click += delegate(object z, EventArgs o)
+			browseCMSI.Click += delegate(object sender, EventArgs args)
 			{
 				OnEditClick(false);
 			};
 
-			openWithCMSI.Click += delegate(object y, EventArgs o)
+			openWithCMSI.Click += delegate(object sender, EventArgs args)
 			{
 				OnOpenWithClick();
 			};
 
-			saveAsCMSI.Click += delegate(object y, EventArgs o)
+			saveAsCMSI.Click += delegate(object sender, EventArgs args)
 			{
 				SaveAsClick();
 			};
 
-			deleteTSI.Click += delegate(object z, EventArgs o)
+			deleteTSI.Click += delegate(object sender, EventArgs args)
 			{
 				OnDeleteClick();
 			};
 
-			deleteCMSI.Click += delegate(object z, EventArgs o)
+			deleteCMSI.Click += delegate(object sender, EventArgs args)
 			{
 				OnDeleteClick();
 			};
 
-			documentsList.SizeChanged += delegate(object z, EventArgs o)
+			documentsList.SizeChanged += delegate(object sender, EventArgs args)
 			{
 				OnDocumentsListSizeChanged();
 			};
 
-			documentsList.SelectedIndexChanged += delegate(object z, EventArgs o)
+			documentsList.SelectedIndexChanged += delegate(object sender, EventArgs args)
 			{
 				ValidateButtons();
 			};
 
 			// In read-only mode activating an item only shows the document, as browse does.
-			documentsList.ItemActivate += delegate(object z, EventArgs o)
+			documentsList.ItemActivate += delegate(object sender, EventArgs args)
 			{
 				OnEditClick(!readOnly);
 			};
 
 			// Item states are recomputed just before the menu shows, so they match the current
 			// selection.
-			contextMenu0.Opening += delegate(object z,
-				CancelEventArgs o)
+			contextMenu.Opening += delegate(object sender,
+				CancelEventArgs args)
 			{
 				ValidateButtons();
 			};
 
-			selectAllCMSI.Click += delegate(object z, EventArgs o)
+			selectAllCMSI.Click += delegate(object sender, EventArgs args)
 			{
-				foreach (ListViewItem y in documentsList.Items)
+				foreach (ListViewItem item in documentsList.Items)
 				{
-					y.Selected = true;
+					item.Selected = true;
 				}
 			};
 
@@ -787,7 +787,7 @@ namespace Milanix.CommonComponents.Forms
 		{
 			components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CDocumentsBrowser));
-			this.contextMenu0 = new System.Windows.Forms.ContextMenuStrip(this.components);
+			this.contextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.addCMSI = new System.Windows.Forms.ToolStripMenuItem();
 			this.fromVolumeCMSI = new System.Windows.Forms.ToolStripMenuItem();
 			this.fromScannerCMSI = new System.Windows.Forms.ToolStripMenuItem();
@@ -800,7 +800,7 @@ namespace Milanix.CommonComponents.Forms
 			this.separator1CMSI = new System.Windows.Forms.ToolStripSeparator();
 			this.selectAllCMSI = new System.Windows.Forms.ToolStripMenuItem();
 			this.documentsList = new CListView();
-			this.toolStrip0 = new CToolStrip();
+			this.toolStrip = new CToolStrip();
 			this.addTSI = new System.Windows.Forms.ToolStripSplitButton();
 			this.fromVolumeTSMI = new System.Windows.Forms.ToolStripMenuItem();
 			this.fromScanerTSMI = new System.Windows.Forms.ToolStripMenuItem();
@@ -809,13 +809,13 @@ namespace Milanix.CommonComponents.Forms
 			this.editTSI = new System.Windows.Forms.ToolStripButton();
 			this.deleteTSI = new System.Windows.Forms.ToolStripButton();
 			this.saveAsCMSI = new System.Windows.Forms.ToolStripMenuItem();
-			this.contextMenu0.SuspendLayout();
-			this.toolStrip0.SuspendLayout();
+			this.contextMenu.SuspendLayout();
+			this.toolStrip.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// contextMenu0
+			// contextMenu
 			// 
-			this.contextMenu0.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.contextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addCMSI,
             this.browseCMSI,
             this.saveAsCMSI,
@@ -825,8 +825,8 @@ namespace Milanix.CommonComponents.Forms
             this.deleteCMSI,
             this.separator1CMSI,
             this.selectAllCMSI});
-			this.contextMenu0.Name = "ContextMenu";
-			this.contextMenu0.Size = new System.Drawing.Size(228, 170);
+			this.contextMenu.Name = "ContextMenu";
+			this.contextMenu.Size = new System.Drawing.Size(228, 170);
 			// 
 			// addCMSI
 			// 
@@ -906,7 +906,7 @@ namespace Milanix.CommonComponents.Forms
 			// 
 			// documentsList
 			// 
-			this.documentsList.ContextMenuStrip = this.contextMenu0;
+			this.documentsList.ContextMenuStrip = this.contextMenu;
 			this.documentsList.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.documentsList.Location = new System.Drawing.Point(0, 0);
 			this.documentsList.Name = "documentsList";
@@ -914,18 +914,18 @@ namespace Milanix.CommonComponents.Forms
 			this.documentsList.TabIndex = 0;
 			this.documentsList.UseCompatibleStateImageBehavior = false;
 			// 
-			// toolStrip0
+			// toolStrip
 			// 
-			this.toolStrip0.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.toolStrip0.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.toolStrip.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.toolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addTSI,
             this.browseTSI,
             this.editTSI,
             this.deleteTSI});
-			this.toolStrip0.Location = new System.Drawing.Point(0, 362);
-			this.toolStrip0.Name = "toolStrip0";
-			this.toolStrip0.Size = new System.Drawing.Size(530, 25);
-			this.toolStrip0.TabIndex = 1;
+			this.toolStrip.Location = new System.Drawing.Point(0, 362);
+			this.toolStrip.Name = "toolStrip";
+			this.toolStrip.Size = new System.Drawing.Size(530, 25);
+			this.toolStrip.TabIndex = 1;
 			// 
 			// addTSI
 			// 
@@ -1001,12 +1001,12 @@ namespace Milanix.CommonComponents.Forms
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this.documentsList);
-			this.Controls.Add(this.toolStrip0);
+			this.Controls.Add(this.toolStrip);
 			this.Name = "CDocumentsBrowser";
 			this.Size = new System.Drawing.Size(530, 387);
-			this.contextMenu0.ResumeLayout(false);
-			this.toolStrip0.ResumeLayout(false);
-			this.toolStrip0.PerformLayout();
+			this.contextMenu.ResumeLayout(false);
+			this.toolStrip.ResumeLayout(false);
+			this.toolStrip.PerformLayout();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

@@ -7,29 +7,29 @@ namespace Milanix.CommonComponents.Forms
 	/// </summary>
 	public class CPropertysBrowser : CForm
 	{
-		private PropertyGrid propertyGrid0;
+		private PropertyGrid propertyGrid;
 
 		public CPropertysBrowser(object pObject) : base()
 		{
 			InitializeComponent();
-			this.propertyGrid0.SelectedObject = pObject;
+			this.propertyGrid.SelectedObject = pObject;
 		}
 
 		private void InitializeComponent()
 		{
-			this.propertyGrid0 = new PropertyGrid();
+			this.propertyGrid = new PropertyGrid();
 			this.SuspendLayout();
 			// 
-			// propertyGrid0
+			// propertyGrid
 			// 
-			this.propertyGrid0.Dock = DockStyle.Fill;
-			this.propertyGrid0.Name = "propertyGrid0";
-			this.propertyGrid0.TabIndex = 0;
+			this.propertyGrid.Dock = DockStyle.Fill;
+			this.propertyGrid.Name = "propertyGrid";
+			this.propertyGrid.TabIndex = 0;
 			// 
 			// CPropertysBrowser
 			// 
 			this.ClientSize = new System.Drawing.Size(420, 520);
-			this.Controls.Add(this.propertyGrid0);
+			this.Controls.Add(this.propertyGrid);
 			this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
 			this.Name = "CPropertysBrowser";
 			this.ResumeLayout(false);
