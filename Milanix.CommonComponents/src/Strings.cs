@@ -34,11 +34,11 @@ namespace Milanix.CommonComponents
 
 			// utwórz ciag wyjściowy z ciągu bajtów
 			ASCIIEncoding enc = new ASCIIEncoding();
-			string Result = enc.GetString(desBytes);
+			string result = enc.GetString(desBytes);
 
 			// Only word characters (letters, digits, '_'), '.', '@' and '-' are kept. Spaces and
 			// the '?' left by the conversion are removed.
-			return Regex.Replace(Result, @"[^\w\.@-]", "");
+			return Regex.Replace(result, @"[^\w\.@-]", "");
 		}
 
 		/// <summary>

@@ -34,7 +34,7 @@ namespace Milanix.CommonComponents.Collections
 				return result;
 
 			// rozdziel napis na poszczególne elementy
-			string[] stringValues = pString.Split(char.Parse(";"));
+			string[] stringValues = pString.Split(';');
 			// Leading, trailing and doubled ';' produce empty pieces. For example, ";a;;b;" splits
 			// into "", "a", "", "b", "". The empty pieces are skipped below.
 			foreach (string str in stringValues)

@@ -23,7 +23,7 @@ namespace Milanix.CommonComponents.Collections
 				return result;
 
 			// rozdziel on na poszczególne elementy
-			string[] stringValues = pString.Split(char.Parse(";"));
+			string[] stringValues = pString.Split(';');
 			foreach (string str in stringValues)
 			{
 				// Only empty pieces are dropped. Whitespace-only pieces are kept exactly as
