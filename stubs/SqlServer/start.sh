@@ -24,9 +24,9 @@ load() {
 	mariadb --socket="$sock" -e "CREATE DATABASE IF NOT EXISTS \`$db\`"
 	for f in "$@"; do mariadb --socket="$sock" "$db" < "$f"; done
 }
-load camelot "$top"/003_MilanixDataComponents/sql/*.sql "$top"/005_BralerioRCP/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
-load zaklad2007 "$top"/003_MilanixDataComponents/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
-load Bralerio "$top"/003_MilanixDataComponents/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
+load camelot "$top"/Milanix.DataComponents/sql/*.sql "$top"/005_BralerioRCP/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
+load zaklad2007 "$top"/Milanix.DataComponents/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
+load Bralerio "$top"/Milanix.DataComponents/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
 load nexo "$top"/002_BralerioPelvaFen/sql/NEXO.sql
 load prometeus "$top"/002_BralerioPelvaFen/sql/Prometeus.sql
 
