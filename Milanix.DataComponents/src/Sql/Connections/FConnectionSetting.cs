@@ -28,7 +28,7 @@ namespace Milanix.DataComponents.Sql.Connections
 		private CPanel authenticationPanel;
 		private CPictureBox authenticationPicture;
 		private CPictureBox serverPicture;
-		private CTabControl tabControl0;
+		private CTabControl tabControl;
 		private CTextBox confirm;
 		private CTextBox connectionString;
 		private CTextBox friendlyName;
@@ -39,8 +39,8 @@ namespace Milanix.DataComponents.Sql.Connections
 		private CGroupBox initialCatalogLine;
 		private CGroupBox optionsLine;
 		private CLabel confirmLabel;
-		private CLabel connectTimeoutLabel0;
-		private CLabel connectTimeoutLabel1;
+		private CLabel connectTimeoutLabel;
+		private CLabel secondsLabel;
 		private CLabel dataSourceHeader;
 		private CLabel dataSourceLabel;
 		private CLabel friendlyNameLabel;
@@ -50,8 +50,8 @@ namespace Milanix.DataComponents.Sql.Connections
 		private CLabel passwordLabel;
 		private CLabel authenticationHeader;
 		private CLabel userIDLabel;
-		private CRadioButton integratedSecurity0;
-		private CRadioButton integratedSecurity1;
+		private CRadioButton integratedSecurity;
+		private CRadioButton sqlUserSecurity;
 		private System.Windows.Forms.TabPage advancedTab;
 		private System.Windows.Forms.TabPage generalTab;
 		#region Private Members
@@ -107,7 +107,7 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.encrypt.DataBindings.Add("Checked", this.connectionSetting, "Encrypt");
 			this.friendlyName.DataBindings.Add("Text", this.connectionSetting, "FriendlyName");
 			this.initialCatalog.DataBindings.Add("Text", this.connectionSetting, "InitialCatalog");
-			this.integratedSecurity0.DataBindings.Add("Checked", this.connectionSetting, "IntegratedSecurity");
+			this.integratedSecurity.DataBindings.Add("Checked", this.connectionSetting, "IntegratedSecurity");
 			this.password.DataBindings.Add("Text", this.connectionSetting, "Password");
 			this.userID.DataBindings.Add("Text", this.connectionSetting, "UserID");
 			// The confirm box is not bound. It is prefilled with the stored password so that an
@@ -116,48 +116,48 @@ namespace Milanix.DataComponents.Sql.Connections
 				this.confirm.Text = this.connectionSetting.Password;
 			// Validated runs after the bindings have written the control's text to the setting, so
 			// the handlers below read current values.
-			this.connectTimeout.Validated += (t, s) => this.RefreshConnectionString();
-			this.dataSource.Validated += (u, s) =>
+			this.connectTimeout.Validated += (sender, args) => this.RefreshConnectionString();
+			this.dataSource.Validated += (sender, args) =>
 			{
 				this.ValidateButtons();
 				this.RefreshConnectionString();
 			};
-			this.encrypt.CheckedChanged += (v, s) =>
+			this.encrypt.CheckedChanged += (sender, args) =>
 			{
 				// Bindings write on validation, not on CheckedChanged. The value is pushed here so
 				// the refreshed string already includes the new state.
 				this.encrypt.DataBindings[0].WriteValue();
 				this.RefreshConnectionString();
 			};
-			this.friendlyName.Validated += (w, s) =>
+			this.friendlyName.Validated += (sender, args) =>
 			{
 				this.ValidateButtons();
 				this.RefreshConnectionString();
 			};
-			this.initialCatalog.Validated += (x, s) =>
+			this.initialCatalog.Validated += (sender, args) =>
 			{
 				this.ValidateButtons();
 				this.RefreshConnectionString();
 			};
-			// Only integratedSecurity0 is bound. Checking integratedSecurity1 unchecks it, so this
+			// Only integratedSecurity is bound. Checking sqlUserSecurity unchecks it, so this
 			// handler covers both choices. The value is written first because the calls below read
 			// it from the setting.
-			this.integratedSecurity0.CheckedChanged += (y, s) =>
+			this.integratedSecurity.CheckedChanged += (sender, args) =>
 			{
-				this.integratedSecurity0.DataBindings[0].WriteValue();
+				this.integratedSecurity.DataBindings[0].WriteValue();
 				this.ValidateButtons();
 				this.ValidateUserPanel();
 				this.RefreshConnectionString();
 			};
-			this.password.Validated += (z, s) => this.RefreshConnectionString();
-			this.userID.Validated += (aa, s) =>
+			this.password.Validated += (sender, args) => this.RefreshConnectionString();
+			this.userID.Validated += (sender, args) =>
 			{
 				this.ValidateButtons();
 				this.RefreshConnectionString();
 			};
-			this.confirm.Validated += (ab, s) => this.ValidateButtons();
+			this.confirm.Validated += (sender, args) => this.ValidateButtons();
 
-			this.dataSource.DropDown += (ac, s) =>
+			this.dataSource.DropDown += (sender, args) =>
 			{
 				// Moving focus here validates the previously focused control, so its value reaches
 				// the setting before the list is built.
@@ -178,7 +178,7 @@ namespace Milanix.DataComponents.Sql.Connections
 				this.dataSource.EndUpdate();
 				this.Cursor = Cursors.Default;
 			};
-			this.initialCatalog.DropDown += (ad, s) =>
+			this.initialCatalog.DropDown += (sender, args) =>
 			{
 				this.ActiveControl = this.initialCatalog;
 				this.Cursor = Cursors.WaitCursor;
@@ -197,7 +197,7 @@ namespace Milanix.DataComponents.Sql.Connections
 				this.initialCatalog.EndUpdate();
 				this.Cursor = Cursors.Default;
 			};
-			this.tabControl0.Selecting += (ae, s) =>
+			this.tabControl.Selecting += (sender, args) =>
 			{
 				this.connectionString.Text = this.connectionSetting.GetConnectionString(true);
 			};
@@ -337,14 +337,14 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.cancel = new CButton();
 			this.save = new CButton();
 			this.test = new CButton();
-			this.tabControl0 = new CTabControl();
+			this.tabControl = new CTabControl();
 			this.generalTab = new System.Windows.Forms.TabPage();
-			this.connectTimeoutLabel1 = new CLabel();
+			this.secondsLabel = new CLabel();
 			this.initialCatalog = new CComboBox();
 			this.dataSource = new CComboBox();
 			this.serverPicture = new CPictureBox();
 			this.authenticationPicture = new CPictureBox();
-			this.connectTimeoutLabel0 = new CLabel();
+			this.connectTimeoutLabel = new CLabel();
 			this.connectTimeout = new CMaskedTextBox();
 			this.optionsLine = new CGroupBox();
 			this.optionsHeader = new CLabel();
@@ -361,8 +361,8 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.userIDLabel = new CLabel();
 			this.passwordLabel = new CLabel();
 			this.password = new CTextBox();
-			this.integratedSecurity1 = new CRadioButton();
-			this.integratedSecurity0 = new CRadioButton();
+			this.sqlUserSecurity = new CRadioButton();
+			this.integratedSecurity = new CRadioButton();
 			this.initialCatalogLabel = new CLabel();
 			this.friendlyNameLabel = new CLabel();
 			this.friendlyName = new CTextBox();
@@ -371,7 +371,7 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.encrypt = new CCheckBox();
 			this.connectionStringGB = new CGroupBox();
 			this.connectionString = new CTextBox();
-			this.tabControl0.SuspendLayout();
+			this.tabControl.SuspendLayout();
 			this.generalTab.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.serverPicture)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.authenticationPicture)).BeginInit();
@@ -411,24 +411,24 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.test.Text = "Testuj";
 			this.test.UseVisualStyleBackColor = true;
 			// 
-			// tabControl0
+			// tabControl
 			// 
-			this.tabControl0.Controls.Add(this.generalTab);
-			this.tabControl0.Controls.Add(this.advancedTab);
-			this.tabControl0.Location = new System.Drawing.Point(12, 12);
-			this.tabControl0.Name = "tabControl0";
-			this.tabControl0.SelectedIndex = 0;
-			this.tabControl0.Size = new System.Drawing.Size(470, 402);
-			this.tabControl0.TabIndex = 0;
+			this.tabControl.Controls.Add(this.generalTab);
+			this.tabControl.Controls.Add(this.advancedTab);
+			this.tabControl.Location = new System.Drawing.Point(12, 12);
+			this.tabControl.Name = "tabControl";
+			this.tabControl.SelectedIndex = 0;
+			this.tabControl.Size = new System.Drawing.Size(470, 402);
+			this.tabControl.TabIndex = 0;
 			// 
 			// generalTab
 			// 
-			this.generalTab.Controls.Add(this.connectTimeoutLabel1);
+			this.generalTab.Controls.Add(this.secondsLabel);
 			this.generalTab.Controls.Add(this.initialCatalog);
 			this.generalTab.Controls.Add(this.dataSource);
 			this.generalTab.Controls.Add(this.serverPicture);
 			this.generalTab.Controls.Add(this.authenticationPicture);
-			this.generalTab.Controls.Add(this.connectTimeoutLabel0);
+			this.generalTab.Controls.Add(this.connectTimeoutLabel);
 			this.generalTab.Controls.Add(this.connectTimeout);
 			this.generalTab.Controls.Add(this.optionsLine);
 			this.generalTab.Controls.Add(this.optionsHeader);
@@ -439,8 +439,8 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.generalTab.Controls.Add(this.dataSourceSeparator);
 			this.generalTab.Controls.Add(this.dataSourceHeader);
 			this.generalTab.Controls.Add(this.authenticationPanel);
-			this.generalTab.Controls.Add(this.integratedSecurity1);
-			this.generalTab.Controls.Add(this.integratedSecurity0);
+			this.generalTab.Controls.Add(this.sqlUserSecurity);
+			this.generalTab.Controls.Add(this.integratedSecurity);
 			this.generalTab.Controls.Add(this.initialCatalogLabel);
 			this.generalTab.Controls.Add(this.friendlyNameLabel);
 			this.generalTab.Controls.Add(this.friendlyName);
@@ -453,13 +453,13 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.generalTab.Text = "Ogólne";
 			this.generalTab.UseVisualStyleBackColor = true;
 			// 
-			// connectTimeoutLabel1
+			// secondsLabel
 			// 
-			this.connectTimeoutLabel1.Location = new System.Drawing.Point(227, 348);
-			this.connectTimeoutLabel1.Name = "connectTimeoutLabel1";
-			this.connectTimeoutLabel1.Size = new System.Drawing.Size(42, 13);
-			this.connectTimeoutLabel1.TabIndex = 21;
-			this.connectTimeoutLabel1.Text = "sekund";
+			this.secondsLabel.Location = new System.Drawing.Point(227, 348);
+			this.secondsLabel.Name = "secondsLabel";
+			this.secondsLabel.Size = new System.Drawing.Size(42, 13);
+			this.secondsLabel.TabIndex = 21;
+			this.secondsLabel.Text = "sekund";
 			// 
 			// initialCatalog
 			// 
@@ -498,13 +498,13 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.authenticationPicture.TabIndex = 19;
 			this.authenticationPicture.TabStop = false;
 			// 
-			// connectTimeoutLabel0
+			// connectTimeoutLabel
 			// 
-			this.connectTimeoutLabel0.Location = new System.Drawing.Point(6, 348);
-			this.connectTimeoutLabel0.Name = "connectTimeoutLabel0";
-			this.connectTimeoutLabel0.Size = new System.Drawing.Size(133, 13);
-			this.connectTimeoutLabel0.TabIndex = 17;
-			this.connectTimeoutLabel0.Text = "Limit czasu na połączenie:";
+			this.connectTimeoutLabel.Location = new System.Drawing.Point(6, 348);
+			this.connectTimeoutLabel.Name = "connectTimeoutLabel";
+			this.connectTimeoutLabel.Size = new System.Drawing.Size(133, 13);
+			this.connectTimeoutLabel.TabIndex = 17;
+			this.connectTimeoutLabel.Text = "Limit czasu na połączenie:";
 			// 
 			// connectTimeout
 			// 
@@ -646,25 +646,25 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.password.Size = new System.Drawing.Size(171, 20);
 			this.password.TabIndex = 3;
 			// 
-			// integratedSecurity1
+			// sqlUserSecurity
 			// 
-			this.integratedSecurity1.Checked = true;
-			this.integratedSecurity1.Location = new System.Drawing.Point(9, 142);
-			this.integratedSecurity1.Name = "integratedSecurity1";
-			this.integratedSecurity1.Size = new System.Drawing.Size(178, 17);
-			this.integratedSecurity1.TabIndex = 9;
-			this.integratedSecurity1.TabStop = true;
-			this.integratedSecurity1.Text = "Logowanie na użytkownika SQL";
-			this.integratedSecurity1.UseVisualStyleBackColor = true;
+			this.sqlUserSecurity.Checked = true;
+			this.sqlUserSecurity.Location = new System.Drawing.Point(9, 142);
+			this.sqlUserSecurity.Name = "sqlUserSecurity";
+			this.sqlUserSecurity.Size = new System.Drawing.Size(178, 17);
+			this.sqlUserSecurity.TabIndex = 9;
+			this.sqlUserSecurity.TabStop = true;
+			this.sqlUserSecurity.Text = "Logowanie na użytkownika SQL";
+			this.sqlUserSecurity.UseVisualStyleBackColor = true;
 			// 
-			// integratedSecurity0
+			// integratedSecurity
 			// 
-			this.integratedSecurity0.Location = new System.Drawing.Point(9, 119);
-			this.integratedSecurity0.Name = "integratedSecurity0";
-			this.integratedSecurity0.Size = new System.Drawing.Size(141, 17);
-			this.integratedSecurity0.TabIndex = 8;
-			this.integratedSecurity0.Text = "Zintegrowane logowanie";
-			this.integratedSecurity0.UseVisualStyleBackColor = true;
+			this.integratedSecurity.Location = new System.Drawing.Point(9, 119);
+			this.integratedSecurity.Name = "integratedSecurity";
+			this.integratedSecurity.Size = new System.Drawing.Size(141, 17);
+			this.integratedSecurity.TabIndex = 8;
+			this.integratedSecurity.Text = "Zintegrowane logowanie";
+			this.integratedSecurity.UseVisualStyleBackColor = true;
 			// 
 			// initialCatalogLabel
 			// 
@@ -749,13 +749,13 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.CancelButton = this.cancel;
 			this.ClientSize = new System.Drawing.Size(494, 454);
-			this.Controls.Add(this.tabControl0);
+			this.Controls.Add(this.tabControl);
 			this.Controls.Add(this.test);
 			this.Controls.Add(this.save);
 			this.Controls.Add(this.cancel);
 			this.Name = "FConnectionSetting";
 			this.Text = "Konfiguracja połączenia ze źródłem danych.";
-			this.tabControl0.ResumeLayout(false);
+			this.tabControl.ResumeLayout(false);
 			this.generalTab.ResumeLayout(false);
 			this.generalTab.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.serverPicture)).EndInit();
