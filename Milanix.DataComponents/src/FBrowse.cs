@@ -41,10 +41,10 @@ namespace Milanix.DataComponents
 				}
 				else
 				{
-					PropertyGrid lTable = new PropertyGrid();
-					this.Controls.Add(lTable);
-					lTable.Dock = DockStyle.Fill;
-					lTable.SelectedObject = pDataSource;
+					PropertyGrid lProperties = new PropertyGrid();
+					this.Controls.Add(lProperties);
+					lProperties.Dock = DockStyle.Fill;
+					lProperties.SelectedObject = pDataSource;
 				}				
 			}
 		}
@@ -54,17 +54,17 @@ namespace Milanix.DataComponents
 		/// </summary>
 		public static void Browse (object pDataSource)
 		{
-			FBrowse lFrom = new FBrowse (pDataSource);
-			lFrom.ShowIcon = true;
-			lFrom.ShowInTaskbar = true;
-			lFrom.StartPosition = FormStartPosition.CenterScreen;
+			FBrowse lForm = new FBrowse (pDataSource);
+			lForm.ShowIcon = true;
+			lForm.ShowInTaskbar = true;
+			lForm.StartPosition = FormStartPosition.CenterScreen;
 			
 			if (pDataSource != null)
-				lFrom.Text = pDataSource.ToString();
+				lForm.Text = pDataSource.ToString();
 
 			try
 			{
-				lFrom.ShowDialog();
+				lForm.ShowDialog();
 			}
 			catch (Exception ex)
 			{
@@ -76,7 +76,7 @@ namespace Milanix.DataComponents
 			{
 				// A modal form is not disposed when it closes, so it is released here, also after
 				// a handled error.
-				lFrom.Dispose();
+				lForm.Dispose();
 			}
 		}
 

@@ -13,8 +13,8 @@ namespace Milanix.DataComponents.Sql
         ///  Zwraca odpowiedni, n+1 numer ID dla określonej tabeli w źródle danych.
         /// </summary>
         /// <param name="pTable">Docelowa tabela w źródle danych.</param>
-        /// <param name="ConnectionString"></param>
-        public static double NewId(string pTable, string ConnectionString)
+        /// <param name="pConnectionString"></param>
+        public static double NewId(string pTable, string pConnectionString)
         {
             if (string.IsNullOrEmpty(pTable))
                 throw new System.ArgumentException("pTable");
@@ -33,7 +33,7 @@ namespace Milanix.DataComponents.Sql
             double id = -1;
             DataMainpulator manipulator;
 
-            manipulator = new DataMainpulator(ConnectionString);
+            manipulator = new DataMainpulator(pConnectionString);
 
             try
             {

@@ -57,8 +57,6 @@ namespace Milanix.DataComponents.Sql.Connections
 		{
 			// The collection is built once per process; every connection opened anywhere in the
 			// application ends up in this one static list.
-			ConnectionsPool.connectionsCollection = null;
-
 			ConnectionsPool.connectionsCollection = new SqlConnectionCollection();
 
 			// Forwards collection changes to the public static event, so subscribers hear about
