@@ -651,7 +651,7 @@ namespace Milanix.Camelot
 
 			// For this base application id the stored settings file is never read. The dialog
 			// always starts from a new ConnectionSetting, prefilled only if the user answers Yes.
-			if(foundRegisteredApp.ApplicationBase == new Guid("2d5f37e1-dddc-4b3d-98af-001d11ea5a14"))
+			if(foundRegisteredApp.ApplicationBase == CamelotApplications.PelvaFenApplicationBase)
 			{
 				dsConnectionConfig = new ConnectionSetting();
 
@@ -745,19 +745,19 @@ namespace Milanix.Camelot
 			// When no application matches, the index is -1 and the result is null. With duplicate
 			// ids the first match wins.
 			pIndex=-1;
-			CamelotApplication reactApp=null;
+			CamelotApplication foundApplication=null;
 
 			for(int i=0;i<CamelotApplications.RegisteredApplications.Count;i++)
 			{
 				if(CamelotApplications.RegisteredApplications[i].Id==pApplicationId)
 				{
-					reactApp=(CamelotApplication)CamelotApplications.RegisteredApplications[i];
+					foundApplication=CamelotApplications.RegisteredApplications[i];
 					pIndex=i;
 					break;
 				}
 			}
 
-			return reactApp;
+			return foundApplication;
 		}
 
 		/// <summary>
@@ -889,21 +889,21 @@ namespace Milanix.Camelot
 			bool isOk=true;
 
 			// Sprawdź czy aplikacja bazowa znajduje się na liście dostępnych aplikacji:
-				bool	camelotSupType_Found=false;
+				bool	applicationBaseFound=false;
 
 				// The base application id must match the Id of an entry in AvaliableApplications,
 				// which the static constructor fills with the program's modules.
-				foreach(CamelotApplication tmpApp in CamelotApplications.AvaliableApplications)
+				foreach(CamelotApplication availableApplication in CamelotApplications.AvaliableApplications)
 				{
-					if(tmpApp.Id==foundRegisteredApp.ApplicationBase)
+					if(availableApplication.Id==foundRegisteredApp.ApplicationBase)
 					{
-						camelotSupType_Found=true;
+						applicationBaseFound=true;
 						break;
 					}
 				}
 
 				// = Sprawdzaj poprawność:
-				if(!camelotSupType_Found)
+				if(!applicationBaseFound)
 				{
 					// This returns before any folder is checked or created.
 					return false;
