@@ -29,11 +29,11 @@ namespace Milanix.Camelot
 		private Milanix.CommonComponents.Forms.CButton save;
 		private Milanix.CommonComponents.Forms.CLabel usersDataFolderLabel;
 		private Milanix.CommonComponents.Forms.CTextBox usersDataFolder;
-		private Milanix.CommonComponents.Forms.CButton goto0;
-		private Milanix.CommonComponents.Forms.CButton goto1;
-		private Milanix.CommonComponents.Forms.CButton goto2;
+		private Milanix.CommonComponents.Forms.CButton openRootFolder;
+		private Milanix.CommonComponents.Forms.CButton openUsersDataFolder;
+		private Milanix.CommonComponents.Forms.CButton openKsefDataFolder;
 		private Milanix.CommonComponents.Forms.CTextBox ksefDataFolder;
-		private Milanix.CommonComponents.Forms.CLabel cLabel1;
+		private Milanix.CommonComponents.Forms.CLabel ksefDataFolderLabel;
 		//--------------------------------------------------------------------------------#
 		public FCamelotApplication() : base()
 		{	InitializeComponent();	}
@@ -87,8 +87,8 @@ namespace Milanix.Camelot
 			// are off, since the folders do not exist yet. The KSEF/JPK button stays enabled in every mode.
 			if (this.editAction == EditActions.Add)
 			{
-				this.goto0.Enabled = false;
-				this.goto1.Enabled = false;
+				this.openRootFolder.Enabled = false;
+				this.openUsersDataFolder.Enabled = false;
 			}
 			else
 			{
@@ -133,9 +133,9 @@ namespace Milanix.Camelot
 			};
 
 			// Quotes keep a path with spaces as one argument. A failed start is ignored.
-			this.goto0.Click += (sender,e_)=>{ try{ System.Diagnostics.Process.Start("explorer",  "\"" + this.application.RootFolder + "\""); } catch{}; };
-			this.goto1.Click += (sender,e_)=>{ try{ System.Diagnostics.Process.Start("explorer",  "\"" + this.application.UsersDataFolder + "\""); } catch{}; };
-			this.goto2.Click += (sender,e_)=>{ try{ System.Diagnostics.Process.Start("explorer",  "\"" + this.application.KsefJpkDataFolder + "\""); } catch{}; };
+			this.openRootFolder.Click += (sender,e_)=>{ try{ System.Diagnostics.Process.Start("explorer",  "\"" + this.application.RootFolder + "\""); } catch{}; };
+			this.openUsersDataFolder.Click += (sender,e_)=>{ try{ System.Diagnostics.Process.Start("explorer",  "\"" + this.application.UsersDataFolder + "\""); } catch{}; };
+			this.openKsefDataFolder.Click += (sender,e_)=>{ try{ System.Diagnostics.Process.Start("explorer",  "\"" + this.application.KsefJpkDataFolder + "\""); } catch{}; };
 			// Sets the first state of Save and the error marks, since Save starts disabled.
 			this.ValidateSave();
 		}
@@ -146,12 +146,12 @@ namespace Milanix.Camelot
 		{
 			// Every check runs so each field's error mark is set or cleared. FriendlyName and the
 			// KSEF/JPK folder are optional.
-			bool e = true;
+			bool enableSave = true;
 
 			if (this.application.Id == Guid.Empty)
 			{
 				this.id.SetError("<< Niepoprawny identyfikator aplikacji.");
-				e = false;
+				enableSave = false;
 			}
 			else
 				this.id.SetError(null);
@@ -159,7 +159,7 @@ namespace Milanix.Camelot
 			if (this.application.ApplicationBase == Guid.Empty)
 			{
 				this.applicationBase.SetError("<< Wybierz rodzaj aplikacji.");
-				e = false;
+				enableSave = false;
 			}
 			else
 				this.applicationBase.SetError(null);
@@ -167,7 +167,7 @@ namespace Milanix.Camelot
 			if (String.IsNullOrEmpty(this.application.RootFolder))
 			{
 				this.rootFolder.SetError("<< Folder musi być określony.");
-				e = false;
+				enableSave = false;
 			}
 			else
 				this.rootFolder.SetError(null);
@@ -175,15 +175,15 @@ namespace Milanix.Camelot
 			if (String.IsNullOrEmpty(this.application.UsersDataFolder))
 			{
 				this.usersDataFolder.SetError("<< Folder musi być określony.");
-				e = false;
+				enableSave = false;
 			}
 			else
 				this.usersDataFolder.SetError(null);
 
-			this.save.Enabled = e;
+			this.save.Enabled = enableSave;
 		}
 
-		private void cLabel1_Click(object sender, EventArgs e)
+		private void ksefDataFolderLabel_Click(object sender, EventArgs e)
 		{
 
 		}
@@ -211,11 +211,11 @@ namespace Milanix.Camelot
 			this.save = new Milanix.CommonComponents.Forms.CButton();
 			this.usersDataFolderLabel = new Milanix.CommonComponents.Forms.CLabel();
 			this.usersDataFolder = new Milanix.CommonComponents.Forms.CTextBox();
-			this.goto0 = new Milanix.CommonComponents.Forms.CButton();
-			this.goto1 = new Milanix.CommonComponents.Forms.CButton();
-			this.goto2 = new Milanix.CommonComponents.Forms.CButton();
+			this.openRootFolder = new Milanix.CommonComponents.Forms.CButton();
+			this.openUsersDataFolder = new Milanix.CommonComponents.Forms.CButton();
+			this.openKsefDataFolder = new Milanix.CommonComponents.Forms.CButton();
 			this.ksefDataFolder = new Milanix.CommonComponents.Forms.CTextBox();
-			this.cLabel1 = new Milanix.CommonComponents.Forms.CLabel();
+			this.ksefDataFolderLabel = new Milanix.CommonComponents.Forms.CLabel();
 			this.SuspendLayout();
 			// 
 			// rootFolderLabel
@@ -321,35 +321,35 @@ namespace Milanix.Camelot
 			this.usersDataFolder.TabIndex = 10;
 			this.usersDataFolder.TabStop = false;
 			// 
-			// goto0
+			// openRootFolder
 			// 
-			this.goto0.Location = new System.Drawing.Point(390, 110);
-			this.goto0.Name = "goto0";
-			this.goto0.Size = new System.Drawing.Size(75, 23);
-			this.goto0.TabIndex = 8;
-			this.goto0.TabStop = false;
-			this.goto0.Text = "<< Otwórz";
-			this.goto0.UseVisualStyleBackColor = true;
+			this.openRootFolder.Location = new System.Drawing.Point(390, 110);
+			this.openRootFolder.Name = "openRootFolder";
+			this.openRootFolder.Size = new System.Drawing.Size(75, 23);
+			this.openRootFolder.TabIndex = 8;
+			this.openRootFolder.TabStop = false;
+			this.openRootFolder.Text = "<< Otwórz";
+			this.openRootFolder.UseVisualStyleBackColor = true;
 			// 
-			// goto1
+			// openUsersDataFolder
 			// 
-			this.goto1.Location = new System.Drawing.Point(390, 156);
-			this.goto1.Name = "goto1";
-			this.goto1.Size = new System.Drawing.Size(75, 23);
-			this.goto1.TabIndex = 11;
-			this.goto1.TabStop = false;
-			this.goto1.Text = "<< Otwórz";
-			this.goto1.UseVisualStyleBackColor = true;
+			this.openUsersDataFolder.Location = new System.Drawing.Point(390, 156);
+			this.openUsersDataFolder.Name = "openUsersDataFolder";
+			this.openUsersDataFolder.Size = new System.Drawing.Size(75, 23);
+			this.openUsersDataFolder.TabIndex = 11;
+			this.openUsersDataFolder.TabStop = false;
+			this.openUsersDataFolder.Text = "<< Otwórz";
+			this.openUsersDataFolder.UseVisualStyleBackColor = true;
 			// 
-			// goto2
+			// openKsefDataFolder
 			// 
-			this.goto2.Location = new System.Drawing.Point(390, 213);
-			this.goto2.Name = "goto2";
-			this.goto2.Size = new System.Drawing.Size(75, 23);
-			this.goto2.TabIndex = 16;
-			this.goto2.TabStop = false;
-			this.goto2.Text = "<< Otwórz";
-			this.goto2.UseVisualStyleBackColor = true;
+			this.openKsefDataFolder.Location = new System.Drawing.Point(390, 213);
+			this.openKsefDataFolder.Name = "openKsefDataFolder";
+			this.openKsefDataFolder.Size = new System.Drawing.Size(75, 23);
+			this.openKsefDataFolder.TabIndex = 16;
+			this.openKsefDataFolder.TabStop = false;
+			this.openKsefDataFolder.Text = "<< Otwórz";
+			this.openKsefDataFolder.UseVisualStyleBackColor = true;
 			// 
 			// ksefDataFolder
 			// 
@@ -359,14 +359,14 @@ namespace Milanix.Camelot
 			this.ksefDataFolder.TabIndex = 15;
 			this.ksefDataFolder.TabStop = false;
 			// 
-			// cLabel1
+			// ksefDataFolderLabel
 			// 
-			this.cLabel1.Location = new System.Drawing.Point(12, 197);
-			this.cLabel1.Name = "cLabel1";
-			this.cLabel1.Size = new System.Drawing.Size(96, 13);
-			this.cLabel1.TabIndex = 14;
-			this.cLabel1.Text = "Folder KSEF i JPK:";
-			this.cLabel1.Click += new System.EventHandler(this.cLabel1_Click);
+			this.ksefDataFolderLabel.Location = new System.Drawing.Point(12, 197);
+			this.ksefDataFolderLabel.Name = "ksefDataFolderLabel";
+			this.ksefDataFolderLabel.Size = new System.Drawing.Size(96, 13);
+			this.ksefDataFolderLabel.TabIndex = 14;
+			this.ksefDataFolderLabel.Text = "Folder KSEF i JPK:";
+			this.ksefDataFolderLabel.Click += new System.EventHandler(this.ksefDataFolderLabel_Click);
 			// 
 			// FCamelotApplication
 			// 
@@ -374,11 +374,11 @@ namespace Milanix.Camelot
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.CancelButton = this.cancel;
 			this.ClientSize = new System.Drawing.Size(659, 340);
-			this.Controls.Add(this.goto2);
+			this.Controls.Add(this.openKsefDataFolder);
 			this.Controls.Add(this.ksefDataFolder);
-			this.Controls.Add(this.cLabel1);
-			this.Controls.Add(this.goto1);
-			this.Controls.Add(this.goto0);
+			this.Controls.Add(this.ksefDataFolderLabel);
+			this.Controls.Add(this.openUsersDataFolder);
+			this.Controls.Add(this.openRootFolder);
 			this.Controls.Add(this.usersDataFolder);
 			this.Controls.Add(this.usersDataFolderLabel);
 			this.Controls.Add(this.save);
