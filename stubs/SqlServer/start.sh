@@ -24,7 +24,7 @@ load() {
 	mariadb --socket="$sock" -e "CREATE DATABASE IF NOT EXISTS \`$db\`"
 	for f in "$@"; do mariadb --socket="$sock" "$db" < "$f"; done
 }
-load camelot "$top"/Milanix.DataComponents/sql/*.sql "$top"/005_BralerioRCP/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
+load camelot "$top"/Milanix.DataComponents/sql/*.sql "$top"/Bralerio.RCP/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
 load zaklad2007 "$top"/Milanix.DataComponents/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
 load Bralerio "$top"/Milanix.DataComponents/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
 load nexo "$top"/002_BralerioPelvaFen/sql/NEXO.sql
