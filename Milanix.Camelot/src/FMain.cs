@@ -15,7 +15,7 @@ namespace Milanix.Camelot
 	public class FMain : CForm
 	{
 		private System.ComponentModel.IContainer components = null;
-		private MenuStrip menuStrip;
+		private MenuStrip menuStrip0;
 		private ToolStripMenuItem applicationsMI;
 		private ToolStripMenuItem addMI;
 		private ToolStripMenuItem modifyMI;
@@ -26,9 +26,9 @@ namespace Milanix.Camelot
 		private ToolStripSeparator separator1MI;
 		private ToolStripMenuItem exitMI;
 		private TreeView applicationsTree;
-		private ImageList imageList;
+		private ImageList imageList0;
 		private CContextMenuStrip applicationsMenu;
-		private CSplitter splitter;
+		private CSplitter splitter0;
 		// Zasady rozliczania delegacji: KONIEC tylko ukrywa okno, więc jest jedno na cały program.
 		private Bralerio.PelvaFen.zasady rules;
 
@@ -132,7 +132,7 @@ namespace Milanix.Camelot
 				foreach (CamelotModuleTreeNode moduleNode in this.CreateModuleNodes(pApplication))
 				{
 					// Węzeł bez własnego obrazu dostaje obraz węzła nadrzędnego:
-					int imageIndex = moduleNode.AddImage(ref this.imageList);
+					int imageIndex = moduleNode.AddImage(ref this.imageList0);
 					moduleNode.ImageIndex = moduleNode.SelectedImageIndex = imageIndex >= 0 ? imageIndex : node.ImageIndex;
 					node.Nodes.Add(moduleNode);
 				}
@@ -211,7 +211,7 @@ namespace Milanix.Camelot
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.menuStrip = new MenuStrip();
+			this.menuStrip0 = new MenuStrip();
 			this.applicationsMI = new ToolStripMenuItem();
 			this.addMI = new ToolStripMenuItem();
 			this.modifyMI = new ToolStripMenuItem();
@@ -222,20 +222,20 @@ namespace Milanix.Camelot
 			this.separator1MI = new ToolStripSeparator();
 			this.exitMI = new ToolStripMenuItem();
 			this.applicationsTree = new TreeView();
-			this.imageList = new ImageList(this.components);
+			this.imageList0 = new ImageList(this.components);
 			this.applicationsMenu = new CContextMenuStrip(this.components);
-			this.splitter = new CSplitter();
-			this.menuStrip.SuspendLayout();
+			this.splitter0 = new CSplitter();
+			this.menuStrip0.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// menuStrip
+			// menuStrip0
 			// 
-			this.menuStrip.Items.AddRange(new ToolStripItem[] {
+			this.menuStrip0.Items.AddRange(new ToolStripItem[] {
 			this.applicationsMI});
-			this.menuStrip.Location = new System.Drawing.Point(0, 0);
-			this.menuStrip.Name = "menuStrip";
-			this.menuStrip.Size = new System.Drawing.Size(1008, 24);
-			this.menuStrip.TabIndex = 0;
+			this.menuStrip0.Location = new System.Drawing.Point(0, 0);
+			this.menuStrip0.Name = "menuStrip0";
+			this.menuStrip0.Size = new System.Drawing.Size(1008, 24);
+			this.menuStrip0.TabIndex = 0;
 			// 
 			// applicationsMI
 			// 
@@ -286,36 +286,36 @@ namespace Milanix.Camelot
 			this.applicationsTree.ContextMenuStrip = this.applicationsMenu;
 			this.applicationsTree.Dock = DockStyle.Left;
 			this.applicationsTree.HideSelection = false;
-			this.applicationsTree.ImageList = this.imageList;
+			this.applicationsTree.ImageList = this.imageList0;
 			this.applicationsTree.Location = new System.Drawing.Point(0, 24);
 			this.applicationsTree.Name = "applicationsTree";
 			this.applicationsTree.Size = new System.Drawing.Size(260, 705);
 			this.applicationsTree.TabIndex = 1;
 			// 
-			// imageList
+			// imageList0
 			// 
-			this.imageList.ColorDepth = ColorDepth.Depth32Bit;
-			this.imageList.ImageSize = new System.Drawing.Size(16, 16);
+			this.imageList0.ColorDepth = ColorDepth.Depth32Bit;
+			this.imageList0.ImageSize = new System.Drawing.Size(16, 16);
 			// 
 			// applicationsMenu
 			// 
 			this.applicationsMenu.Name = "applicationsMenu";
 			// 
-			// splitter
+			// splitter0
 			// 
-			this.splitter.Location = new System.Drawing.Point(260, 24);
-			this.splitter.Name = "splitter";
-			this.splitter.Size = new System.Drawing.Size(4, 705);
-			this.splitter.TabStop = false;
+			this.splitter0.Location = new System.Drawing.Point(260, 24);
+			this.splitter0.Name = "splitter0";
+			this.splitter0.Size = new System.Drawing.Size(4, 705);
+			this.splitter0.TabStop = false;
 			// 
 			// FMain
 			// 
 			this.ClientSize = new System.Drawing.Size(1008, 729);
-			this.Controls.Add(this.splitter);
+			this.Controls.Add(this.splitter0);
 			this.Controls.Add(this.applicationsTree);
-			this.Controls.Add(this.menuStrip);
+			this.Controls.Add(this.menuStrip0);
 			this.IsMdiContainer = true;
-			this.MainMenuStrip = this.menuStrip;
+			this.MainMenuStrip = this.menuStrip0;
 			this.MaximizeBox = true;
 			this.MinimizeBox = true;
 			this.Name = "FMain";
@@ -323,8 +323,8 @@ namespace Milanix.Camelot
 			this.ShowInTaskbar = true;
 			this.StartPosition = FormStartPosition.CenterScreen;
 			this.Text = "Camelot";
-			this.menuStrip.ResumeLayout(false);
-			this.menuStrip.PerformLayout();
+			this.menuStrip0.ResumeLayout(false);
+			this.menuStrip0.PerformLayout();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

@@ -12,7 +12,7 @@ namespace Milanix.CommonComponents.Forms
 		System.Windows.Forms.UserControl
 	{
 		private bool readOnly = false;
-		private ContextMenuStrip contextMenu;
+		private ContextMenuStrip contextMenu0;
 		private ToolStripMenuItem addCMSI;
 		private ToolStripMenuItem editCMSI;
 		private ToolStripSeparator separator0CMSI;
@@ -21,7 +21,7 @@ namespace Milanix.CommonComponents.Forms
 		private ToolStripMenuItem fromScannerCMSI;
 		private ToolStripMenuItem fromEmailClientCMSI;
 		private DocumentsCollection documents = new DocumentsCollection();
-		private CToolStrip toolStrip;
+		private CToolStrip toolStrip0;
 		private ToolStripSplitButton addTSI;
 		private ToolStripButton editTSI;
 		private ToolStripButton deleteTSI;
@@ -131,7 +131,7 @@ namespace Milanix.CommonComponents.Forms
 
 			// Item states are recomputed just before the menu shows, so they match the current
 			// selection.
-			contextMenu.Opening += delegate(object sender,
+			contextMenu0.Opening += delegate(object sender,
 				CancelEventArgs args)
 			{
 				ValidateButtons();
@@ -787,7 +787,7 @@ namespace Milanix.CommonComponents.Forms
 		{
 			components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CDocumentsBrowser));
-			this.contextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+			this.contextMenu0 = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.addCMSI = new System.Windows.Forms.ToolStripMenuItem();
 			this.fromVolumeCMSI = new System.Windows.Forms.ToolStripMenuItem();
 			this.fromScannerCMSI = new System.Windows.Forms.ToolStripMenuItem();
@@ -800,7 +800,7 @@ namespace Milanix.CommonComponents.Forms
 			this.separator1CMSI = new System.Windows.Forms.ToolStripSeparator();
 			this.selectAllCMSI = new System.Windows.Forms.ToolStripMenuItem();
 			this.documentsList = new CListView();
-			this.toolStrip = new CToolStrip();
+			this.toolStrip0 = new CToolStrip();
 			this.addTSI = new System.Windows.Forms.ToolStripSplitButton();
 			this.fromVolumeTSMI = new System.Windows.Forms.ToolStripMenuItem();
 			this.fromScanerTSMI = new System.Windows.Forms.ToolStripMenuItem();
@@ -809,13 +809,13 @@ namespace Milanix.CommonComponents.Forms
 			this.editTSI = new System.Windows.Forms.ToolStripButton();
 			this.deleteTSI = new System.Windows.Forms.ToolStripButton();
 			this.saveAsCMSI = new System.Windows.Forms.ToolStripMenuItem();
-			this.contextMenu.SuspendLayout();
-			this.toolStrip.SuspendLayout();
+			this.contextMenu0.SuspendLayout();
+			this.toolStrip0.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// contextMenu
+			// contextMenu0
 			// 
-			this.contextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.contextMenu0.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addCMSI,
             this.browseCMSI,
             this.saveAsCMSI,
@@ -825,8 +825,8 @@ namespace Milanix.CommonComponents.Forms
             this.deleteCMSI,
             this.separator1CMSI,
             this.selectAllCMSI});
-			this.contextMenu.Name = "ContextMenu";
-			this.contextMenu.Size = new System.Drawing.Size(228, 170);
+			this.contextMenu0.Name = "ContextMenu";
+			this.contextMenu0.Size = new System.Drawing.Size(228, 170);
 			// 
 			// addCMSI
 			// 
@@ -906,7 +906,7 @@ namespace Milanix.CommonComponents.Forms
 			// 
 			// documentsList
 			// 
-			this.documentsList.ContextMenuStrip = this.contextMenu;
+			this.documentsList.ContextMenuStrip = this.contextMenu0;
 			this.documentsList.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.documentsList.Location = new System.Drawing.Point(0, 0);
 			this.documentsList.Name = "documentsList";
@@ -914,18 +914,18 @@ namespace Milanix.CommonComponents.Forms
 			this.documentsList.TabIndex = 0;
 			this.documentsList.UseCompatibleStateImageBehavior = false;
 			// 
-			// toolStrip
+			// toolStrip0
 			// 
-			this.toolStrip.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.toolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.toolStrip0.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.toolStrip0.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addTSI,
             this.browseTSI,
             this.editTSI,
             this.deleteTSI});
-			this.toolStrip.Location = new System.Drawing.Point(0, 362);
-			this.toolStrip.Name = "toolStrip";
-			this.toolStrip.Size = new System.Drawing.Size(530, 25);
-			this.toolStrip.TabIndex = 1;
+			this.toolStrip0.Location = new System.Drawing.Point(0, 362);
+			this.toolStrip0.Name = "toolStrip0";
+			this.toolStrip0.Size = new System.Drawing.Size(530, 25);
+			this.toolStrip0.TabIndex = 1;
 			// 
 			// addTSI
 			// 
@@ -1001,12 +1001,12 @@ namespace Milanix.CommonComponents.Forms
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this.documentsList);
-			this.Controls.Add(this.toolStrip);
+			this.Controls.Add(this.toolStrip0);
 			this.Name = "CDocumentsBrowser";
 			this.Size = new System.Drawing.Size(530, 387);
-			this.contextMenu.ResumeLayout(false);
-			this.toolStrip.ResumeLayout(false);
-			this.toolStrip.PerformLayout();
+			this.contextMenu0.ResumeLayout(false);
+			this.toolStrip0.ResumeLayout(false);
+			this.toolStrip0.PerformLayout();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

@@ -7,29 +7,29 @@ namespace Milanix.CommonComponents.Forms
 	/// </summary>
 	public class CPropertysBrowser : CForm
 	{
-		private PropertyGrid propertyGrid;
+		private PropertyGrid propertyGrid0;
 
 		public CPropertysBrowser(object pObject) : base()
 		{
 			InitializeComponent();
-			this.propertyGrid.SelectedObject = pObject;
+			this.propertyGrid0.SelectedObject = pObject;
 		}
 
 		private void InitializeComponent()
 		{
-			this.propertyGrid = new PropertyGrid();
+			this.propertyGrid0 = new PropertyGrid();
 			this.SuspendLayout();
 			// 
-			// propertyGrid
+			// propertyGrid0
 			// 
-			this.propertyGrid.Dock = DockStyle.Fill;
-			this.propertyGrid.Name = "propertyGrid";
-			this.propertyGrid.TabIndex = 0;
+			this.propertyGrid0.Dock = DockStyle.Fill;
+			this.propertyGrid0.Name = "propertyGrid0";
+			this.propertyGrid0.TabIndex = 0;
 			// 
 			// CPropertysBrowser
 			// 
 			this.ClientSize = new System.Drawing.Size(420, 520);
-			this.Controls.Add(this.propertyGrid);
+			this.Controls.Add(this.propertyGrid0);
 			this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
 			this.Name = "CPropertysBrowser";
 			this.ResumeLayout(false);

@@ -28,7 +28,7 @@ namespace Milanix.DataComponents.Sql.Connections
 		private CPanel authenticationPanel;
 		private CPictureBox authenticationPicture;
 		private CPictureBox serverPicture;
-		private CTabControl tabControl;
+		private CTabControl tabControl0;
 		private CTextBox confirm;
 		private CTextBox connectionString;
 		private CTextBox friendlyName;
@@ -197,7 +197,7 @@ namespace Milanix.DataComponents.Sql.Connections
 				this.initialCatalog.EndUpdate();
 				this.Cursor = Cursors.Default;
 			};
-			this.tabControl.Selecting += (sender, args) =>
+			this.tabControl0.Selecting += (sender, args) =>
 			{
 				this.connectionString.Text = this.connectionSetting.GetConnectionString(true);
 			};
@@ -337,7 +337,7 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.cancel = new CButton();
 			this.save = new CButton();
 			this.test = new CButton();
-			this.tabControl = new CTabControl();
+			this.tabControl0 = new CTabControl();
 			this.generalTab = new System.Windows.Forms.TabPage();
 			this.secondsLabel = new CLabel();
 			this.initialCatalog = new CComboBox();
@@ -371,7 +371,7 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.encrypt = new CCheckBox();
 			this.connectionStringGB = new CGroupBox();
 			this.connectionString = new CTextBox();
-			this.tabControl.SuspendLayout();
+			this.tabControl0.SuspendLayout();
 			this.generalTab.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.serverPicture)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.authenticationPicture)).BeginInit();
@@ -411,15 +411,15 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.test.Text = "Testuj";
 			this.test.UseVisualStyleBackColor = true;
 			// 
-			// tabControl
+			// tabControl0
 			// 
-			this.tabControl.Controls.Add(this.generalTab);
-			this.tabControl.Controls.Add(this.advancedTab);
-			this.tabControl.Location = new System.Drawing.Point(12, 12);
-			this.tabControl.Name = "tabControl";
-			this.tabControl.SelectedIndex = 0;
-			this.tabControl.Size = new System.Drawing.Size(470, 402);
-			this.tabControl.TabIndex = 0;
+			this.tabControl0.Controls.Add(this.generalTab);
+			this.tabControl0.Controls.Add(this.advancedTab);
+			this.tabControl0.Location = new System.Drawing.Point(12, 12);
+			this.tabControl0.Name = "tabControl0";
+			this.tabControl0.SelectedIndex = 0;
+			this.tabControl0.Size = new System.Drawing.Size(470, 402);
+			this.tabControl0.TabIndex = 0;
 			// 
 			// generalTab
 			// 
@@ -749,13 +749,13 @@ namespace Milanix.DataComponents.Sql.Connections
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.CancelButton = this.cancel;
 			this.ClientSize = new System.Drawing.Size(494, 454);
-			this.Controls.Add(this.tabControl);
+			this.Controls.Add(this.tabControl0);
 			this.Controls.Add(this.test);
 			this.Controls.Add(this.save);
 			this.Controls.Add(this.cancel);
 			this.Name = "FConnectionSetting";
 			this.Text = "Konfiguracja połączenia ze źródłem danych.";
-			this.tabControl.ResumeLayout(false);
+			this.tabControl0.ResumeLayout(false);
 			this.generalTab.ResumeLayout(false);
 			this.generalTab.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.serverPicture)).EndInit();
