@@ -635,22 +635,22 @@ namespace Bralerio.RCP
                 {
                     try
                     {
-                        DateTime tpTimeSpan;
+                        DateTime tpGodzina;
 
                         if (value.Length == 4)
                         {
                             // Unlike the duration setters, this builds a real time of day. An hour
                             // above 23 or minutes above 59 throw, and the field is cleared.
-                            tpTimeSpan = new DateTime(dzien.Year, dzien.Month, dzien.Day, int.Parse(value.Substring(0, 2)), int.Parse(value.Substring(2, 2)), 0);
+                            tpGodzina = new DateTime(dzien.Year, dzien.Month, dzien.Day, int.Parse(value.Substring(0, 2)), int.Parse(value.Substring(2, 2)), 0);
                         }
                         else
                         {
-                            tpTimeSpan = new DateTime(dzien.Year, dzien.Month, dzien.Day, int.Parse(value.Substring(0, 2)), int.Parse(value.Substring(3, 2)), 0);
+                            tpGodzina = new DateTime(dzien.Year, dzien.Month, dzien.Day, int.Parse(value.Substring(0, 2)), int.Parse(value.Substring(3, 2)), 0);
                         }
 
                         // The time is stored without a colon, whichever input form was used. For
                         // example, "07:30" is stored as "0730".
-                        gdo = tpTimeSpan.Hour.ToString().PadLeft(2, '0') + tpTimeSpan.Minute.ToString().PadLeft(2, '0');
+                        gdo = tpGodzina.Hour.ToString().PadLeft(2, '0') + tpGodzina.Minute.ToString().PadLeft(2, '0');
                     }
                     catch
                     {
@@ -977,18 +977,18 @@ namespace Bralerio.RCP
                 {
                     try
                     {
-                        DateTime tpTimeSpan;
+                        DateTime tpGodzina;
 
                         if (value.Length == 4)
                         {
-                            tpTimeSpan = new DateTime(dzien.Year, dzien.Month, dzien.Day, int.Parse(value.Substring(0, 2)), int.Parse(value.Substring(2, 2)), 0);
+                            tpGodzina = new DateTime(dzien.Year, dzien.Month, dzien.Day, int.Parse(value.Substring(0, 2)), int.Parse(value.Substring(2, 2)), 0);
                         }
                         else
                         {
-                            tpTimeSpan = new DateTime(dzien.Year, dzien.Month, dzien.Day, int.Parse(value.Substring(0, 2)), int.Parse(value.Substring(3, 2)), 0);
+                            tpGodzina = new DateTime(dzien.Year, dzien.Month, dzien.Day, int.Parse(value.Substring(0, 2)), int.Parse(value.Substring(3, 2)), 0);
                         }
 
-                        god = tpTimeSpan.Hour.ToString().PadLeft(2, '0') + tpTimeSpan.Minute.ToString().PadLeft(2, '0');
+                        god = tpGodzina.Hour.ToString().PadLeft(2, '0') + tpGodzina.Minute.ToString().PadLeft(2, '0');
                     }
                     catch
                     {
