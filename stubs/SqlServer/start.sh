@@ -24,11 +24,11 @@ load() {
 	mariadb --socket="$sock" -e "CREATE DATABASE IF NOT EXISTS \`$db\`"
 	for f in "$@"; do mariadb --socket="$sock" "$db" < "$f"; done
 }
-load camelot "$top"/Milanix.DataComponents/sql/*.sql "$top"/Bralerio.RCP/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
-load zaklad2007 "$top"/Milanix.DataComponents/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
-load Bralerio "$top"/Milanix.DataComponents/sql/*.sql "$top"/002_BralerioPelvaFen/sql/DMDataSet.sql
-load nexo "$top"/002_BralerioPelvaFen/sql/NEXO.sql
-load prometeus "$top"/002_BralerioPelvaFen/sql/Prometeus.sql
+load camelot "$top"/Milanix.DataComponents/sql/*.sql "$top"/Bralerio.RCP/sql/*.sql "$top"/Bralerio.PelvaFen/sql/DMDataSet.sql
+load zaklad2007 "$top"/Milanix.DataComponents/sql/*.sql "$top"/Bralerio.PelvaFen/sql/DMDataSet.sql
+load Bralerio "$top"/Milanix.DataComponents/sql/*.sql "$top"/Bralerio.PelvaFen/sql/DMDataSet.sql
+load nexo "$top"/Bralerio.PelvaFen/sql/NEXO.sql
+load prometeus "$top"/Bralerio.PelvaFen/sql/Prometeus.sql
 
 if ! (echo >"/dev/tcp/127.0.0.1/$port") 2>/dev/null; then
 	dotnet build "$here/SqlServer.csproj" -c Release -o "$dir/bin" >"$dir/build.log" 2>&1 || { cat "$dir/build.log"; exit 1; }
