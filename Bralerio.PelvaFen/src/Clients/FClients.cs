@@ -447,36 +447,36 @@ namespace Bralerio.PelvaFen.Clients {
       OnContextMenuStripOpening();
       RefreshList();
 
-      add.Click += (s, ex) => Add();
-      addCMS0I.Click += (@do, ex) => Add();
+      add.Click += (sender, args) => Add();
+      addCMS0I.Click += (sender, args) => Add();
 
       // Added and modified clients refresh around their own id, while archive and delete reload
       // the whole list. The action methods therefore never refresh the list themselves.
       Clients.ClientAdded += x => RefreshList(x.Id, x.Id);
 
-      archiveCMS0I.Click += (@do, ex) => Archive();
+      archiveCMS0I.Click += (sender, args) => Archive();
 
-      Clients.ClientsArchived += co => RefreshList();
-      delete.Click += (@do, ex) => Delete();
-      deleteCMS0I.Click += (@do, ex) => Delete();
+      Clients.ClientsArchived += args => RefreshList();
+      delete.Click += (sender, args) => Delete();
+      deleteCMS0I.Click += (sender, args) => Delete();
 
-      Clients.ClientsDeleted += id => RefreshList();
+      Clients.ClientsDeleted += args => RefreshList();
 
-      modify.Click += (@do, ex) => Modify();
-      modifyCMS0I.Click += (@do, ex) => Modify();
+      modify.Click += (sender, args) => Modify();
+      modifyCMS0I.Click += (sender, args) => Modify();
 
       Clients.ClientModified += x => RefreshList(x.Id, x.Id);
 
-      contextMenuStrip0.Opening += (@do, ex) => OnContextMenuStripOpening();
+      contextMenuStrip0.Opening += (sender, args) => OnContextMenuStripOpening();
 
-      list0.SizeChanged += (@do, ex) => OnList0SizeChanged();
-      list0.SelectedIndexChanged += (@do, ex) => {
+      list0.SizeChanged += (sender, args) => OnList0SizeChanged();
+      list0.SelectedIndexChanged += (sender, args) => {
         OnContextMenuStripOpening();
         UpdateInfo(false);
       };
       // Double-click or Enter opens the editor only when modify is enabled, that is, with exactly
       // one client selected.
-      list0.ItemActivate += (@do, ex) => { if (modify.Enabled) Modify(); };
+      list0.ItemActivate += (sender, args) => { if (modify.Enabled) Modify(); };
 
 
       // Invoice and payment items are hidden for every login outside the three listed. The two
@@ -520,49 +520,49 @@ namespace Bralerio.PelvaFen.Clients {
       }
 
       // Only the first selected client is used. With nothing selected the click does nothing.
-      this.listaFakturTejFirmyCMS.Click += (@do, ex) => { if (list0.SelectedItems.Count > 0) ListaFaktur(false,(Guid) list0.SelectedItems[0].Tag,null); };
-      this.stworzJPK.Click += (@do, ex) => { StworzJPK(katalogKSEF); };
-      this.wysljFakturyCMS.Click += (@do, ex) => WyslijFaktury();
-      this.wyslijMonitEMK.Click += (@do, ex) => WyslijMonit();
-      this.wygenerujKSEF.Click += (@do, ex) => WygenerujKSEF();
-      this.wyrukujFakturyCMS.Click += (@do, ex) => WydrukujFaktury("",0,false);
-      this.wyrukujDuplikatFakturyCMS.Click += (@do, ex) => WydrukujFaktury("",0, true);
-      this.listaZaleglosciCMS.Click += (@do, ex) => ListaFaktur(true, Guid.Empty, null);
-      this.rejestracjaZaplatCMS.Click += (@do, ex) => RejestracjaZaplat();
-      this.rejestracjaFakturCMS.Click += (@do, ex) => RejestracjaFaktur();
-      this.listaFakturCMS.Click += (@do, ex) => ListaFaktur(false, Guid.Empty, null);
-      this._wyswietlFakturyNEXOEMK.Click += (@do, ex) => ListaFakturNEXO();
-      this.wyrukujListeWydatkowCMS.Click += (@do, ex) => WeryfikacjaFakturowan();
-      this._weryfikujWyciagEMK.Click += (@do, ex) => WeryfikujWyciag();
-      this._weryfikujZaplateZWyciaguEMK.Click += (@do, ex) => WeryfikujWyciag1();      
-      this.wyrukujListeWydatkowMiesiacamiCMS.Click += (@do, ex) => ListaWydatkowMiesiacami();
-      this.listaKontrahentówToolStripMenuItem.Click += (@do, ex) => ListaKientow();
-      this.end.Click += (@do, ex) => Close();
-      this.contentPanel.SizeChanged += (@do, ex) => OnContentPanelSizeChanged();
-      this.weryfikacjaPodwyzekToolStripMenuItem.Click += (@do, ex) => ListaPodwyzek();
+      this.listaFakturTejFirmyCMS.Click += (sender, args) => { if (list0.SelectedItems.Count > 0) ListaFaktur(false,(Guid) list0.SelectedItems[0].Tag,null); };
+      this.stworzJPK.Click += (sender, args) => { StworzJPK(katalogKSEF); };
+      this.wysljFakturyCMS.Click += (sender, args) => WyslijFaktury();
+      this.wyslijMonitEMK.Click += (sender, args) => WyslijMonit();
+      this.wygenerujKSEF.Click += (sender, args) => WygenerujKSEF();
+      this.wyrukujFakturyCMS.Click += (sender, args) => WydrukujFaktury("",0,false);
+      this.wyrukujDuplikatFakturyCMS.Click += (sender, args) => WydrukujFaktury("",0, true);
+      this.listaZaleglosciCMS.Click += (sender, args) => ListaFaktur(true, Guid.Empty, null);
+      this.rejestracjaZaplatCMS.Click += (sender, args) => RejestracjaZaplat();
+      this.rejestracjaFakturCMS.Click += (sender, args) => RejestracjaFaktur();
+      this.listaFakturCMS.Click += (sender, args) => ListaFaktur(false, Guid.Empty, null);
+      this._wyswietlFakturyNEXOEMK.Click += (sender, args) => ListaFakturNEXO();
+      this.wyrukujListeWydatkowCMS.Click += (sender, args) => WeryfikacjaFakturowan();
+      this._weryfikujWyciagEMK.Click += (sender, args) => WeryfikujWyciag();
+      this._weryfikujZaplateZWyciaguEMK.Click += (sender, args) => WeryfikujWyciag1();      
+      this.wyrukujListeWydatkowMiesiacamiCMS.Click += (sender, args) => ListaWydatkowMiesiacami();
+      this.listaKontrahentówToolStripMenuItem.Click += (sender, args) => ListaKientow();
+      this.end.Click += (sender, args) => Close();
+      this.contentPanel.SizeChanged += (sender, args) => OnContentPanelSizeChanged();
+      this.weryfikacjaPodwyzekToolStripMenuItem.Click += (sender, args) => ListaPodwyzek();
 
-      archivedTS0I.CheckedChanged += (@do, ex) => {
+      archivedTS0I.CheckedChanged += (sender, args) => {
         RefreshList();
         ActiveControl = list0;
       };
-      importTS0I.Click += (@do, ex) => {
+      importTS0I.Click += (sender, args) => {
         Bralerio.PelvaFen.Clients.Functions.PrometeusImport();
         RefreshList();
       };
-      toolsTS0I.DropDownItems.Add("Przepisanie numerów ID klientów", null, (@do, ex) => { Bralerio.PelvaFen.Clients.Functions.RecreateClientIDs(); RefreshList(); }).Name = "recreateIdsTS0I";
-      toolsTS0I.DropDownItems.Add("Import RCP z czytnika kart", null, (@do, ex) => Bralerio.PelvaFen.Functions.RCPImport.PerformImport()).Name = "rcpImportTS0I";
+      toolsTS0I.DropDownItems.Add("Przepisanie numerów ID klientów", null, (sender, args) => { Bralerio.PelvaFen.Clients.Functions.RecreateClientIDs(); RefreshList(); }).Name = "recreateIdsTS0I";
+      toolsTS0I.DropDownItems.Add("Import RCP z czytnika kart", null, (sender, args) => Bralerio.PelvaFen.Functions.RCPImport.PerformImport()).Name = "rcpImportTS0I";
 
-      przywrocEMK.Click += (@do, ex) => {
+      przywrocEMK.Click += (sender, args) => {
         UnArchive();
         ActiveControl = list0;
       };
-      szukajEPN.Click += (@do, ex) => {
+      szukajEPN.Click += (sender, args) => {
         Szukaj();
         ActiveControl = list0;
       };
-      toolsTS0I.Click += (@do, ex) => toolsTS0I.ShowDropDown();
+      toolsTS0I.Click += (sender, args) => toolsTS0I.ShowDropDown();
       list0.KeyPress += list0_KeyPress;
-      optionsTS0I.Click += (@do, ex) => optionsTS0I.ShowDropDown();
+      optionsTS0I.Click += (sender, args) => optionsTS0I.ShowDropDown();
 
       // czyBezSald hides the info panel and splitter for admins too.
       if (czyBezSald == true)

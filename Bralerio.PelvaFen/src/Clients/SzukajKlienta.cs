@@ -54,8 +54,8 @@ namespace Bralerio.PelvaFen.Clients
       }
       Steruj();
 
-      fraza.Validated += (m, l) => { Steruj(); };
-      fraza.TextChanged += (s, l) => { Steruj(); };
+      fraza.Validated += (sender, args) => { Steruj(); };
+      fraza.TextChanged += (sender, args) => { Steruj(); };
     }
 
 
