@@ -150,7 +150,7 @@ namespace Bralerio.PelvaFen.Clients {
             row["DATA_WYST"] = FakturyRow.DATA_WYST.Substring(0, 4) + "." + FakturyRow.DATA_WYST.Substring(4, 2) + "." + FakturyRow.DATA_WYST.Substring(6, 2);
             // ciag is "N2". With sv-SE, 1234.5 formats as "1 234,50": a non-breaking space groups
             // thousands and a comma marks decimals.
-            string ciag = "N" + Convert.ToDecimal(2).ToString("F0");
+            string ciag = "N2";
             if (czyDuplikat) row["DATA_WYDR"] = DateTime.Now.ToString("yyyy.MM.dd").Replace("-", "").Substring(0, 10);
             // For BOLESLAW the print date becomes the last day of the month before the issue
             // month. A March issue gives the end of February, and a January issue gives December
@@ -194,7 +194,7 @@ namespace Bralerio.PelvaFen.Clients {
             row["ANETTO"] = (FakturyRow.ANETTO + FakturyRow.NETTO).ToString(ciag, CultureInfo.CreateSpecificCulture("sv-SE"));
 
             row["RAZEM"] = (FakturyRow.BRUTTO + FakturyRow.ABRUTTO).ToString(ciag, CultureInfo.CreateSpecificCulture("sv-SE")) + " zł";
-            row["RAZEMSLOWNIE"] = Slownie((decimal)(FakturyRow.BRUTTO + FakturyRow.ABRUTTO));
+            row["RAZEMSLOWNIE"] = Slownie(FakturyRow.BRUTTO + FakturyRow.ABRUTTO);
 
             return row;
         }

@@ -180,7 +180,7 @@ namespace Bralerio.PelvaFen.Clients
             DataRow row1;
                                             
 			// "N2": two decimals with group separators, formatted in sv-SE.
-			string wzor="N"+2.ToString("F0");
+			string wzor="N2";
             string sqlZapytanie1 = "select * from K_FAKTURY  where  data_wyst>='" + data1od + "'  and  data_wyst<='" + data1do + "' order by data_wyst";
             string sqlZapytanie2 = "select * from K_KONTR ";
             DMDataSet.clientsDataTable tabela = new DMDataSet.clientsDataTable();
@@ -244,7 +244,7 @@ namespace Bralerio.PelvaFen.Clients
                 {
                     if (rowKod.KONTRAHENT.Trim() == row.symbol.ToUpper().Trim())
                     {
-                        kwota = (decimal)rowKod.NETTO + (decimal)rowKod.ANETTO;
+                        kwota = rowKod.NETTO + rowKod.ANETTO;
                         if (data == "") data = rowKod.DATA_WYST.Substring(6, 2) + "/" + rowKod.DATA_WYST.Substring(4, 2) + "/" + rowKod.DATA_WYST.Substring(0, 4);
                         data1 = rowKod.DATA_WYST.Substring(6, 2) + "/" + rowKod.DATA_WYST.Substring(4, 2) + "/" + rowKod.DATA_WYST.Substring(0, 4);
                     }
@@ -326,7 +326,7 @@ namespace Bralerio.PelvaFen.Clients
             string data1do = wf.dataDo.Value.ToString("yyyy-MM-dd").Replace("-", "").Substring(0, 8);
             System.Data.DataRow row1;
 
-            string wzor = "N" + 2.ToString("F0");
+            string wzor = "N2";
             string sqlTransakcja1 = "select * from K_PKO  where data_wpr>='" + data1od + "'  and  data_wpr<='" + data1do + "' order by data_wpr";
             DMDataSet.K_PKODataTable tabela1 = new DMDataSet.K_PKODataTable();
             DataTableAdapter dtaTransakcja1 = new DataTableAdapter(tabela1, sqlTransakcja1, Properties.Settings.Default.zaklad2007ConnectionString);
@@ -410,7 +410,7 @@ namespace Bralerio.PelvaFen.Clients
         }
         public void WeryfikacjaFakturowan()
         {
-            string wzor = "N" + 2.ToString("F0");
+            string wzor = "N2";
             WydrukWydatkow wf = new WydrukWydatkow();
             // By default the range starts on 10 December of last year.
             wf.dataOd.Value = new DateTime(DateTime.Now.Year-1, 12,10);
@@ -482,7 +482,7 @@ namespace Bralerio.PelvaFen.Clients
                         // count. Later matches overwrite earlier ones.
                         if(rowKod.OZNACZENIE.Trim().Length == 2 || rowKod.OZNACZENIE.IndexOf("R") >=0 || rowKod.OZNACZENIE.IndexOf("P") >= 0 || rowKod.OZNACZENIE.IndexOf("T") >= 0)
                         {
-                            kwota = (decimal)rowKod.NETTO + (decimal)rowKod.ANETTO;
+                            kwota = rowKod.NETTO + rowKod.ANETTO;
                             data = rowKod.DATA_WYST;
                             if( rowKod.OZNACZENIE.IndexOf("R") >= 0 || rowKod.OZNACZENIE.IndexOf("P") >= 0 || rowKod.OZNACZENIE.IndexOf("T") >= 0) czyRealizowana=true;
                         }
