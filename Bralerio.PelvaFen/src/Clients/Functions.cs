@@ -32,7 +32,7 @@ namespace Bralerio.PelvaFen.Clients
                 pr.ProgressBar0.Minimum = 0;
                 // The bar counts one step per row, so Maximum equals the number of loaded clients
                 // and the loop never pushes Value past it.
-                pr.ProgressBar0.Maximum = Convert.ToInt32(dt.Rows.Count);
+                pr.ProgressBar0.Maximum = dt.Rows.Count;
                 pr.Label0.Text = "Proszę czekać...";
 
                 foreach (DMDataSet.clientsRow dr in dt.Rows)
@@ -96,8 +96,8 @@ namespace Bralerio.PelvaFen.Clients
             // The source row count is not known up front, so the bar only shows activity.
             pr.ProgressBar0.Style = ProgressBarStyle.Marquee;
 
-            var sq = new DataMainpulator();
-            var ssq = new DataMainpulator(c.ConnectionString);
+            var dm = new DataMainpulator();
+            var dmPrometeus = new DataMainpulator(c.ConnectionString);
             DMDataSet.clientsDataTable dt = new DMDataSet.clientsDataTable();
             var DTA = new Milanix.DataComponents.Sql.DataTableAdapter(dt, "Select * from clients");
 
@@ -105,17 +105,17 @@ namespace Bralerio.PelvaFen.Clients
             {
                 // The source is opened before the local table is cleared, so an unreachable source
                 // stops the import without deleting anything.
-                var sr = ssq.ExecuteReader("select * from klienci");
+                var sr = dmPrometeus.ExecuteReader("select * from klienci");
 
                 //Uproszczone czyszczenie bazy danych.
-                sq.ExecuteNonQuery("delete from clients");
+                dm.ExecuteNonQuery("delete from clients");
 
                 //Pobranie informacji o klientach.
                 DTA.Fill(dt);
                 if (sr.HasRows == true)
                 {
                     string s = string.Empty;
-                    string nks = string.Empty;
+                    string oplata = string.Empty;
                     while (sr.Read() == true)
                     {
                         s = sr["nazwa"].ToString().ToLower().Trim();
@@ -153,8 +153,8 @@ namespace Bralerio.PelvaFen.Clients
 
                         // Fee names are matched after lower-casing and trimming. Any value not
                         // listed becomes the undetermined type.
-                        nks = sr["oplata"].ToString().ToLower().Trim();
-                        switch (nks)
+                        oplata = sr["oplata"].ToString().ToLower().Trim();
+                        switch (oplata)
                         {
                             case "brak":
                                 row.typ_oplaty = FeeTypes.brak.ToString();
@@ -244,8 +244,8 @@ namespace Bralerio.PelvaFen.Clients
                 pr.End = true;
                 pr.Close();
                 DTA.Dispose();
-                sq.Dispose();
-                ssq.Dispose();
+                dm.Dispose();
+                dmPrometeus.Dispose();
             }
 
         }
