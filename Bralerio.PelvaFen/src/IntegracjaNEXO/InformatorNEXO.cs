@@ -59,31 +59,31 @@ namespace Bralerio.PelvaFen.IntegracjaNEXO
                     {
                         while (await czytelnik.ReadAsync())
                         {
-                            var aaa = new FakturaNEXO(czytelnik);
+                            var faktura = new FakturaNEXO(czytelnik);
                             // Dashes are removed from every stored tax number before the length
                             // check and the filter below.
-                            aaa.Nip = aaa.Nip.Replace("-", "");
+                            faktura.Nip = faktura.Nip.Replace("-", "");
                             int u = 63;
                             // Also strips the character with code 63 before measuring the length.
-                            aaa.Nip = aaa.Nip.Replace(((char)u).ToString(), "");
+                            faktura.Nip = faktura.Nip.Replace(((char)u).ToString(), "");
                             // A 13-character value is reduced to its digits and kept only if
                             // exactly 10 remain. For example, "PL 1234567890" becomes
                             // "1234567890". Any other length keeps the value with only the
                             // removals above.
-                            if (aaa.Nip.Length == 13)
+                            if (faktura.Nip.Length == 13)
                             {
-                                var zzz = "";
-                                for (int i = 0; i < aaa.Nip.Length; i++)
+                                var cyfry = "";
+                                for (int i = 0; i < faktura.Nip.Length; i++)
                                 {
-                                    var ccc = aaa.Nip.Substring(i, 1);
-                                    if (!("0123456789".IndexOf(ccc) < 0)) zzz += ccc;
+                                    var znak = faktura.Nip.Substring(i, 1);
+                                    if (!("0123456789".IndexOf(znak) < 0)) cyfry += znak;
                                 }
-                                if ((zzz.IndexOf("-") < 0) && (zzz.Length == 10)) aaa.Nip = zzz;
+                                if ((cyfry.IndexOf("-") < 0) && (cyfry.Length == 10)) faktura.Nip = cyfry;
                             }
                             // The tax number is filtered in memory as a substring match, not an
                             // exact one. An empty pParametry.Nip matches every row, because
                             // IndexOf of an empty string returns 0.
-                            if (aaa.Nip.Replace("-", "").IndexOf(pParametry.Nip.Replace("-", "")) >= 0) rezultat.Add(aaa);
+                            if (faktura.Nip.Replace("-", "").IndexOf(pParametry.Nip.Replace("-", "")) >= 0) rezultat.Add(faktura);
                         }
                     }
                 }

@@ -4,10 +4,10 @@ namespace Bralerio.PelvaFen.IntegracjaNEXO.RejestrFakturNEXO;
 
 public sealed class ParametryWyboruFakturNEXO
 {
-    public System.Nullable<DateTime> DataUtworzeniaOd { get; set; }
-    public System.Nullable<DateTime> DataUtworzeniaDo { get; set; }
-    public System.Nullable<Guid> Id { get; set; }
-    public System.Nullable<int> Nr { get; set; }
+    public DateTime? DataUtworzeniaOd { get; set; }
+    public DateTime? DataUtworzeniaDo { get; set; }
+    public Guid? Id { get; set; }
+    public int? Nr { get; set; }
     /// <summary>
     /// Starts empty rather than null, unlike the nullable criteria above.
     /// </summary>

@@ -71,7 +71,7 @@ namespace Bralerio.PelvaFen.IntegracjaNEXO.RejestrFakturNEXO
 
         public object Clone()
         {
-            return (FakturaNEXO)MemberwiseClone();
+            return MemberwiseClone();
         }
 
         public FakturaNEXO Klonuj()

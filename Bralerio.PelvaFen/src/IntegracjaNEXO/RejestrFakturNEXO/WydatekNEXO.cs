@@ -36,7 +36,7 @@ public sealed class WydatekNEXO : IKlonowalny<WydatekNEXO>, ICloneable
     public object Clone()
     {
         // Shallow copy; all fields are values or strings, so it acts as an independent copy.
-        return (WydatekNEXO)MemberwiseClone();
+        return MemberwiseClone();
     }
 
     public WydatekNEXO Klonuj()
