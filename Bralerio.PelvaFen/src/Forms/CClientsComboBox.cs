@@ -71,11 +71,11 @@ namespace Bralerio.PelvaFen.Forms
                 this.Sorted = true;
             }
             // Guid.Empty selects nothing unless a client has an empty id.
-            foreach (ClientInfo topTid in base.Items)
+            foreach (ClientInfo client in base.Items)
             {
-                if (topTid.Id == pClientIdToSelect)
+                if (client.Id == pClientIdToSelect)
                 {
-                    this.SelectedItem = topTid;
+                    this.SelectedItem = client;
                 }
             }
         }

@@ -69,11 +69,11 @@ namespace Bralerio.PelvaFen.Forms
                 this.EndUpdate();
                 this.Sorted = true;
             }
-            foreach (ContactInfo topTid in base.Items)
+            foreach (ContactInfo contact in base.Items)
             {
-                if (topTid.Id == pContactIdToSelect)
+                if (contact.Id == pContactIdToSelect)
                 {
-                    this.SelectedItem = topTid;
+                    this.SelectedItem = contact;
                 }
             }
         }

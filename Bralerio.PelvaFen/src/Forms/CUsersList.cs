@@ -43,11 +43,11 @@ namespace Bralerio.PelvaFen.Forms
             base.BeginUpdate();
             Items.Clear();
             ListViewItem tmpLvi;
-            foreach (User topTagUser in Users.PelvaFenUsers)
+            foreach (User user in Users.PelvaFenUsers)
             {
-                tmpLvi = this.Items.Add(topTagUser.ToString());
-                tmpLvi.Tag = topTagUser;
-                if (pSelectedUserIDs.Contains(topTagUser.Id))
+                tmpLvi = this.Items.Add(user.ToString());
+                tmpLvi.Tag = user;
+                if (pSelectedUserIDs.Contains(user.Id))
                 {
                     tmpLvi.Checked = true;
                 }
